@@ -1,0 +1,9 @@
+using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.PhoneRegistration;
+
+namespace BL.Credentials.ExternalParty
+{
+    public class ExternalPartyPhoneRegistrationConfigurationParameters :
+        IExternalPartyPhoneRegistrationConfigurationParameters
+    {
+    }
+}

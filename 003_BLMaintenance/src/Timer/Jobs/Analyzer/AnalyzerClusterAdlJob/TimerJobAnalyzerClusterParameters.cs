@@ -1,0 +1,17 @@
+using BL.Maintenance.Timer.Jobs.Base;
+using System.Collections.Generic;
+using ElraRa.Infrastructure.Interfaces.Timer.Analyzer;
+
+namespace BL.Maintenance.Timer.Jobs.Analyzer.AnalyzerClusterAdlJob;
+
+public class TimerJobAnalyzerClusterParameters : TimerJobParameters, ITimerJobAnalyzerClusterParameters
+{
+    public int ProcessId { get; set; }
+    public int PanelsBulkSize { get; set; }
+
+    protected override void InitInternal(Dictionary<string, string> parameters)
+    {
+        // Only the group size comes from the "BulkSize" entry; ProcessId is not set here.
+        PanelsBulkSize = this.LoadSingleParameter<int>(parameters, "BulkSize");
+    }
+}

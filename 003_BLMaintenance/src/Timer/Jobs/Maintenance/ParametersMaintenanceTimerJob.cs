@@ -1,0 +1,15 @@
+using ElraRa.Infrastructure.Interfaces.Timer;
+using ElraRa.Infrastructure.Interfaces.Timer.Maintenance;
+using ElraRa.Infrastructure.Interfaces.SystemParameters;
+using BL.Maintenance.Timer.Jobs.Base;
+
+namespace BL.Maintenance.Timer.Jobs.Maintenance
+{
+    /// <summary>
+    /// Carries no settings of its own; it exists so the maintenance job can be bound to its
+    /// parameters interface.
+    /// </summary>
+    public class ParametersMaintenanceTimerJob : TimerJobParameters, IParametersMaintenanceTimerJob
+    {
+    }
+}

@@ -1,0 +1,57 @@
+using LORRITOR.Bumblebee.Common.Formatters;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Runtime.Serialization;
+using System.IO;
+using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
+
+namespace LORRITOR.Bumblebee.Commands
+{
+    [Serializable]
+    public abstract class Command : Parseable, IPanelCommand
+    {
+        public virtual Guid MessageId { get; set; }
+        public virtual int? ExecuterUserId { get; set; }
+        public virtual int ClientType { get; set; }
+        public virtual string CommandId { get; protected internal set; }
+        public abstract string CommandCode { get; set; }
+        public abstract string ToPanelMessage();
+        [DataMember()]
+        public abstract int PanelId { get; }
+        public void Validate()
+        {
+            var context = new ValidationContext(this, serviceProvider: null, items: null);
+            var results = new List<ValidationResult>();
+            var isValid = Validator.TryValidateObject(this, context, results, validateAllProperties: true);
+            if (!isValid)
+            {
+                throw new ValidationException(results[0].ErrorMessage, null, context.ObjectInstance);
+            }
+        }
+
+        public byte[] Serialize()
+        {
+            var formatter = new BinaryFormatter();
+            byte[] result;
+            using (var stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, this);
+                stream.Position = 0;
+                result = stream.ToArray();
+            }
+            return result;
+        }
+
+        public static Command Deserialize(byte[] command)
+        {
+            var formatter = new BinaryFormatter();
+            using (var stream = new MemoryStream(command))
+            {
+                var reuslt = (Command)formatter.Deserialize(stream);
+                return reuslt;
+            }
+        }
+    }
+}

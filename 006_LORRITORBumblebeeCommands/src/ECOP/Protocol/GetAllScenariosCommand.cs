@@ -1,0 +1,27 @@
+using System;
+using LORRITOR.Bumblebee.Common.Constants;
+
+namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol
+{
+    /// <summary>
+    /// Code "ZU" is mapped in the parse table to GetAllScenarioCommand, a different name from this
+    /// class.
+    /// </summary>
+    [Serializable]
+    internal class GetAllScenariosCommand : ECOPCommand
+    {
+        protected internal GetAllScenariosCommand()
+        { }
+
+        protected internal GetAllScenariosCommand
+          (int panelId, Guid id)
+            : base(panelId, "ZU", id)
+        { }
+
+        public override string ToString()
+        {
+            // The string representation is always empty because the command carries no fields.
+            return String.Format("");
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using LORRITOR.Bumblebee.Commands.TordaNix.Protocol.Commands.HomeAutomation;
+using LORRITOR.Bumblebee.Common.Formatters;
+using LORRITOR.Bumblebee.Common.Types;
+using LORRITOR.Bumblebee.Common.Validators;
+
+namespace LORRITOR.Bumblebee.Commands.SYSANO.Protocol.Commands.HomeAutomation
+{
+	/// <summary>
+	/// Supplies the device number that the base RF-output command leaves abstract.
+	/// </summary>
+	[Serializable]
+	public class SYSANOChangeRFOutputDeviceStatus : TordaNixChangeRFOutputDeviceStatus
+	{
+		protected internal SYSANOChangeRFOutputDeviceStatus(String accessCode, OnOffActivateType status,
+			OffOnType response, int deviceId)
+			: base(accessCode, status, response)
+		{
+			DeviceId = deviceId;
+		}
+
+		/// <summary>
+		/// Third field, two digits, 0 to 99, after the Status and Response fields.
+		/// </summary>
+		[NumberArgumentFormatter(3, 2)]
+		[RangeIntegerValidator(0, 99)]
+		public sealed override int DeviceId { get; protected set; }
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace LORRITOR.Bumblebee.Commands.TordaNix.Protocol.Commands.SpecialCommands
+{
+	/// <summary>
+	/// Command with no fields beyond the access code.
+	/// </summary>
+	[Serializable]
+	public class TordaNixHaltRPC : TordaNixCommand
+	{
+		protected internal TordaNixHaltRPC(String accessCode) : base(accessCode)
+		{
+		}
+
+		public override string CommandCode
+		{
+			get { return "99"; }
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace ElraRa.DataAccess.ADLDbModel
+{
+    /// <summary>
+    /// Bed sensor activity row; local and UTC times are kept side by side, and FileId links the
+    /// source file.
+    /// </summary>
+    public class BedSensorActivities
+    {
+        public int ActvtId { get; set; }
+        public int CpId { get; set; }
+        public int ActvtDevId { get; set; }
+        public DateTime? DateTime { get; set; }
+        public DateTime? EndTime { get; set; }
+        public double? Duration { get; set; }
+        public int? ActvtGroupId { get; set; }
+        public int? ActionId { get; set; }
+        public int? ActvtSigId { get; set; }
+        public string ActvtParam2 { get; set; }
+        public string ActvtParam3 { get; set; }
+        public string ActvtParam4 { get; set; }
+        public int? iDevRoomId { get; set; }
+        public DateTime? DateTimeUtc { get; set; }
+        public DateTime? EndTimeUtc { get; set; }
+        public DateTime? CreatedUtc { get; set; }
+        public int? FileId { get; set; }
+        public bool? isSupervisory { get; set; }
+    }
+}

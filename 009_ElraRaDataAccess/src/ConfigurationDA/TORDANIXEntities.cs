@@ -1,0 +1,4 @@
+namespace ElraRa.DataAccess.ConfigurationDA;
+public partial class TORDANIXEntities
+{
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+using LinqKit;
+using ElraRa.DataAccess.ADLDbModel;
+using ElraRa.DataAccess.Entities;
+using ElraRa.DataAccess.SPModels;
+using ElraRa.DataAccess.Utilities;
+using ElraRa.Infrastructure.Consts.Delegates.SharedTransactions;
+using ElraRa.Infrastructure.DBObjects;
+using ElraRa.Infrastructure.DTO;
+using ElraRa.Infrastructure.DTO.Panel;
+using ElraRa.Infrastructure.DTO.Ranking;
+using ElraRa.Infrastructure.Enum;
+using ElraRa.Infrastructure.Extensions;
+using ElraRa.Infrastructure.Interfaces.Panel;
+using PostSharp.Aspects;
+using ElraRa.Infrastructure.Consts.Delegates.Logger;
+using LORRITOR.Bumblebee.Common.Types.EventDirective;
+using LORRITOR.Bumblebee.NCore.EventHandlers;
+using System.Collections.Concurrent;
+using ElraRa.DataAccess.SPModels.Panel;
+
+namespace ElraRa.DataAccess
+{
+	public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAdl
+	{
+		#region queries
+
+		public async Task<int> GetActiveCpCountAsync()
+		{
+			// A new context per call, disposed asynchronously when the block exits, including when
+			// the count throws.
+			await using (var ctx = new HC_DBEntities())
+			{
+				// Rows count as active only while Deleted is null, so any set value excludes them.
+				// Count runs synchronously, so the only awaited work in this method is disposing
+				// the context.
+				return ctx.CpTbl.Count(p => p.Deleted == null);
+			}
+		}
+
+		#endregion queries
+	}
+}
