@@ -1,0 +1,44 @@
+using Castle.MicroKernel.Registration;
+using Castle.Windsor;
+
+namespace ElraRa.Infrastructure.Infrastructure.Ioc
+{
+    /// <summary>
+    /// The process-wide container: named components, resolved by interface and name.
+    /// </summary>
+    public class IocManager
+    {
+        private IWindsorContainer _container = new WindsorContainer();
+
+        public static IocManager Instance { get; } = new IocManager();
+
+        public IWindsorContainer Container => _container;
+
+        /// <summary>
+        /// Starts over with an empty container (the Host calls it before it registers the parts).
+        /// </summary>
+        public void Reset()
+        {
+            _container.Dispose();
+            _container = new WindsorContainer();
+        }
+
+        public T Resolve<T>() => _container.Resolve<T>();
+
+        public T Resolve<T>(string name) => _container.Resolve<T>(name);
+
+        public T[] ResolveAll<T>() => _container.ResolveAll<T>();
+
+        public void RegisterType(Type serviceType, Type implementationType, string name = null)
+        {
+            var registration = Component.For(serviceType).ImplementedBy(implementationType);
+            _container.Register(name == null ? registration : registration.Named(name));
+        }
+
+        public void RegisterInstance<T>(T instance, string name = null) where T : class
+        {
+            var registration = Component.For<T>().Instance(instance);
+            _container.Register(name == null ? registration : registration.Named(name));
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Logging
+{
+    public enum LoggingMethodType
+    {
+        MethodEntry,
+        MethodExit
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Logging
+{
+    public enum MethodPhase
+    {
+        Start,
+        End
+    }
+}
