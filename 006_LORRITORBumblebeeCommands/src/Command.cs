@@ -16,7 +16,7 @@ namespace LORRITOR.Bumblebee.Commands
         public virtual int? ExecuterUserId { get; set; }
         public virtual int ClientType { get; set; }
         public virtual string CommandId { get; protected internal set; }
-        public abstract string CommandCode { get; set; }
+        public virtual string CommandCode { get; set; }
         public abstract string ToPanelMessage();
         [DataMember()]
         public abstract int PanelId { get; }

@@ -315,5 +315,21 @@ namespace LORRITOR.Bumblebee.Commands.EHCP_Protocol
         }
         #endregion
 
+        /// <summary>
+        /// Commands this protocol does not offer.
+        /// </summary>
+        public override Command BypassZone(int panelId, string accessCode, int hours, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command UnbypassZone(int panelId, string accessCode, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command InactivityAndChime(int panelId, string accessCode, int deviceId, OnOffType inactivityState, OnOffType chimeState, OnOffType controlState, string commmanId = "000") => throw new NotSupportedException();
+        public override Command ChangeX10DeviceStatus(int panelId, string accessCode, OnOffActivateType status, OffOnType response, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command ChangeRFOutputDeviceStatus(int panelId, string accessCode, OnOffActivateType status, OffOnType response, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command ChangeDoorLockDeviceStatus(int panelId, string accessCode, OnOffActivateType status, OffOnType response, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command GetDoorLockDeviceStatus(int panelId, string accessCode, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command GetRFDeviceStatus(int panelId, string accessCode, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command PerimeterDeviceVoice(int panelId, string accessCode, ChangeStatusType changeStatusType, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command PerimeterDeviceFlash(int panelId, string accessCode, ChangeStatusType changeStatusType, int deviceId, string commmanId = "000") => throw new NotSupportedException();
+        public override Command PhotoVideoRequestStoredFileFromDevice(int panelId, string accessCode, int deviceId, int lastVideoIndex, string commmanId = "000") => throw new NotSupportedException();
+        public override Command RemotePstnDisconnect(int panelId, string accessCode, int action, int time, string commmanId = "000") => throw new NotSupportedException();
+
     }
 }

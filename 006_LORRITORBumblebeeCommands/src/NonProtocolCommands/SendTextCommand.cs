@@ -1,4 +1,3 @@
-using LORRITOR.Bumblebee.Common.Factories;
 using LORRITOR.Bumblebee.Common.Formatters;
 using LORRITOR.Bumblebee.Commands.ECOP.Protocol;
 using System;

@@ -4,8 +4,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using LORRITOR.Bumblebee.Common;
-using LORRITOR.Bumblebee.Common.Exceptions;
-using LORRITOR.Bumblebee.Common.Factories;
 using LORRITOR.Bumblebee.Common.Formatters;
 using LORRITOR.Bumblebee.Common.Types;
 using LORRITOR.Bumblebee.Common.Validators;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Text;
 using LORRITOR.Bumblebee.Common;
-using LORRITOR.Bumblebee.Common.Exceptions;
 using LORRITOR.Bumblebee.Common.Formatters;
 using LORRITOR.Bumblebee.Common.Types;
 using System.Runtime.Serialization;

@@ -6,13 +6,9 @@ using System.Text.RegularExpressions;
 using LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands;
 using LORRITOR.Bumblebee.Common;
 using LORRITOR.Bumblebee.Common.Formatters;
-using LORRITOR.Bumblebee.Common.Helpers;
-using LORRITOR.Bumblebee.Common.Protocol.Commands;
-using LORRITOR.Bumblebee.Common.ResponseCodeAttributes;
 using LORRITOR.Bumblebee.Common.Types;
 using LORRITOR.Bumblebee.Events.ECOP.Protocol;
 using System.ComponentModel.DataAnnotations;
-using LORRITOR.Bumblebee.Common.ECOP;
 using ElraRa.Infrastructure.Entites;
 using LORRITOR.Bumblebee.Events.ECOP.Protocol.Enums;
 using ElraRa.Infrastructure.Enums;
@@ -536,12 +532,10 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol
                 {"AS", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.AddSirenDeviceCommand" },
                 {"AP", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.SetPanelApnCommand" },
                 {"SR", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.SoftResetCommand" },
-                {"52", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.SmartPlugCommand" },
                 {"ZC", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.StartZWaveCommand" },
-                {"ZL", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.LearnZWaveDeviceCommand" },
                 {"ZR", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.RunScenarioCommand" },
                 {"ZS", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.UpdateScenarioCommand" },
-                {"ZU", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.GetAllScenarioCommand" },
+                {"ZU", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.GetAllScenariosCommand" },
                 {"FR", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ResetToFactoryCommand" },
                 {"ZM", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ZWaveMaintenanceCommand" },
 

@@ -1,11 +1,9 @@
 using System;
-using LORRITOR.Bumblebee.Common.Constants;
 
 namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol
 {
     /// <summary>
-    /// Code "ZU" is mapped in the parse table to GetAllScenarioCommand, a different name from this
-    /// class.
+    /// Code "ZU"; the parse table maps it to this class.
     /// </summary>
     [Serializable]
     internal class GetAllScenariosCommand : ECOPCommand

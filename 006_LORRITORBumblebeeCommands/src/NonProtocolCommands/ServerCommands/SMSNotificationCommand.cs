@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
-using LORRITOR.Bumblebee.Common.Exceptions;
-using LORRITOR.Bumblebee.Common.Factories;
 using LORRITOR.Bumblebee.Common.Formatters;
 using LORRITOR.Bumblebee.Common.Validators;
-using LORRITOR.Bumblebee.Commands.ErrorCodes;
 
 namespace LORRITOR.Bumblebee.Commands.NonProtocolCommands.ServerCommands
 {

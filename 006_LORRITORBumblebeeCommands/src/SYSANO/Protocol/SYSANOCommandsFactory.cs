@@ -1,10 +1,8 @@
 using System;
 using LORRITOR.Bumblebee.Commands.Commands.Maintenance;
 using LORRITOR.Bumblebee.Commands.TordaNix.Protocol;
-using LORRITOR.Bumblebee.Commands.EHCP_Protocol.Protocol;
 using LORRITOR.Bumblebee.Commands.EHCP_Protocol.Commands.Maintenance;
 using LORRITOR.Bumblebee.Commands.SELRIZA.Protocol.Commands.Maintenance;
-using LORRITOR.Bumblebee.Commands.SELRIZA_Protocol.Commands.HomeAutomation;
 using LORRITOR.Bumblebee.Commands.SYSANO.Protocol.Commands;
 using LORRITOR.Bumblebee.Commands.SYSANO.Protocol.Commands.Configuration;
 using LORRITOR.Bumblebee.Commands.SYSANO.Protocol.Commands.HomeAutomation;
@@ -556,5 +554,22 @@ namespace LORRITOR.Bumblebee.Commands.SYSANO.Protocol
             command.ValidateArguments();
             return command;
         }
+        /// <summary>
+        /// Commands this protocol does not offer.
+        /// </summary>
+        public override Command ActivitySensorTestStart(int panelId, string accessCode, uint testSequenceId, int deviceId, int testTimeOut, string commanId = "000") => throw new NotSupportedException();
+        public override Command ConfigureOutOfHomeAlertSettings(int panelId, string accessCode, int minutes, string commandId = "000") => throw new NotSupportedException();
+        public override Command ControlLockDeviceStatusCommand(int panelId, string accessCode, int deviceId, int commandState, uint sequenceId, string commanId = "000") => throw new NotSupportedException();
+        public override Command DataSynchronisationCommand(int panelAccount, string accessCode, string commanId = "000") => throw new NotSupportedException();
+        public override Command GsmReceptionTestStart(int panelId, string accessCode, uint sequenceId, int numberOfSamples, string commanId = "000") => throw new NotSupportedException();
+        public override Command InstallationTestModeStart(int panelId, string accessCode, bool technicalVoiceAnnouncementsEnabled, int testModeTimeLimitMinutes, int technicalInformationEventsIntervalMinutes, int activityFilesIntervalMinutes, string commanId = "000") => throw new NotSupportedException();
+        public override Command InstallationTestModeEnd(int panelId, string accessCode, string commanId = "000") => throw new NotSupportedException();
+        public override Command RemotePstnDisconnect(int panelId, string accessCode, int action, int time, string commmanId = "000") => throw new NotSupportedException();
+        public override Command RequestMessageFromPanel(int panelId, string accessCode, int textMode, string phoneNumber, string messageText, string commmanId = "000") => throw new NotSupportedException();
+        public override Command ResetDeviceCommand(int panelAccount, string accessCode, int deviceType, int deviceNumber, string commanId = "000") => throw new NotSupportedException();
+        public override Command SendCommandText(int panelId, string accessCode, string commandCode, string commandText, string commanId = "000") => throw new NotSupportedException();
+        public override Command SendEventsLogFileCommand(int panelAccount, string accessCode, string commanId = "000") => throw new NotSupportedException();
+        public override Command TimeZoneSet(int panelId, string accessCode, int olsonId, int timeZoneOffset, int dayLightSaveOffset, DateTime changeDate, ElraRa.Infrastructure.Enums.TimeZoneOperationType opertionType, ElraRa.Infrastructure.Enums.TimeZoneCommandOriginType origin, int panelTimeZoneChangeInterval, string commanId = "000") => throw new NotSupportedException();
+
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using LORRITOR.Bumblebee.Common.Constants;
 
 namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
 {

@@ -1,7 +1,6 @@
 using System;
 using LORRITOR.Bumblebee.Common.Formatters;
 using System.ComponentModel.DataAnnotations;
-using LORRITOR.Bumblebee.Common.Constants;
 using ElraRa.Infrastructure.Entites;
 
 namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands

@@ -1,10 +1,7 @@
 using System;
 using System.Text;
 using System.ComponentModel.DataAnnotations;
-using LORRITOR.Bumblebee.Common.Interfaces;
 using LORRITOR.Bumblebee.Common.Formatters;
-using LORRITOR.Bumblebee.Common.Managers;
-using ElraRa.Infrastructure.Extensions;
 
 namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
 {

@@ -53,7 +53,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
 
         public override string ToString()
         {
-            return $"Command: {this.Code}";
+            return $"Command: {this.CommandCode}";
         }
     }
 }

@@ -1,0 +1,9 @@
+using System;
+
+namespace ElraRa.Infrastructure.Interfaces.Helpers
+{
+    public interface IDateTimeProviderDataAccess
+    {
+        DateTime GetDbUtcTime();
+    }
+}

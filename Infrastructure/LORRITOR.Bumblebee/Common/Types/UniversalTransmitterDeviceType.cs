@@ -1,0 +1,7 @@
+namespace LORRITOR.Bumblebee.Common.Types
+{
+    public enum UniversalTransmitterDeviceType
+    {
+        None
+    }
+}

@@ -1,0 +1,6 @@
+namespace LORRITOR.Bumblebee.Events.ECOP.Protocol.Enums
+{
+    public enum HardwareDevice
+    {
+    }
+}
