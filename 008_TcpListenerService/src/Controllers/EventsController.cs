@@ -36,6 +36,10 @@ namespace TcpListenerService.Controllers
                 {
                     var stringEventMessage = await reader.ReadToEndAsync();
                     var ackResponse = eventsHandler.HandleIncomingEvent(stringEventMessage, Guid.NewGuid(), isSsl: HttpContext.Request.IsHttps, out nonimmeidateCommandId);
+                    if (nonimmeidateCommandId.HasValue)
+                    {
+                        NonImmediateCommandCache.SetNonImmediateCommandToSent(nonimmeidateCommandId.Value);
+                    }
                     return Ok(ackResponse);
                 }
             }

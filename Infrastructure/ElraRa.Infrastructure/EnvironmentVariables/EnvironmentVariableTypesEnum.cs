@@ -7,6 +7,7 @@ namespace ElraRa.Infrastructure.EnvironmentVariables
     {
         Undefined,
         Application,
+        ArchiveApplication,
         ApplicationConnectionString,
         DevDb,
         ProdDb,

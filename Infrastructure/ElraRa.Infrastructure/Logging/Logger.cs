@@ -19,6 +19,9 @@ namespace ElraRa.Infrastructure.Logging
             _logicalUnit = logicalUnit;
         }
 
+        /// <summary>Debug records are always written.</summary>
+        public bool DefaultLoggerDebugMode => true;
+
         public void Debug(string message, params object[] parameters) => Write("DEBUG", null, message, parameters);
 
         public void DebugMethodEntrance(string methodName, params object[] parameters) => Write("DEBUG", null, $"{methodName} entered", parameters);

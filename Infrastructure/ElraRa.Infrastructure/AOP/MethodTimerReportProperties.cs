@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.AOP
+{
+    public enum MethodTimerReportProperties
+    {
+        TotalTime
+    }
+}

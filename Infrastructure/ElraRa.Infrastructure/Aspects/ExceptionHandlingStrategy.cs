@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Aspects
+{
+    public enum ExceptionHandlingStrategy
+    {
+        Swallow,
+        Handle
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Attributes
+{
+    public enum ErrorStrategy
+    {
+        Ignore,
+        ReportAndIgnore,
+        RethrowException
+    }
+}

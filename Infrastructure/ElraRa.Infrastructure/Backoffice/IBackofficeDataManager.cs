@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Backoffice
+{
+    public interface IBackofficeDataManager
+    {
+    }
+}

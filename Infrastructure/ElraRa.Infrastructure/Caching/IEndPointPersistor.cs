@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Caching
+{
+    public interface IEndPointPersistor
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Communication.EventUploader
+{
+    public interface IEupDataAccess
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Devices
+{
+    public interface IDevicesDataManager
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Entites.Alerts;
+
+public enum CloseEventValidationCategoryEnum
+{
+    NoOpenEvents,
+    EventIdNotExist,
+    RawIdNotExist,
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Entites.ConfigFileGeneration;
+
+public enum NonImmediateCommandHandleTypes
+{
+    Imuu,
+    COM,
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Entites
+{
+    public enum EventCode
+    {
+    }
+}

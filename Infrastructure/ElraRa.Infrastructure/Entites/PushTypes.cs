@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Entites
+{
+    public enum PushTypes
+    {
+        Elvelio
+    }
+}

@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Entites.Resources;
+
+public class ResourceLocalizedValueDtoCollection : List<ResourceLocalizedValueDto>
+{
+}

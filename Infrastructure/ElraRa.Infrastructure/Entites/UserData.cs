@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Entites
+{
+    public class UserData
+    {
+        public int PanelId { get; set; }
+    }
+}

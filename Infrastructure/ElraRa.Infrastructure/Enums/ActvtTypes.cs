@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum ActvtTypes
+    {
+        NotDefined,
+    }
+}

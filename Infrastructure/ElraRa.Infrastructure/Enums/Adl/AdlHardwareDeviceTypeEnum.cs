@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Enums.Adl
+{
+    public enum AdlHardwareDeviceTypeEnum
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Enums.Adl;
+
+[Flags]
+public enum AdlRuleDayOfWeekEnum
+{
+}

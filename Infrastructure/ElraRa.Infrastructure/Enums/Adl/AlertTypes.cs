@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Enums.Adl;
+
+public enum AlertTypes
+{
+    EventRelatedMessages,
+    DeviceProblem,
+    ClosingEvent,
+}

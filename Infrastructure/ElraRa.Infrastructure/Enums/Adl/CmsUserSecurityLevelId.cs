@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Enums.Adl;
+
+public enum CmsUserSecurityLevelId
+{
+    Resident,
+    Caregiver,
+}

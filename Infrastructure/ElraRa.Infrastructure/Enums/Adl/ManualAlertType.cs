@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Enums.Adl;
+
+public enum ManualAlertType
+{
+    ManualAlert,
+    Sos,
+    AlarmingEvents,
+}

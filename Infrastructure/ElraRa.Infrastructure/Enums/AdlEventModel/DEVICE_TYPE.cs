@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Enums.AdlEventModel
+{
+    public enum DEVICE_TYPE
+    {
+    }
+}

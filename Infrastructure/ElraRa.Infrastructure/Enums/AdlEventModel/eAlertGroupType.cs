@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Enums.AdlEventModel;
+
+public enum eAlertGroupType
+{
+    KEEPALIVE_ALERT,
+}

@@ -1,0 +1,11 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum AlarmDeviceType
+    {
+        Fire,
+        Flood,
+        Gas,
+        Temperature,
+        Other
+    }
+}

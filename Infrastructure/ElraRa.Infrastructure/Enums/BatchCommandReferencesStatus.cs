@@ -1,0 +1,10 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum BatchCommandReferencesStatus
+    {
+        ReadyForFtp,
+        FtpPickup,
+        Done,
+        Canceled
+    }
+}

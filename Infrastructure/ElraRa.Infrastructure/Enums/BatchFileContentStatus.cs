@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum BatchFileContentStatus
+    {
+        Ready,
+        Done,
+        Canceled
+    }
+}

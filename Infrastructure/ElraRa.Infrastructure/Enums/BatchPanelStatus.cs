@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum BatchPanelStatus
+    {
+        FailedNoConnection,
+        Canceled
+    }
+}

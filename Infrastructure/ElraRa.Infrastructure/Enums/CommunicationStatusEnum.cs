@@ -1,0 +1,12 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum CommunicationStatusEnum
+    {
+        Online,
+        Offline,
+        NotCommunicated,
+        NotCommunication,
+        OfflineAlert,
+        AtLeastOneCommunication
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Enums.Device
+{
+    public enum DeviceAssociationTypes
+    {
+    }
+}

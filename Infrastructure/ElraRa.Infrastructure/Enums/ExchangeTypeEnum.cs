@@ -1,0 +1,10 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum ExchangeTypeEnum
+    {
+        Direct,
+        Fanout,
+        Topic,
+        Headers
+    }
+}

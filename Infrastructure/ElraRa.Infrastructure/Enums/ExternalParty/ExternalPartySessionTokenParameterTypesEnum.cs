@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Enums.ExternalParty
+{
+    public enum ExternalPartySessionTokenParameterTypesEnum
+    {
+        ExternalUserId,
+        ExpirationSeconds
+    }
+}

@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Enums;
+
+public enum MessageTypesEnum
+{
+}

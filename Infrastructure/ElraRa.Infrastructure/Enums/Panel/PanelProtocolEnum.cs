@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Enums.Panel
+{
+    public enum PanelProtocolEnum
+    {
+        Eds
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum PanelBatchFileCommandTypeEnum
+    {
+        Rsu,
+        Command,
+        ConfigurationFile
+    }
+}

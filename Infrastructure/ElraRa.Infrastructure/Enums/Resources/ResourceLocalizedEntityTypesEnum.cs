@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Enums.Resources;
+
+public enum ResourceLocalizedEntityTypesEnum
+{
+    EntityTypeMobilePhone,
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Enums.Sort
+{
+    public enum SortDirectionTypes
+    {
+        ASC
+    }
+}

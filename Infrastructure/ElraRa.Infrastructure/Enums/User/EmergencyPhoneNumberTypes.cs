@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Enums.User
+{
+    public enum EmergencyPhoneNumberTypes
+    {
+        RelatedDetails,
+        Primary
+    }
+}

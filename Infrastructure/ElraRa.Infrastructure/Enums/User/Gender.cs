@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Enums.User
+{
+    public enum Gender
+    {
+        Undefined,
+        Male,
+        Female
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Enums
+{
+    public enum ValidationType
+    {
+        NotAuthorized,
+        Valid
+    }
+}

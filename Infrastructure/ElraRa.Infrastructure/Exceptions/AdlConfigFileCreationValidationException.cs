@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Exceptions;
+
+public class AdlConfigFileCreationValidationException : BaseServerException
+{
+    public AdlConfigFileCreationValidationException(string message) : base(message)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Exceptions.Resources;
+
+public class ResourceException : Exception
+{
+    public ResourceException(string message, Exception innerException) : base(message, innerException)
+    {
+    }
+}

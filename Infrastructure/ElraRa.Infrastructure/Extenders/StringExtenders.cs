@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Extenders
+{
+    public static class StringExtenders
+    {
+        /// <summary>True when both strings hold the same text, a null and an empty string counting as equal.</summary>
+        public static bool CompareWithOtherString(this string value, string other) => string.Equals(value ?? string.Empty, other ?? string.Empty);
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Alerts;
+
+public interface IAlertAttributeCollection : IEnumerable<INotificationParameter>
+{
+    void AddOrUpdateAttribute(INotificationParameter attribute);
+}

@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Alerts;
+
+public interface IAlertsDal
+{
+}

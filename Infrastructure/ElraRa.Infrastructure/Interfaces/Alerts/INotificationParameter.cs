@@ -1,0 +1,10 @@
+using ElraRa.Infrastructure.Enums.AdlEventModel;
+
+namespace ElraRa.Infrastructure.Interfaces.Alerts;
+
+
+public interface INotificationParameter
+{
+    AlertAttributeTypeEnum Key { get; set; }
+    string Value { get; set; }
+}

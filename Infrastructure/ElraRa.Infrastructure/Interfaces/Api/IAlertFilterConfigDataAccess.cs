@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Api;
+
+public interface IAlertFilterConfigDataAccess
+{
+}

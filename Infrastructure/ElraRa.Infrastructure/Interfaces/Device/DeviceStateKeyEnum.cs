@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Device
+{
+    public enum DeviceStateKeyEnum
+    {
+        Batt
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Device.Ext
+{
+    public interface IDevicePairedNotifyExt
+    {
+        void Notify(int panelId, string deviceLabel);
+    }
+}

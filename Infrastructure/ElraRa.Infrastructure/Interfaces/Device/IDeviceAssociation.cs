@@ -1,0 +1,10 @@
+using ElraRa.Infrastructure.Enums.Device;
+
+namespace ElraRa.Infrastructure.Interfaces.Device
+{
+    public interface IDeviceAssociation
+    {
+        DeviceAssociationTypes AssociationType { get; set; }
+        IDeviceAdl RelatedDevice { get; set; }
+    }
+}

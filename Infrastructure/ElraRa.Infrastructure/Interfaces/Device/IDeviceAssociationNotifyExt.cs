@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Device
+{
+    public interface IDeviceAssociationNotifyExt
+    {
+        void OnDeviceAssociationUpdated(IDeviceAdl device, string accountIdentifier);
+    }
+}

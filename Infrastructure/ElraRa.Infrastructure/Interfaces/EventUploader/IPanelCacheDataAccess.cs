@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.EventUploader
+{
+    public interface IPanelCacheDataAccess
+    {
+    }
+}

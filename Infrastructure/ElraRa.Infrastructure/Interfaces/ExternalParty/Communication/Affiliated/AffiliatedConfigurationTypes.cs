@@ -1,0 +1,14 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
+
+public enum AffiliatedConfigurationTypes
+{
+    AlarmEvent,
+    SetAccount,
+    GetAccount,
+    DeleteAccount,
+    DeactivateAccount,
+    ActivateAccount,
+    CreateAccount,
+    AlarmToken,
+    CustomerToken,
+}

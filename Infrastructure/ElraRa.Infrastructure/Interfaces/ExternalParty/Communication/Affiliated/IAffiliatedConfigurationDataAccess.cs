@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
+
+public interface IAffiliatedConfigurationDataAccess
+{
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces;
+
+public interface IItemsFilter
+{
+    int Skip { get; set; }
+    int Take { get; set; }
+}

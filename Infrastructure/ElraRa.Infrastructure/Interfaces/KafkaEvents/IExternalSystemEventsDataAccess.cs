@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.KafkaEvents;
+
+public interface IExternalSystemEventsDataAccess
+{
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Monitoring
+{
+    public interface IMonitoringDataAccess
+    {
+    }
+}

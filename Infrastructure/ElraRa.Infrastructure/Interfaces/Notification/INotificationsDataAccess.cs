@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Notification;
+
+public interface INotificationsDataAccess
+{
+}

@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Notification.Push;
+
+public interface IPushNotificationDataAccess
+{
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IActivityIndexContainer
+    {
+        List<IActivityIndexItem> ActivityIndexData { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IActivityProcessJobCollection : ICollection<IActivityProcessJobItem>
+    {
+        DateTime DbServerUtc { get; set; }
+    }
+}

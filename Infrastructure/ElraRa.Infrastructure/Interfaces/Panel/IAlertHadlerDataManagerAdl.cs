@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel;
+
+public interface IAlertHadlerDataManagerAdl
+{
+}

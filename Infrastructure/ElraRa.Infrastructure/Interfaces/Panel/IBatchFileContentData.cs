@@ -1,0 +1,11 @@
+using ElraRa.Infrastructure.Enums;
+
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IBatchFileContentData
+    {
+        BatchFileContentStatus BatchFileContentStatus { get; set; }
+
+        void LoadFromString(string content);
+    }
+}

@@ -1,0 +1,11 @@
+using ElraRa.Infrastructure.Enums;
+
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IConfigurationInformationFilter
+    {
+        string Version { get; set; }
+        int? ServicePackageId { get; set; }
+        PanelDeviceTypes PanelDeviceType { get; set; }
+    }
+}

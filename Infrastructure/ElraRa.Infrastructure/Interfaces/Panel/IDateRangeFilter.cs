@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IDateRangeFilter
+    {
+        DateTime FromDate { get; set; }
+
+        DateTime ToDate { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IDeleteAccountUpdater
+    {
+        void Update(string account);
+    }
+}

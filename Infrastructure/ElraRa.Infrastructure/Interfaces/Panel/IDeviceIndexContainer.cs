@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IDeviceIndexContainer
+    {
+        List<IDeviceActivityIndexItem> ActivityIndexData { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IDeviceNotifiedState
+    {
+        int DeviceId { get; set; }
+        DeviceNotifiedStateEvents NotifiedStateEvents { get; }
+        string OriginalMessage { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IPanelCommandArgumentType
+    {
+        void Init(DTOPanelCommandArgumentType dto);
+    }
+}

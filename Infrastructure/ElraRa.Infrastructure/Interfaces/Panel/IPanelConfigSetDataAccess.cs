@@ -1,0 +1,9 @@
+using ElraRa.Infrastructure.Enums.Adl;
+
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IPanelConfigSetDataAccess
+    {
+        int GetPanelConfigSet(int panelId, AdlRuleDefinitionTypeEnum ruleDefinitionType);
+    }
+}

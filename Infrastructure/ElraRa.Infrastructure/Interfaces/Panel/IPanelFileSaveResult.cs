@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IPanelFileSaveResult
+    {
+        bool IsFileExisted { get; set; }
+        int FileId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IPanelNotifiedState
+    {
+        int PanelId { get; set; }
+        DateTime? OfflineStateUtcTime { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
+{
+    public interface IPanelCommandsConfigurationParameters
+    {
+        IPanelCommandsConfigurationTimeoutParametersCollection TimeoutParameters { get; set; }
+        IPanelCommandsConfigurationSendingPriorityParameters PriorityParameters { get; set; }
+        IUdpCommandsServiceEnabledConfiguration UdpCommandsServiceEnabledConfiguration { get; set; }
+    }
+}

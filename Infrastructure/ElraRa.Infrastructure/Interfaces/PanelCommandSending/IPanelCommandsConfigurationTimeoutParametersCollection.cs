@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
+{
+    public interface IPanelCommandsConfigurationTimeoutParametersCollection : ICollection<IPanelCommandsConfigurationTimeoutParameters>
+    {
+    }
+}

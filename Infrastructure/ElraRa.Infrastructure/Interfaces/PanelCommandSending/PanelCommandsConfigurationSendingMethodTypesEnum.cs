@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
+{
+    public enum PanelCommandsConfigurationSendingMethodTypesEnum
+    {
+        PanelSendingMethodSendReceive
+    }
+}

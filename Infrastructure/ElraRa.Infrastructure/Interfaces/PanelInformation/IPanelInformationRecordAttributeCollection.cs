@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.PanelInformation
+{
+    public interface IPanelInformationRecordAttributeCollection : IDictionary<PanelInformationRecordAttributeTypeEnum, string>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PanelInformation
+{
+    public enum PanelInformationRecordRecordTypeEnum
+    {
+        PanelConfiguration
+    }
+}

@@ -1,0 +1,11 @@
+using ElraRa.Infrastructure.Interfaces.Users;
+
+namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
+{
+    public interface IPasswordHistory
+    {
+        IBaseAdlUser User { get; set; }
+        IPasswordPolicy PasswordPolicy { get; set; }
+        IPasswordHistoryGenerations PasswordGenerations { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
+{
+    public interface IPasswordHistoryGenerations : IList<IPasswordHistoryGeneration>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
+{
+    public interface IPasswordHistoryPolicy
+    {
+        bool IsHistoryActive { get; set; }
+        int NumOfGenerations { get; set; }
+    }
+}

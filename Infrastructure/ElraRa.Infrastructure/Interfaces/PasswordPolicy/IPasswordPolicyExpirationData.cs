@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
+{
+    public interface IPasswordPolicyExpirationData
+    {
+        int PasswordExpirationDays { get; set; }
+        int AboutToExpireDays { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+public class AdlAccountRulesAnalyticsRuleLowActivityDto : AdlAccountRulesAnalyticsRuleDto
+{
+    public int NumOfDetectionsValue { get; set; }
+}

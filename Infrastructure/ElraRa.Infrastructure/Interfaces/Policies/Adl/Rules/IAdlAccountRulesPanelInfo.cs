@@ -1,0 +1,9 @@
+using ElraRa.Infrastructure.Enums;
+
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+
+public interface IAdlAccountRulesPanelInfo
+{
+    PanelDeviceTypes PanelDeviceType { get; set; }
+}

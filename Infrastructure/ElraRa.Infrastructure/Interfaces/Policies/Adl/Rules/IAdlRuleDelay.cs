@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+public interface IAdlRuleDelay
+{
+    int DelayValue { get; set; }
+}

@@ -1,0 +1,9 @@
+using ElraRa.Infrastructure.Enums.Adl;
+
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+
+public interface IAdlRuleWeekdays
+{
+    AdlRuleDayOfWeekEnum DaysOfWeek { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+public interface IAdlRulesDataAccess
+{
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public enum EulaAcceptanceParameterTypesEnum
+    {
+    }
+}

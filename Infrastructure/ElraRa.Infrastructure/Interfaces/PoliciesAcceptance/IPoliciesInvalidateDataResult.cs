@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public interface IPoliciesInvalidateDataResult
+    {
+        void Add(PolicyInvalidateDataResultDto result);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public interface IPolicyAcceptanceDataAdditionalDataMobileApplication : IPolicyAcceptanceDataAdditionalData
+    {
+        string MobileApplicationIdentifier { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public interface IPolicyInvalidateData
+    {
+        int UserId { get; set; }
+        PoliciesAcceptanceTypesEnum PolicyType { get; set; }
+    }
+}

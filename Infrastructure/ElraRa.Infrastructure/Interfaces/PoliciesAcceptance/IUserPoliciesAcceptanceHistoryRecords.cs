@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public interface IUserPoliciesAcceptanceHistoryRecords
+    {
+        void AddOrUpdate(IUserPolicyAcceptanceHistoryRecord record);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public enum PoliciesAcceptanceTypesEnum
+    {
+        Eula,
+        UserCookie
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
+{
+    public class PolicyAcceptanceDataAdditionalDataParameterDtoCollection : List<PolicyAcceptanceDataAdditionalDataParameterDto>
+    {
+        public int AcceptanceId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.QueueMonitoring
+{
+    public interface IQueueMonitorDataAccess
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Reports.ADLProDayStory;
+
+public interface IActivityDeviceLogicConfigurationCollection
+{
+    void Add(IActivityDeviceLogicConfiguration item);
+}

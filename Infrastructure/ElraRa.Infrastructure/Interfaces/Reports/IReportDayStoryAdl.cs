@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Reports;
+
+public interface IReportDayStoryAdl
+{
+}

@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.ServerEvent;
+
+public interface IServerEventsDataAccess
+{
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.ServiceBroker
+{
+    public interface IExchangePubConfiguration : IExchangeDlxConfiguration
+    {
+        List<IExchangeDlxConfiguration> DlxConfiguration { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.ServiceBroker
+{
+    public interface IServiceBrokerDataAccess
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Services;
+
+public interface IRulesConfigsetProvider
+{
+    int GetNewConfigSetId();
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Settings.Adl
+{
+    public interface IAdlSettingsHandler
+    {
+        int GetSessionTokenExpirationDays();
+        IAdlVendorConfigurationSettings GetVendorConfigurationSettings(int vendorId);
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.TempToken
+{
+    public interface IPhoneNumberRegistrationDataAccess
+    {
+    }
+}

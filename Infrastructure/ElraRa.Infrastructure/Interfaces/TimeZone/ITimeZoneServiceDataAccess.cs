@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.TimeZone
+{
+    public interface ITimeZoneServiceDataAccess
+    {
+        int? GetTimeZoneIdByOlsonId(string timeZoneName);
+
+        string GetOlsonIdByTimeZoneId(int timeZoneId);
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer.Analyzer
+{
+    public class AnalyzerProcessInfo
+    {
+        public int IntervalHours { get; set; }
+
+        public DateTime? LastRunUtc { get; set; }
+    }
+}

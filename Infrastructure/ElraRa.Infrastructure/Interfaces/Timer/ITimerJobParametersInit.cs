@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer
+{
+    public interface ITimerJobParametersInit
+    {
+        void Init(Dictionary<string, string> parameters);
+    }
+}

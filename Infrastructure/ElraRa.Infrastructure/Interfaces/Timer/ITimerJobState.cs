@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer
+{
+    public interface ITimerJobState
+    {
+        ITimerJobStateItem Get(TimerJobStateStatusType statusType);
+
+        void Add(ITimerJobStateItem stateItem);
+    }
+}

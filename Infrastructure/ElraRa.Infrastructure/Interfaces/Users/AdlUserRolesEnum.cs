@@ -1,0 +1,24 @@
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    /// <summary>Stored security levels 1, 2, 3; other spellings of those roles share their value.</summary>
+    public enum AdlUserRolesEnum
+    {
+        Administrator = 1,
+        Careprovider = 2,
+        Resident = 3,
+        Caregiver = Careprovider,
+        CareGiver = Careprovider,
+        CaregiverUser = Careprovider,
+        ResidentUser = Resident,
+        AdlResident = Resident,
+        Admin,
+        User,
+        Guest,
+        Customer,
+        AccountUser,
+        Hc,
+        PlatformProvider,
+        Tenant,
+        VendorTech
+    }
+}

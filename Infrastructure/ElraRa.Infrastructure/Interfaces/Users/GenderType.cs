@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    public enum GenderType
+    {
+        Male,
+        Female
+    }
+}

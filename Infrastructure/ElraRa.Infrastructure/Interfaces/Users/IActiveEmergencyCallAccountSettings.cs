@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    public interface IActiveEmergencyCallAccountSettings
+    {
+        bool AllowModifications { get; set; }
+    }
+}

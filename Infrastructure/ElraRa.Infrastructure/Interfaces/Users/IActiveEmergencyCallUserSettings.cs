@@ -1,0 +1,11 @@
+using ElraRa.Infrastructure.Enums.User;
+
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    public interface IActiveEmergencyCallUserSettings
+    {
+        bool EnableCall { get; set; }
+        EmergencyPhoneNumberTypes PhoneNumberType { get; set; }
+        string CustomPhoneNumber { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    public interface ICareGiverAdlUser : INonResidentAdlUser
+    {
+        CareGiverType CareGiverType { get; set; }
+        bool MobileViewOnDesktop { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ElraRa.Infrastructure.Enums.Sort;
+using ElraRa.Infrastructure.Enums.User;
+
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    public interface IOrder
+    {
+        GetUserOrderByEnum OrderBy { get; set; }
+        SortDirectionTypes Direction { get; set; }
+    }
+}

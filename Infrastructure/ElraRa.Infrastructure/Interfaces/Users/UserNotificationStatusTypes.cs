@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Users;
+
+public enum UserNotificationStatusTypes
+{
+}

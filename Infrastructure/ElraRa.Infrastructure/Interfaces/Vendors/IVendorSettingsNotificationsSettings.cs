@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Vendors;
+
+public interface IVendorSettingsNotificationsSettings
+{
+    int GetNotificationsQuantity { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Logging.DataAccess
+{
+    public interface ILoggingDataAccess
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Panels
+{
+    public class PanelConfigurationCollection : List<PanelConfiguration>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Reports;
+
+public interface IStepCountReportData
+{
+    IStepCountReport StepCountReport { get; set; }
+}

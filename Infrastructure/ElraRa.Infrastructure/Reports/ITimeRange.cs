@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Reports;
+
+public interface ITimeRange
+{
+    DateTime StartTime { get; set; }
+    DateTime? EndTime { get; set; }
+}

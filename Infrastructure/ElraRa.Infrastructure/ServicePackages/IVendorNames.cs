@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.ServicePackages;
+
+public interface IVendorNames : IEnumerable<KeyValuePair<int, string>>
+{
+    void AddOrUpdate(int languageId, string name);
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.ServicePackages;
+
+public interface IVendorServicePackageIdentifier
+{
+    int VendorId { get; set; }
+    string PackageCode { get; set; }
+}

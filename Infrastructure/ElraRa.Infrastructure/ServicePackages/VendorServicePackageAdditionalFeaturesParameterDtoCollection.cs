@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.ServicePackages;
+
+public class VendorServicePackageAdditionalFeaturesParameterDtoCollection : List<VendorServicePackageAdditionalFeaturesParameterDto>
+{
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Settings
+{
+    public interface ISettingsDataManager
+    {
+    }
+}

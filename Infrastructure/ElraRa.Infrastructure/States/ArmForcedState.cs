@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.States
+{
+    public enum ArmForcedState
+    {
+        Off,
+        On
+    }
+}

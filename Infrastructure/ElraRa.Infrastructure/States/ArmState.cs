@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.States
+{
+    public enum ArmState
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.States
+{
+    public enum ArmType
+    {
+        Full,
+        Disarmed,
+        Partial
+    }
+}

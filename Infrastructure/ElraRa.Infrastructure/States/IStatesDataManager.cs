@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.States
+{
+    public interface IStatesDataManager
+    {
+        DateTime GetDbTime();
+    }
+}

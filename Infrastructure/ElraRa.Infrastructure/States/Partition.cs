@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.States
+{
+    public enum Partition
+    {
+        None
+    }
+}

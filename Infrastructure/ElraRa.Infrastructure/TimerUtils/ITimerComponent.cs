@@ -1,0 +1,11 @@
+using System.Timers;
+
+namespace ElraRa.Infrastructure.TimerUtils
+{
+    public interface ITimerComponent
+    {
+        event ElapsedEventHandler Elapsed;
+        void Init(int interval, bool autoReset);
+        void ClearAndDispose();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Users
+{
+    public interface IUserStorageDataManager
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LORRITOR.EventUploader.Formatters.Common.Model.Enums
+{
+    public enum EventTypes
+    {
+        Unknown,
+        DeviceAlarm,
+        DeviceTrouble
+    }
+}

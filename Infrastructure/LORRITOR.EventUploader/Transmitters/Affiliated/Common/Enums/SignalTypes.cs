@@ -1,0 +1,8 @@
+namespace LORRITOR.EventUploader.Transmitters.Affiliated.Common.Enums
+{
+    public enum SignalTypes
+    {
+        NewDeviceSignal,
+        Trouble
+    }
+}

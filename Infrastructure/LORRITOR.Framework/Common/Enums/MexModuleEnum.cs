@@ -1,0 +1,7 @@
+namespace LORRITOR.Framework.Common.Enums
+{
+    public enum MexModuleEnum
+    {
+        MexCoreApi
+    }
+}

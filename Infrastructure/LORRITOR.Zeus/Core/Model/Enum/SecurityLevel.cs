@@ -1,0 +1,7 @@
+namespace LORRITOR.Zeus.Core.Model.Enum
+{
+    public enum SecurityLevel
+    {
+        CSR
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORRITOR.Zeus.Core.Model.Enums
+{
+    public enum PanelServicePackages
+    {
+        PosaOnly
+    }
+}

@@ -1,0 +1,9 @@
+using ServiceBroker.Infrastructure.Interfaces;
+
+namespace ServiceBroker.Infrastructure.Cache
+{
+    public interface IServiceBrokerCache
+    {
+        IPaganiniPublisherProxy GetPublisherProxy(string name);
+    }
+}

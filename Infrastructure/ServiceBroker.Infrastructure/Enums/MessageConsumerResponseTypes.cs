@@ -1,0 +1,13 @@
+namespace ServiceBroker.Infrastructure.Enums
+{
+    public enum MessageConsumerResponseTypes
+    {
+        Ok,
+        Ack,
+        NoError,
+        Nack,
+        Error,
+        NotSupported,
+        UnKnownType
+    }
+}

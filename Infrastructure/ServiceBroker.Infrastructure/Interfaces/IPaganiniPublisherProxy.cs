@@ -1,0 +1,9 @@
+using ServiceBroker.Infrastructure.Dto;
+
+namespace ServiceBroker.Infrastructure.Interfaces
+{
+    public interface IPaganiniPublisherProxy : IDisposable
+    {
+        Task<List<MessageConsumerResponse>> Publish(IServerMessage message);
+    }
+}

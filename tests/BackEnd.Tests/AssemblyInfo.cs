@@ -1,0 +1,4 @@
+using Xunit;
+
+// The tests share the process-wide IocManager and environment settings, as the Host does.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
