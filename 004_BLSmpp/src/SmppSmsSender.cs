@@ -39,10 +39,9 @@ namespace BL.Smpp {
             var smssList = SMS.ForSubmit()
                  .To(phoneNumber)
                  .Text(message).Create(_smppClient).ToList();
-            // Returns true when any submitted part came back with a status other than ESME_ROK, so
-            // true means failure, not success.
+            // Returns true only when every submitted part came back with ESME_ROK.
             result = _smppClient.SubmitAsync(smssList).Result.ToList().Select(o => o.Header.Status)
-                   .Count(o => o != CommandStatus.ESME_ROK) > 0;
+                   .Count(o => o != CommandStatus.ESME_ROK) == 0;
 
             return result;
         }
@@ -99,13 +98,11 @@ namespace BL.Smpp {
                 if (_smppClient == null)
                     return;
 
-                // An already closed client returns here and is not disposed or cleared.
-                if (_smppClient.Status == ConnectionStatus.Closed)
-                    return;
-
+                // An already closed client is not disconnected, only disposed and cleared below.
                 // DisconnectAsync is not awaited; Dispose below may run while the disconnect is
                 // still in progress.
-                _smppClient.DisconnectAsync();
+                if (_smppClient.Status != ConnectionStatus.Closed)
+                    _smppClient.DisconnectAsync();
             }
 
             Dispose();

@@ -5,7 +5,6 @@ using LORRITOR.EventUploader.Formatters.Common.Utilities;
 using LORRITOR.EventUploader.Transmitters.Affiliated.Common.Entities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ServiceBroker.Infrastructure.Interfaces.Entities;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using System;
 using System.Collections.Concurrent;
