@@ -25,7 +25,7 @@ namespace BackEndHost
     /// The composition root: creates the parts' classes, registers them in IocManager under the names the files
     /// resolve, and runs the services until stopped. One Register method per part.
     /// </summary>
-    public static class Program
+    public static partial class Program
     {
         private const int SessionTimeoutSeconds = 60;
 

@@ -257,14 +257,14 @@ namespace ElraRa.DataAccess
 
                 foreach (var defaultUserSetting in defaultUsersSettings)
                 {
-                    // Caregiver rows must also match the caregiver type. For any other role the
-                    // subtype is ignored, so the first row with that role is reused. The search
+                    // Rows must belong to this service package, and caregiver rows must also match
+                    // the caregiver type. For any other role the subtype is ignored. The search
                     // only covers rows already loaded on the package's vendor.
                     var alertPreferencesDefaultDb = defaultAlertPreferences.FirstOrDefault(o => o.Role == (int)defaultUserSetting.Role
+                    && o.ServicePackageId == servicePackageId
                     && (defaultUserSetting.Role == AdlUserRolesEnum.CareGiver ? o.RoleSubType == (int?)defaultUserSetting.CareGiverType : true)); //customer does not have role type
 
-                    // A new row is tied to this service package and its vendor. An existing row
-                    // keeps whatever package it already had.
+                    // A new row is tied to this service package and its vendor.
                     if (alertPreferencesDefaultDb == null)
                     {
                         //create a new one

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.DataAccess.ADLHelpers;
 using ElraRa.Infrastructure.Entites.Alerts;
-using ElraRa.Infrastructure.Entites.Panel;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Enums.Adl;
 using ElraRa.Infrastructure.Enums.AdlEventModel;

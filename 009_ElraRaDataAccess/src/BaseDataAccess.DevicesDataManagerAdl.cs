@@ -1,12 +1,8 @@
-using LORRITOR.Bumblebee.Events.EventHandlers;
 using System.Linq;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.DataAccess.ADLDbModel;
-using LORRITOR.Bumblebee.Common.Interfaces;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Model.Events;
-using ElraRa.Infrastructure.Helpers;
 using ElraRa.Infrastructure.Interfaces.Panel;
 
 namespace ElraRa.DataAccess
@@ -28,7 +24,7 @@ namespace ElraRa.DataAccess
         /// <param name="panelId"></param>
         /// <param name="deviceNumber"></param>
         /// <param name="notificationEventType"></param>
-        public void SetAlertSent(int panelId, int deviceNumber, AdlEventModel.EHCP_EVENT notificationEventType)
+        public void SetAlertSent(int panelId, int deviceNumber, Infrastructure.Enums.AdlEventModel.EHCP_EVENT notificationEventType)
         {
             using (HC_DBEntities db = new HC_DBEntities())
             {

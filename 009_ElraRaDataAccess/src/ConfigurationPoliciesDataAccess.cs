@@ -63,7 +63,7 @@ namespace ElraRa.DataAccess
 			using (var context = new HC_DBEntities())
 			{
 				// get all user policies of the packages
-				var policies = context.ConfigurationEntityTree.Where(x => x.EntityTypeId == (int) BrokerConfigurationHierarchyItemTypeIdentifiers.UserPolicy &&
+				var policies = context.ConfigurationEntityTree.Where(x => x.EntityTypeId == (int) BrokerConfigurationEntityTypes.UserPolicy &&
 					policyIdsToGet.Contains(x.ServiceId));
 				// ToDictionary throws if the tree holds two UserPolicy rows with the same
 				// ServiceId. A policy id that has no row produces no entry, so its packages are
@@ -80,14 +80,14 @@ namespace ElraRa.DataAccess
 					// First throws when the limit parameter is missing, and int.Parse throws when
 					// its value is not an integer. Either way the whole call fails instead of
 					// skipping the package.
-					primaryCareGiverLimitation.MaxValue = int.Parse(policyDef.Value.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.PrimaryCgUsersLimit).Value);
+					primaryCareGiverLimitation.MaxValue = int.Parse(policyDef.Value.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.MasterCaregiver).Value);
 					vendorConfigurationCareGiverTypeLimitation.UserLimitation.Add(primaryCareGiverLimitation);
 
 
 					var secondaryCareGiverLimitation =
 						IocManager.Instance.Resolve<IVendorConfigurationUsersLimitationItem>();
 					secondaryCareGiverLimitation.CareGiverType = CareGiverType.Secondary;
-					secondaryCareGiverLimitation.MaxValue = int.Parse(policyDef.Value.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.SecondaryCgUsersLimit).Value);
+					secondaryCareGiverLimitation.MaxValue = int.Parse(policyDef.Value.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.StandardCaregiver).Value);
 					vendorConfigurationCareGiverTypeLimitation.UserLimitation.Add(secondaryCareGiverLimitation);
 
 
@@ -137,26 +137,26 @@ namespace ElraRa.DataAccess
 				// Get RulesPolicy
 				var rulesPolicies = context.ConfigurationEntityTree.Where(x =>
 																		   x.EntityTypeId ==
-																		   (int)BrokerConfigurationHierarchyItemTypeIdentifiers.RulesPolicy &&
+																		   (int)BrokerConfigurationEntityTypes.RulePolicy &&
 																		   policyIdsToGet.Contains(x.ServiceId));
 				var policiesList = rulesPolicies.ToList();
 
 				// go over all policies (should only have one though)
-				foreach (var entityTreeRulePolicy in policiesList.Where(o => o.EntityTypeId == (int)BrokerConfigurationHierarchyItemTypeIdentifiers.RulesPolicy &&
+				foreach (var entityTreeRulePolicy in policiesList.Where(o => o.EntityTypeId == (int)BrokerConfigurationEntityTypes.RulePolicy &&
 																			 !o.ParentEntityId.HasValue))
 				{
 					// create the container
 					IAdlRulesPolicy vendorRuleType = IocManager.Instance.Resolve<IAdlRulesPolicy>();
 
 					// set the number of generations
-					vendorRuleType.Global.MaxNumberOfRules = int.Parse(entityTreeRulePolicy.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.NumberOfRules).Value);
+					vendorRuleType.Global.MaxNumberOfRules = int.Parse(entityTreeRulePolicy.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.MaximumNumberOfRules).Value);
 					// NumberOfRules and NumberOfPeriods are required. A missing or non-integer
 					// value throws and aborts the whole vendor lookup.
-					vendorRuleType.Global.MaxNumberOfPeriods = int.Parse(entityTreeRulePolicy.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.NumberOfPeriods).Value);
+					vendorRuleType.Global.MaxNumberOfPeriods = int.Parse(entityTreeRulePolicy.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.MaximumNumberOfPeriods).Value);
 
 					// get max value per rule definition type
 					var subrulePolicies = context.ConfigurationEntityTree.Where(o => o.ParentEntityId == entityTreeRulePolicy.Id &&
-																					o.EntityTypeId == (int)BrokerConfigurationHierarchyItemTypeIdentifiers.AdlRulesType);
+																					o.EntityTypeId == (int)BrokerConfigurationEntityTypes.RulePolicyDefinitionType);
 					foreach (var ruleTypeRow in subrulePolicies.ToList())
 					{
 						// This dictionary is created fresh for each rule-type row, so the Rule and
@@ -217,7 +217,7 @@ namespace ElraRa.DataAccess
 					// for each rulePolicy we will get all possible values and where they have values in them we can create a policy.
 					// we will save it in the data structure.
 					var rules = context.ConfigurationEntityTree.Where(o => o.ParentEntityId == entityTreeRulePolicy.Id &&
-						o.EntityTypeId == (int) BrokerConfigurationHierarchyItemTypeIdentifiers.AdlRule);
+						o.EntityTypeId == (int) BrokerConfigurationEntityTypes.RulePolicyRuleType);
 
 					// Only these parameter ids are looked for on each AdlRule row. A rule type
 					// that is left off this list is never read, even when the database holds a
@@ -287,7 +287,7 @@ namespace ElraRa.DataAccess
 				// First throws when no PasswordPolicy row matches the name, so a vendor whose
 				// policy name is unknown gets an exception rather than a default policy.
 				var entityTreePasswordPolicy = context.ConfigurationEntityTree.Where(x =>
-					x.EntityTypeId == (int)BrokerConfigurationHierarchyItemTypeIdentifiers.PasswordPolicy &&
+					x.EntityTypeId == (int)BrokerConfigurationEntityTypes.PasswordPolicy &&
 					x.ServiceId == policyName).First();
 				
 				var basicPasswordPolicy = IocManager.Instance.Resolve<IPasswordPolicy>();

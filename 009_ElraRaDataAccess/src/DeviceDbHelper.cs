@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.Device;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.Panel;
@@ -57,11 +56,11 @@ namespace ElraRa.DataAccess
         /// Returns null for a missing value. Any integer parses as an enum value, so an undefined
         /// number is returned as is rather than as null.
         /// </summary>
-        private static AdlHardwareDeviceTypeEnum? GetDeviceHardwareType(int? hardwareTypeValue) 
+        private static Infrastructure.Enums.Adl.AdlHardwareDeviceTypeEnum? GetDeviceHardwareType(int? hardwareTypeValue) 
         {
             if(!hardwareTypeValue.HasValue)
                 return null;
-            if (!Enum.TryParse(hardwareTypeValue.Value.ToString(), out AdlHardwareDeviceTypeEnum deviceHardwareType)) 
+            if (!Enum.TryParse(hardwareTypeValue.Value.ToString(), out Infrastructure.Enums.Adl.AdlHardwareDeviceTypeEnum deviceHardwareType)) 
             {
                 return null;
             }

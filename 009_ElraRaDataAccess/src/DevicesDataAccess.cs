@@ -6,7 +6,6 @@ using ElraRa.Infrastructure.Entites;
 using ElraRa.Infrastructure.JsonEntities;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
-using ZEUS.DataAccess;
 
 namespace ElraRa.DataAccess
 {

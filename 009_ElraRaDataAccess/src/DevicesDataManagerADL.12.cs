@@ -1,19 +1,13 @@
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.Infrastructure;
-using ElraRa.Infrastructure.Device;
 using ElraRa.Infrastructure.Entites;
 using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Extensions;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
-using ElraRa.Infrastructure.Interfaces.Response.Response;
-using ElraRa.Infrastructure.Interfaces.ResidentMobile;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces.Notification;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ICommunicationTerminalData = ElraRa.DataAccess.ADLDbModel.ICommunicationTerminalData;
-using AdlCommunicationTerminalData = ElraRa.Infrastructure.Device.AdlCommunicationTerminalData;
 using ElraRa.Infrastructure.Enums.Adl;
 
 namespace ElraRa.DataAccess

@@ -8,7 +8,6 @@ using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Models.Device;
 
 namespace ElraRa.DataAccess
 {

@@ -1,4 +1,3 @@
-using LORRITOR.Bumblebee.Common.ADL;
 using LinqKit;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Linq.Expressions;
 using System.Net.Mail;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.Infrastructure.Aspects.AutoLog;
-using ElraRa.Infrastructure.Dto.Panel;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Enums.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces;
@@ -97,14 +95,9 @@ namespace ElraRa.DataAccess
                     var devicelist = new List<DeviceStatusLog>();
                     foreach (IDeviceStatusLog dv in deviceStatus.DeviceStatusList)
                     {
-                        // Every identity field must match; a status entry that matches no
+                        // Family and device number must match; a status entry that matches no
                         // installation of this panel is skipped with no error.
-                        var device = CP.InstallationTbl.FirstOrDefault(x => x.Rev == dv.Rev &&
-                                                                            x.FamilyRev == dv.FamilyRev &&
-                                                                            x.Family == (int)dv.Family &&
-                                                                            x.Id == dv.Id &&
-                                                                            x.SubscriptionId == dv.SubscriptionId &&
-                                                                            x.SubscriptionRev == dv.SubscriptionRev &&
+                        var device = CP.InstallationTbl.FirstOrDefault(x => x.iDeviceFamily == (int)dv.Family &&
                                                                             x.iDevRoomId == dv.DeviceId);
                         if (device != null)
                         {

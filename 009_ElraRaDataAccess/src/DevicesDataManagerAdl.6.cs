@@ -194,7 +194,7 @@ namespace ElraRa.DataAccess
                 // Listeners are notified only after SaveChanges succeeds, so a failed save never
                 // reports deletions. InstallationId is read from the entities collected before
                 // deletion.
-                PostDeleteDevicesNotify(toDelete.Select(o => o.InstallationId).ToList());
+                PostDeleteDevicesNotify(toDelete.Select(o => o.iInstallationId).ToList());
             }
         }
 

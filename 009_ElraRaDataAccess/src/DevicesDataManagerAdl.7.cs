@@ -4,16 +4,11 @@ using ElraRa.Infrastructure.Constants;
 using ElraRa.Infrastructure.Entites;
 using ElraRa.Infrastructure.Interfaces;
 using ElraRa.Infrastructure.Interfaces.Device;
-using ElraRa.Infrastructure.Interfaces.ErrorHandlers;
 using ElraRa.Infrastructure.Interfaces.Helpers;
-using ElraRa.Infrastructure.Interfaces.Locations;
-using ElraRa.Infrastructure.Interfaces.Mappers;
 using ElraRa.Infrastructure.Interfaces.Notification;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
 using ElraRa.Infrastructure.Logging;
-using CommonLibraryLogger = LORRITOR.Bumblebee.Common.Logging.Logger;
-using LogLevel = ElraRa.Infrastructure.Entites.LogLevel;
 
 namespace ElraRa.DataAccess
 {

@@ -1,13 +1,10 @@
-using ADLResources.ConfigurationKeys;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.Infrastructure.Exceptions;
-using ElraRa.Infrastructure.Extensions;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.User;
 using ElraRa.Infrastructure.Enums.ExternalParty;
 using LORRITOR.Bumblebee.Events.ADL.Aspects;
 

@@ -8,7 +8,6 @@ using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Notification;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.People;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.ExternalParties.Twilio;

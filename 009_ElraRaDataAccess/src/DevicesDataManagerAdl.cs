@@ -1,7 +1,5 @@
 using System;
 using LORRITOR.Zeus.Core.Model;
-using ElraRa.Infrastructure.Cryptography;
-using ElraRa.Infrastructure.ExceptionHandling;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Notification;
@@ -10,33 +8,12 @@ using ElraRa.Infrastructure.Interfaces.Vendors;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.ServicePackages;
-using ElraRa.Infrastructure.Vendors.Cisco;
 using ElraRa.DataAccess.ADLDbModel;
 using System.Linq;
-using ElraRa.Infrastructure.Interfaces.Enums;
 using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.Utilities.Resources;
-using ElraRa.Infrastructure.Vendors.Cisco.Cucm.CucmServiceCalls;
-using ElraRa.Infrastructure.Heaa.Interfaces;
-using ElraRa.Infrastructure.Heaa.Resources;
-using ElraRa.Infrastructure.Interfaces.Alm;
-using ElraRa.Infrastructure.Utilities.Extentions;
-using ElraRa.Infrastructure.Interfaces.AuthorizedUsers;
-using ElraRa.Infrastructure.Interfaces.CentralStation;
-using ElraRa.Infrastructure.Interfaces.Documents;
-using ElraRa.Infrastructure.Interfaces.General;
-using ElraRa.Infrastructure.Interfaces.HomeView;
-using ElraRa.Infrastructure.Interfaces.LanguagePreferences;
-using ElraRa.Infrastructure.Interfaces.Organization.Franchise;
-using ElraRa.Infrastructure.Interfaces.Schedules;
-using ElraRa.Infrastructure.Interfaces.Sms;
-using ElraRa.Infrastructure.Interfaces.Users.Email;
-using ElraRa.Infrastructure.Notification;
-using ElraRa.Infrastructure.Utilities.Emails;
 using ElraRa.Infrastructure.Utilities.PhoneNumber;
 using Microsoft.EntityFrameworkCore;
 using ElraRa.Infrastructure.Utilities;
-using ElraRa.Infrastructure.Interfaces.Hardware;
 
 namespace ElraRa.DataAccess
 {

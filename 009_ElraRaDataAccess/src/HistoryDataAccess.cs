@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using ElraRa.Infrastructure.Extensions;
 using ElraRa.Infrastructure.Entites;
 
 namespace ElraRa.DataAccess

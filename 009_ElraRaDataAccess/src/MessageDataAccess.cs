@@ -9,7 +9,7 @@ namespace ElraRa.DataAccess
 {
     public class MessageDataAccess : BaseDatabaseObject
     {
-        public System.Collections.Generic.IList<EventCode> GetStateChangingMessageCodes(ProtocolType protocol)
+        public System.Collections.Generic.IList<EventCode> GetStateChangingMessageCodes(LORRITOR.Bumblebee.Events.ProtocolType protocol)
         {
             try
             {

@@ -7,7 +7,6 @@ using ElraRa.Infrastructure.Interfaces.Monitoring;
 using ElraRa.Infrastructure.Entites.Monitoring;
 using LORRITOR.Zeus.Core.Model.Enums;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Services;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Enums.User;

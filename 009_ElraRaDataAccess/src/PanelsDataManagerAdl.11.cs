@@ -3,15 +3,11 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using LORRITOR.Zeus.Core.Model.Enums;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.EntityFramework;
-using ElraRa.Infrastructure.Extensions;
-using ElraRa.Infrastructure.Helpers;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
 using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Models.WebClient;
 using System.Transactions;
 
 namespace ElraRa.DataAccess

@@ -1,6 +1,3 @@
-using LORRITOR.Bumblebee.Common.DataAccessLayer;
-using LORRITOR.Bumblebee.Common.Exceptions;
-using LORRITOR.Zeus.Core.Model.EF;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -51,7 +48,7 @@ namespace ElraRa.DataAccess
 
                 foreach (var device in devices)
                 {
-                    var agg = eventRows.FirstOrDefault(o => o.DeviceId == device.InstallationId);
+                    var agg = eventRows.FirstOrDefault(o => o.DeviceId == device.iInstallationId);
                     // A device's time only moves forward. An equal or older batch time leaves it
                     // unchanged, and devices with no rows in the batch are skipped.
                     if (agg != null && (!device.LastRawActivity.HasValue || agg.DTime > device.LastRawActivity))

@@ -1,7 +1,6 @@
 using System;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.Entity;
 using ElraRa.Infrastructure.Interfaces;
 using System.Linq;
 using System.Collections.Generic;

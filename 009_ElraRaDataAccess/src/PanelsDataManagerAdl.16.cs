@@ -9,19 +9,16 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.Doubles.Aspects.Logging;
 using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Helpers;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using static ElraRa.DataAccess.PanelsDataManager;
 
 #endregion
 
 namespace ElraRa.DataAccess
 {
-    public class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAdl
+    public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAdl
     {
         public void PanelPushConfigCloseOlderSets(string accountIdentifier)
         {

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Helpers.Panel.Adl;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Panel;
-using ElraRa.Infrastructure.Panel.Adl;
 using Microsoft.EntityFrameworkCore;
 using LinqKit;
 using System.Transactions;
@@ -15,8 +12,6 @@ using Microsoft.Data.SqlClient;
 using LORRITOR.Bumblebee.Common.Logging;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.Infrastructure;
-using ElraRa.Infrastructure.ADL.DTO;
-using ElraRa.Infrastructure.Panel.Video;
 using Microsoft.Extensions.Logging;
 using ElraRa.Infrastructure.SystemParameters;
 

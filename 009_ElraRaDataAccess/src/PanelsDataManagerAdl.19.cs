@@ -2,49 +2,28 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ElraRa.DataAccess.Entities;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.Infrastructure.Interfaces.Api;
-using ElraRa.Infrastructure.CustomExceptions;
 using ElraRa.Infrastructure.JsonEntities;
 using ElraRa.DataAccess.Archive;
 using Microsoft.EntityFrameworkCore;
 using ElraRa.DataAccess.ADLHelpers;
-using ElraRa.Infrastructure.DTO;
-using ElraRa.DataAccess.Mappers;
 using LORRITOR.Bumblebee.Events;
 using LORRITOR.Bumblebee.Common;
 using LORRITOR.Zeus.Core.Model;
 using LORRITOR.Zeus.Core.Model.Enum;
 using System.Text.Json;
-using ElraRa.Infrastructure.Classes.Common;
 
-using ElraRa.DataAccess.Services.RabbitMq;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.Printing;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel.Extentions;
-using ElraRa.DataAccess.PanelsAccountHistory;
 using System.Runtime;
-using ElraRa.DataAccess.AOP;
-using ElraRa.Infrastructure.Classes.Script;
-using ElraRa.Infrastructure.Entities;
 using System.Data;
-using ElraRa.DataAccess.Managers;
 using ElraRa.Infrastructure.AOP;
 
 
 using System.Net.Http;
 using System.Net.Http.Json;
-using ElraRa.Infrastructure.Classes.Api;
-using ElraRa.DataAccess.Api;
-using ElraRa.Infrastructure.Classes.Panels;
-using ElraRa.Infrastructure.Entities.Lifter;
-using ElraRa.Infrastructure.Classes.Pannel;
-using ElraRa.Infrastructure.Classes.Entities;
-using ElraRa.DataAccess.ADLDbModel.Pannel;
-using ElraRa.Infrastructure.Noncore.Utilities;
 using System.Linq.Expressions;
 
 namespace ElraRa.DataAccess

@@ -1,12 +1,8 @@
-using LORRITOR.Bumblebee.Common.BLL.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.DataRequestAndResults.Subscriber;
-using ElraRa.Infrastructure.DataRequestAndResults.Contact;
-using ElraRa.Infrastructure.Panel;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.DataAccess.Archive;
 namespace ElraRa.DataAccess

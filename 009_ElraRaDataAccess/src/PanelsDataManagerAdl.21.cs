@@ -6,30 +6,17 @@ using System.Data.SqlClient;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.DataAccess.ADLDbModel.StoredProcedures;
 using ElraRa.DataAccess.Archive;
-using ElraRa.DataAccess.Resources;
-using ElraRa.Infrastructure.Entities;
 using ElraRa.Infrastructure.Exceptions;
-using ElraRa.Infrastructure.Extensions;
 using ElraRa.Infrastructure.Infrastructure;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces;
 using ElraRa.Infrastructure.Interfaces.Helpers;
-using ElraRa.Infrastructure.Interfaces.HomeControlServices;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.KidsPanelProperties;
 using ElraRa.Infrastructure.Reports;
-using ElraRa.Infrastructure.StoreProcedures;
-using ElraRa.Infrastructure.StoreProcedures.Enums;
-using Serial = ElraRa.Infrastructure.KidsPanelProperties.Serial;
-using ElraRa.DataAccess.SPOutParameters;
-using ElraRa.Infrastructure.CustomAttributes;
-using ElraRa.Infrastructure.Helpers;
 using System.Data.Common;
 using static System.Net.Mime.MediaTypeNames;
-using ElraRa.DataAccess.Procedures;
 
 namespace ElraRa.DataAccess
 {

@@ -6,24 +6,14 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using LORRITOR.Bumblebee.Common.Helpers;
 using ElraRa.DataAccess.NH.StoredProcedures;
 using ElraRa.DataAccess.StoredProcedures;
-using ElraRa.Infrastructure.Common;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Enums.Adl;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Reports;
-using ElraRa.Infrastructure.Utilitys;
-using ElraRa.Infrastructure.Interfaces.Activity.Bumblebee;
 using ElraRa.Infrastructure.Interfaces.Activity;
-using MvcAdlApi.NewCode.Enum;
-using LORRITOR.Bumblebee.Common.Exceptions;
-using TimeRanges = LORRITOR.Bumblebee.Common.Types.TimeRanges;
-using ElraRa.Infrastructure.Enums.AudioLog;
-using ElraRa.Infrastructure.Reports.InputLogHistory;
-using ElraRa.DataAccess.HC_DB;
 
 namespace ElraRa.DataAccess
 {

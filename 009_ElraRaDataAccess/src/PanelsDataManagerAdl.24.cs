@@ -1,12 +1,10 @@
 using LORRITOR.Zeus.Core.Model;
-using LORRITOR.Zeus.Core.Services;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using ADL.Resources;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.Infrastructure.Aspects;
 using ElraRa.Infrastructure.Enums;
@@ -14,11 +12,7 @@ using ElraRa.Infrastructure.Exceptions;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Helpers;
-using ElraRa.Infrastructure.Schampions;
 using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Schampions.Exceptions;
-using ElraRa.Infrastructure.Schampions.InformationValidation;
 
 namespace ElraRa.DataAccess;
 

@@ -4,23 +4,9 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using LinqKit;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.DataAccess.Entities;
-using ElraRa.DataAccess.SPModels;
-using ElraRa.DataAccess.Utilities;
-using ElraRa.Infrastructure.Consts.Delegates.SharedTransactions;
-using ElraRa.Infrastructure.DBObjects;
-using ElraRa.Infrastructure.DTO;
-using ElraRa.Infrastructure.DTO.Panel;
-using ElraRa.Infrastructure.DTO.Ranking;
-using ElraRa.Infrastructure.Enum;
-using ElraRa.Infrastructure.Extensions;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using PostSharp.Aspects;
-using ElraRa.Infrastructure.Consts.Delegates.Logger;
-using LORRITOR.Bumblebee.Common.Types.EventDirective;
-using LORRITOR.Bumblebee.NCore.EventHandlers;
 using System.Collections.Concurrent;
-using ElraRa.DataAccess.SPModels.Panel;
 
 namespace ElraRa.DataAccess
 {

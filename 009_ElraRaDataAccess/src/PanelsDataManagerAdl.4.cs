@@ -3,28 +3,18 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using LORRITOR.Bumblebee.Common.Platform.Data.AO;
 using LORRITOR.Zeus.Core.Model.Enums;
 using LinqKit;
 using Microsoft.EntityFrameworkCore;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.DataAccess.Enums.User;
 using ElraRa.Infrastructure.Entites.Account;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Enums.Adl;
 using ElraRa.Infrastructure.Enums.AdlEventModel;
-using ElraRa.Infrastructure.Enums.Entities;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using HardwareDevice = ElraRa.DataAccess.ADLDbModel.HardwareDevice;
-using ElraRa.Infrastructure.Enums.PanelInformation;
-using ElraRa.Infrastructure.EventArgs.Panel;
-using ElraRa.Infrastructure.Infrastructure.Logging;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.Permissions;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
 using ElraRa.Infrastructure.Interfaces.TimeZone;
-using ElraRa.Infrastructure.Interfaces.User;
-using Enums = ElraRa.DataAccess.Enums.Enums;
 
 
 namespace ElraRa.DataAccess

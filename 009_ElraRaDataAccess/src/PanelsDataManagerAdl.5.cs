@@ -4,11 +4,7 @@ using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Interfaces.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
-using ElraRa.Infrastructure.Enums.RuleEngine;
-using ElraRa.DataAccess.DbModel;
-using ElraRa.Infrastructure.Diagnostics;
 using ElraRa.Infrastructure.Enums.AdlEventModel;
-using ElraRa.DataAccess.Extensions;
 
 namespace ElraRa.DataAccess
 {

@@ -3,23 +3,17 @@ using NHibernate;
 using System;
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.DataAccess.ADLDbModel.Model.Common;
 using ElraRa.DataAccess.NH.StoredProcedures;
 using ElraRa.DataAccess.StoredProcedures;
 using ElraRa.Infrastructure;
 using ElraRa.Infrastructure.Exceptions;
 using ElraRa.Infrastructure.Infrastructure.Aspects;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Infrastructure.Logging;
-using ElraRa.Infrastructure.Infrastructure.ServiceHelpers.Accounts;
-using ElraRa.Infrastructure.Infrastructure.ServiceHelpers.Accounts.Infos;
-using ElraRa.Infrastructure.Infrastructure.ServiceHelpers.Video;
 using ElraRa.Infrastructure.Infrastructure.Synchronization;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.TimeZone;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.JsonEntities.Accounts;
 using ElraRa.Infrastructure.TimeZone;
 
 
@@ -180,7 +174,7 @@ namespace ElraRa.DataAccess
                 {
                     // GetCpTbl does not take ctx, so the panel is read outside this context, and
                     // only the resident and history changes are tracked here.
-                    var panelItem = GetCpTbl(accountNumber);
+                    var panelItem = GetCpTbl(accountNumber, null);
                     var residentItem = GetCpUsrTbl(accountNumber, panelItem.CpId, ctx);
                     residentItem.TimeZoneId = newTimeZoneId;
 

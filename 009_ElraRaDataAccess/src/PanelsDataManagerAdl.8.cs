@@ -119,8 +119,7 @@ public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAd
 
             if (account.AllowEmergencyPhoneModifications != cpTbl.AllowEmergencyPhoneModifications)
             {
-                // This difference is reported under the AllowChangesBy name.
-                changesBy.Add(nameof(IInstallationAccount.AllowChangesBy));
+                changesBy.Add(nameof(IInstallationAccount.AllowEmergencyPhoneModifications));
             }
 
             if (changesBy.Any())

@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.Configurations;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.SystemParameters;
-using ElraRa.Infrastructure.ExceptionHandler;
-using ElraRa.Infrastructure.Interfaces.PanelUsers;
 using ElraRa.Infrastructure.Interfaces.TimeZone;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.ObjectPool;
-using ElraRa.Infrastructure.Interfaces.UpdateMethod;
 
 namespace ElraRa.DataAccess
 {

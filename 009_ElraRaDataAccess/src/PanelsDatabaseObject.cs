@@ -42,7 +42,7 @@ namespace ElraRa.DataAccess
             }
             finally
             {
-                _logger.Debug(nameof(LogsDataAccess), $"_maxPanelIdleIntervalSeconds = {_maxPanelIdleIntervalSeconds}");
+                _logger.Debug(nameof(PanelsDatabaseObject), $"_maxPanelIdleIntervalSeconds = {_maxPanelIdleIntervalSeconds}");
             }
         }
 
@@ -74,9 +74,8 @@ namespace ElraRa.DataAccess
 
         public bool DoesPanelExist(string panelSerialNumber)
         {
-            // This reads only slot [1], the user count, and returns true whenever the count is
-            // zero or less. That includes the case where no panel row was found.
-            return DoesPanelExistOrRegistered(panelSerialNumber)[1] <= 0;
+            // Slot [0] is the exists flag; it stays 0 when no panel row was found.
+            return DoesPanelExistOrRegistered(panelSerialNumber)[0] > 0;
         }
 
         public bool DoesPanelHaveUsers(string panelSerial)
@@ -163,12 +162,12 @@ namespace ElraRa.DataAccess
         /// </summary>
         /// <param name="panelId"></param>
         /// <returns>The protocol type the panel uses</returns>
-        public ProtocolType GetPanelProtocolCode(int panelId)
+        public LORRITOR.Bumblebee.Events.ProtocolType GetPanelProtocolCode(int panelId)
         {
             try
             {
                 _logger.DebugMethodEntrance("GetPanelProtocolCode", panelId, Guid.Empty, Guid.Empty);
-                ProtocolType protocolCode = 0;
+                LORRITOR.Bumblebee.Events.ProtocolType protocolCode = 0;
                 var dbProtocolType = DatabaseConnector.ExecuteScalar("uspWS_GetPanelProtocolCode", panelId);
 
                 if (dbProtocolType == null || dbProtocolType == DBNull.Value)
@@ -194,12 +193,12 @@ namespace ElraRa.DataAccess
         /// </summary>
         /// <param name="email"></param>
         /// <returns>The protocol type the panel uses</returns>
-        public ProtocolType GetPanelProtocolByUserEmail(string email)
+        public LORRITOR.Bumblebee.Events.ProtocolType GetPanelProtocolByUserEmail(string email)
         {
             try
             {
                 _logger.DebugMethodEntrance("GetPanelProtocolByUserEmail", null, Guid.Empty, Guid.Empty, email);
-                ProtocolType protocolCode = 0;
+                LORRITOR.Bumblebee.Events.ProtocolType protocolCode = 0;
                 var dbProtocolType = DatabaseConnector.ExecuteScalar("uspGetPanelProtocolByUserEmail", email);
 
                 // No protocol stored for the user's panel yields ProtocolType 0 instead of an
@@ -558,7 +557,7 @@ namespace ElraRa.DataAccess
             }
         }
 
-        public int AddOrUpdatePanelBySerialNumber(string serialNumber, ProtocolType panelProtocolId, PanelType panelType)
+        public int AddOrUpdatePanelBySerialNumber(string serialNumber, LORRITOR.Bumblebee.Events.ProtocolType panelProtocolId, LORRITOR.Bumblebee.Common.Types.PanelType panelType)
         {
             // The procedure must return a non-null int scalar, or the unboxing cast throws. The
             // scalar is taken as the panel id that was added or updated.
@@ -577,7 +576,7 @@ namespace ElraRa.DataAccess
                 // derived from the panel type instead of being passed in. The backoffice password
                 // is never sent and is logged only as "***".
                 DatabaseConnector.ExecuteNonQuery("uspAddNewPanel", panelAccount, panelType, 1, serialNumber, dtmfCode, gsmVoicePhoneNumber, gsmDataPhoneNumber, pstnPhoneNumber,
-                    (int)PanelTypeToProtocolTypeConverter.Convert((PanelType)panelType), null, isStunEnabled);
+                    (int)PanelTypeToProtocolTypeConverter.Convert((LORRITOR.Bumblebee.Common.Types.PanelType)panelType), null, isStunEnabled);
             }
             catch (SqlException exception)
             {

@@ -381,7 +381,7 @@ namespace ElraRa.DataAccess
             using (var ctx = new HC_DBEntities())
             {
                 //Get the AccountEntity
-                var accountDb = ctx.Accounts.FirstOrDefault(o => o.AccountNumber.Equals(account, StringComparison.InvariantCultureIgnoreCase));
+                var accountDb = ctx.Accounts.FirstOrDefault(o => o.AccountNumber == account);
                 if (accountDb == null)
                     throw new BaseServerException
                     {

@@ -1,7 +1,6 @@
 using ElraRa.Infrastructure.Devices;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.Mifares;
 
 namespace ElraRa.DataAccess
 {

@@ -1,5 +1,4 @@
 using System;
-using ElraRa.Infrastructure.EntityData;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
 using ElraRa.Infrastructure.Users;

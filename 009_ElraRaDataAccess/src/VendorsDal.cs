@@ -171,10 +171,9 @@ public partial class VendorsDal : IVendorsDal
     {
         using (var ctx = new HC_DBEntities())
         {
-            // The comparison is case-insensitive. A null vendorExternalId makes Equals throw a
-            // NullReferenceException before any result is returned.
+            // The comparison is case-insensitive under the server's collation.
             var vendorObj =
-                ctx.VendorTbl.FirstOrDefault(o => vendorExternalId.Equals(o.VendorExternalId, StringComparison.InvariantCultureIgnoreCase));
+                ctx.VendorTbl.FirstOrDefault(o => o.VendorExternalId == vendorExternalId);
             if (vendorObj == null)
             {
                 return null;

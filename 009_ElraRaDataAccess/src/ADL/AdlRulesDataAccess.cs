@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.Infrastructure.Caching.CachingAttributes;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Enums.Adl;
 using ElraRa.Infrastructure.Exceptions;

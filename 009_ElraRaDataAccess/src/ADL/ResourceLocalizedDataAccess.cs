@@ -46,7 +46,7 @@ public class ResourceLocalizedDataAccess : IResourceLocalizedDataAccess
                              o => o.LanguageId == languageId &&
                                   o.EntityType == (int)entityType &&
                                   (vendorId == null || o.VendorId == vendorId)
-                                  && (string.IsNullOrEmpty(key) || key.Equals(o.ResourceKey, StringComparison.CurrentCultureIgnoreCase))))
+                                  && (string.IsNullOrEmpty(key) || o.ResourceKey == key)))
                 {
                     var row = new ResourceLocalizedValueDto
                     {

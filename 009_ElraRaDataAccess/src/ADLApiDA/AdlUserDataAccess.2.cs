@@ -2,34 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ElraRa.DataAccess;
-using ElraRa.Infrastructure.Entities.Shared;
-using ElraRa.Infrastructure.Factories;
-using ElraRa.Infrastructure.Interfaces.BackOffice;
-using ElraRa.Infrastructure.Interfaces.Caregiver;
-using ElraRa.Infrastructure.Interfaces.FCM;
-using ElraRa.Infrastructure.Interfaces.Patient;
-using ElraRa.Infrastructure.Interfaces.Shared;
-using ElraRa.Infrastructure.RepositoryInterfaces;
-using ElraRa.Infrastructure.Services.Api;
 using ElraRa.Infrastructure.Utilities;
-using ElraRa.Service;
-using ADLResources;
 using ElraRa.DataAccess.Archive;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.DataAccess.User;
 using Microsoft.EntityFrameworkCore;
 using ElraRa.Infrastructure.Interfaces.Users;
-using ElraRa.Infrastructure.Interfaces.Subscription;
-using ElraRa.Infrastructure.AppException;
 using ElraRa.DataAccess.ADLDbModel;
 using Microsoft.EntityFrameworkCore;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
-using Errors = ADLResources.Errors;
-using ElraRa.Infrastructure.Extensions.Shared;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection.Metadata;
-using ElraRa.Infrastructure.Interfaces.Users.PanicAlert;
 
 #nullable enable
 namespace ElraRa.DataAccess.ADLApiDA
@@ -200,8 +184,8 @@ namespace ElraRa.DataAccess.ADLApiDA
             // no CpUsrTbl or CpTbl row is dropped, and one linked to several panels yields one
             // entry per panel.
             var CareGivers = (from cm in cmList
-                              from cu in ctx.CpUsrTbl.Where(p => p.CmsUserId == cm.CmsUserId).AsEnumerable()
-                              from cp in ctx.CpTbl.Where(n => n.iCPId == cu.ICpId).AsEnumerable()
+                              from cu in ctx.CpUsrTbl.Where(p => p.iUsrId == cm.CmsUserId).AsEnumerable()
+                              from cp in ctx.CpTbl.Where(n => n.CpId == cu.iCpId).AsEnumerable()
                               select new { cm ,cp }).Select(a =>
                               new UnionUsers
                               {

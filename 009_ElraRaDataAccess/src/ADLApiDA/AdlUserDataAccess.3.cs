@@ -55,7 +55,7 @@ namespace ElraRa.DataAccess.ADLApiDA
                 .Where(cp => cm.CmsUserId == cp.iUsrId)
                 , (cm, cu) => new { cm, cu })
             .SelectMany(
-            a => ctx.CpTbl.AsEnumerable().Where(cp => cp.iCpId == a.cu.iCpId)
+            a => ctx.CpTbl.AsEnumerable().Where(cp => cp.CpId == a.cu.iCpId)
             , (a, cp) => new { a, cp })
             .SelectMany(
             a => ctx.Accounts.AsEnumerable().Where(acc => acc.AccountNumber == a.cp.Account)
@@ -139,52 +139,58 @@ namespace ElraRa.DataAccess.ADLApiDA
 
 
         /// <summary>
-        /// Each sort entry starts a new OrderBy instead of a ThenBy, so only the last entry in
-        /// OrderObj decides the order. With no sort entries the list is sorted by user id
-        /// ascending.
+        /// Sort entries apply in list order: the first is the main key and each later one breaks
+        /// ties. With no sort entries the list is sorted by user id ascending.
         /// </summary>
         private IEnumerable<UnionUsers> GetUserResponsesOrder(IUserFilter userFilter, IEnumerable<UnionUsers> unionUsers)
         {
             if (userFilter.OrderObj != null && userFilter.OrderObj.Count > 0)
             {
+                IOrderedEnumerable<UnionUsers> ordered = null;
+                IOrderedEnumerable<UnionUsers> By<TKey>(Func<UnionUsers, TKey> key, bool ascending) =>
+                    ordered == null ? (ascending ? unionUsers.OrderBy(key) : unionUsers.OrderByDescending(key))
+                                    : (ascending ? ordered.ThenBy(key) : ordered.ThenByDescending(key));
+
                 foreach (var item in userFilter.OrderObj)
                 {
                     switch (item.OrderBy)
                     {
                         case GetUserOrderByEnum.Id:
                             // Any direction other than ASC sorts descending.
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.CmsUserId) : unionUsers.OrderByDescending(x => x.CmsUserId);
+                            ordered = By(x => x.CmsUserId, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.FirstName:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.FirstName) : unionUsers.OrderByDescending(x => x.FirstName);
+                            ordered = By(x => x.FirstName, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.LastName:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.LastName) : unionUsers.OrderByDescending(x => x.LastName);
+                            ordered = By(x => x.LastName, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.accountNumber:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.accountNumber) : unionUsers.OrderByDescending(x => x.accountNumber);
+                            ordered = By(x => x.accountNumber, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.Email:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.Email) : unionUsers.OrderByDescending(x => x.Email);
+                            ordered = By(x => x.Email, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.GeneralId:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.GeneralId) : unionUsers.OrderByDescending(x => x.GeneralId);
+                            ordered = By(x => x.GeneralId, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.MobileNum:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.MobileNum) : unionUsers.OrderByDescending(x => x.MobileNum);
+                            ordered = By(x => x.MobileNum, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.PhoneAtHome:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.PhoneAtHome) : unionUsers.OrderByDescending(x => x.PhoneAtHome);
+                            ordered = By(x => x.PhoneAtHome, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         case GetUserOrderByEnum.UserName:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.CmsUserName) : unionUsers.OrderByDescending(x => x.CmsUserName);
+                            ordered = By(x => x.CmsUserName, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                         // Unknown sort keys fall back to user id in the requested direction.
                         default:
-                            unionUsers = item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC ? unionUsers.OrderBy(x => x.CmsUserId) : unionUsers.OrderByDescending(x => x.CmsUserId);
+                            ordered = By(x => x.CmsUserId, item.Direction == Infrastructure.Enums.Sort.SortDirectionTypes.ASC);
                             break;
                     }
                 }
+
+                unionUsers = ordered;
             }
             else
             {

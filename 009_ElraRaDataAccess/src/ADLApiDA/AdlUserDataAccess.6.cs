@@ -1,4 +1,3 @@
-using LORRITOR.Bumblebee.Common.Entities;
 using LORRITOR.Zeus.Core.Model.Enums;
 using NHibernate;
 using System;
@@ -7,24 +6,16 @@ using System.Data;
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.DataAccess.ADLHelpers;
-using ElraRa.DataAccess.ADLHelpers.Users;
 using ElraRa.DataAccess.StoredProcedures;
-using ElraRa.Infrastructure.Entites.Api;
-using ElraRa.Infrastructure.Entites.Managers;
 using ElraRa.Infrastructure.Entites.User;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Exceptions;
-using ElraRa.Infrastructure.Extensions;
-using ElraRa.Infrastructure.Helpers.AdlUser;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Helpers;
-using ElraRa.Infrastructure.Interfaces.Managers;
-using ElraRa.Infrastructure.Interfaces.PanelProvider;
 using ElraRa.Infrastructure.Interfaces.Security;
 using ElraRa.Infrastructure.Interfaces.Settings.Adl;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.Providers.Panel;
 
 namespace ElraRa.DataAccess.ADLApiDA
 {

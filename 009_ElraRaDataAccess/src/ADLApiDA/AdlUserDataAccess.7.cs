@@ -12,7 +12,6 @@ namespace ElraRa.DataAccess.ADLApiDA
     using ElraRa.Infrastructure.Interfaces.Api;
     using ElraRa.Infrastructure.Interfaces.Credentials.Login;
     using ElraRa.Infrastructure.Interfaces.Helpers;
-    using ElraRa.Infrastructure.Interfaces.Panels;
     using ElraRa.Infrastructure.Interfaces.Settings;
     using ElraRa.Infrastructure.Interfaces.Settings.Adl;
     using ElraRa.Infrastructure.Interfaces.Settings.NotificationPreferences;

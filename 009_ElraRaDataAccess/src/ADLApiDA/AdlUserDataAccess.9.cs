@@ -5,13 +5,11 @@ using Microsoft.Extensions.Logging.Abstractions;
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.DataAccess.User;
-using ElraRa.DatabaseManager.Interface;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Users;
-using ElraRa.Infrastructure.ObjectModel.Dashboard;
 
 namespace ElraRa.DataAccess.ADLApiDA
 {

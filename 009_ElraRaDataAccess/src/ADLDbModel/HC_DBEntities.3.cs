@@ -41,6 +41,8 @@ namespace ElraRa.DataAccess.ADLDbModel
                     .HasForeignKey(d => d.VendorId)
                     .HasConstraintName("FK_ResourceLocalizedValues_VendorTbl");
             });
+
+            OnModelCreatingPartial(modelBuilder);
         }
     }
 }

@@ -1,6 +1,5 @@
 using ElraRa.DataAccess.ADLDbModel;
 using LORRITOR.Zeus.Core.Model.Enums;
-using ElraRa.Infrastructure.ExceptionsEnum;
 using ElraRa.Infrastructure.Extenders;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Settings.Adl;
@@ -24,7 +23,7 @@ namespace ElraRa.DataAccess.ADLHelpers
         public bool? AllowEmergencyPhoneModifications { get; set; }
     }
 
-    public static class CmsUserExtender
+    public static partial class CmsUserExtender
     {
         /// <summary>
         /// Copies base fields, then package fields, then vendor emergency-call defaults; the vendor

@@ -1,6 +1,4 @@
 using ADLResources;
-using MvcAdlApi.NewCode.Constants;
-using MvcAdlApi.NewCode.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;

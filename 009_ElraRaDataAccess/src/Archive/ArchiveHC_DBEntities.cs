@@ -57,9 +57,8 @@ namespace ElraRa.DataAccess.Archive
 
             modelBuilder.Entity<AccountEventStatesArchive>(entity =>
             {
-                // A keyless entity is never tracked, so SaveChanges cannot insert, update or
-                // delete rows of this table; it can only be queried.
-                entity.HasNoKey();
+                // Keyed on Id, so the archive code can add rows to this table.
+                entity.HasKey(e => e.Id);
 
                 entity.ToTable("AccountEventStatesArchive", "archive");
 
@@ -83,9 +82,8 @@ namespace ElraRa.DataAccess.Archive
 
             modelBuilder.Entity<AccountHistoryArchive>(entity =>
             {
-                // Keyless like AccountEventStatesArchive, so rows are read-only through this
-                // context.
-                entity.HasNoKey();
+                // Keyed on Id like AccountEventStatesArchive.
+                entity.HasKey(e => e.Id);
 
                 entity.ToTable("AccountHistoryArchive", "archive");
 
@@ -535,7 +533,7 @@ namespace ElraRa.DataAccess.Archive
         {
             // The connection string is read each time a context is configured, so a changed
             // configuration value takes effect for new contexts.
-            var connectionstring = Infrastructure.Configuration.ConfigurationReaderHandler.Instance.GetValue<string>();
+            var connectionstring = Infrastructure.Configuration.ConfigurationReaderHandler.Instance.GetValue<string>(Infrastructure.EnvironmentVariables.EnvironmentVariableTypesEnum.ArchiveApplication, string.Empty, Infrastructure.Configuration.ConfigurationProviderTypesEnum.Xml);
             // Lazy-loading proxies need entity classes that are not sealed and navigation
             // properties that are virtual; otherwise building the model throws.
             optionsBuilder.UseLazyLoadingProxies().UseSqlServer(connectionstring);

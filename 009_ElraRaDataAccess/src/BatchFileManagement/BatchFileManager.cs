@@ -41,11 +41,11 @@ namespace ElraRa.DataAccess.BatchFileManagement
             {
                 switch (jobType)
                 {
-                    case FtpManagerJobTypesEnum.FileUpdaterJob:
+                    case FtpManagerJobTypesEnum.FileUpdater:
                         return GetBatchFilesIdsForFileUpdaterJob();
-                    case FtpManagerJobTypesEnum.FileCleanerJob:
+                    case FtpManagerJobTypesEnum.FileCleaner:
                         return GetBatchFilesIdsForFileCleanerJob();
-                    case FtpManagerJobTypesEnum.FileSetterJob:
+                    case FtpManagerJobTypesEnum.Setter:
                         return GetBatchFilesIdsForFileSetterJob();
                     default:
                         return new List<Guid>();

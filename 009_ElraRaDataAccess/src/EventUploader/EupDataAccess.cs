@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using ADLResources;
 using ElraRa.DataAccess.ADLDbModel;
-using ElraRa.DataAccess.LiberatorSecondaryDbModel;
 using ElraRa.Infrastructure.Communication.EventUploader;
 using static ElraRa.Infrastructure.Communication.EventUploader.EupFormatterTypesEnum;
 

@@ -31,7 +31,7 @@ namespace ElraRa.DataAccess.Infra
     }
     /// <summary>
     /// Numbers each setting name shared across all item kinds, so one list serves connections,
-    /// queues, timed jobs, policies and alert rules alike. Values run without gaps from 1 to 93;
+    /// queues, timed jobs, policies and alert rules alike. Values run without gaps from 1 to 96;
     /// append new names at the end with the next number instead of inserting them.
     /// </summary>
     public enum BrokerConfigurationParameterTypes
@@ -132,10 +132,10 @@ namespace ElraRa.DataAccess.Infra
         FailedLoginDelayEnable = 90,
         NextRunTime = 91,
         ExecutionInterval = 92,
-        /// <summary>
-        /// Highest value in use; the next new setting takes 94.
-        /// </summary>
-        QueueMaxPriority = 93
+        QueueMaxPriority = 93,
+        RuleValue = 94,
+        PeriodValue = 95,
+        RuleType = 96
     }
 
 }

@@ -8,7 +8,7 @@ using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.ServiceBroker;
 using ElraRa.Infrastructure.ServiceBroker.Dto;
-using ConfigurationGroupParameters = ElraRa.DataAccess.ServiceBrokerConfiguration.ConfigurationGroupParameters;
+using ConfigurationGroupParameters = ElraRa.DataAccess.ADLDbModel.ConfigurationGroupParameters;
 
 namespace ElraRa.DataAccess.Infra
 {
@@ -44,7 +44,7 @@ namespace ElraRa.DataAccess.Infra
 
         /// <summary>
         /// Returns the cached connection for these parameters when present; otherwise reads the
-        /// Identifier row for the service and module and caches the result. First throws
+        /// Connection row for the service and module and caches the result. First throws
         /// InvalidOperationException when no such row exists, and nothing is cached in that case.
         /// </summary>
         public IConnectionFactoryConfiguration GetConnectionConfiguration(QueueConnectionConfigurationLoaderParameters parameters)
@@ -60,7 +60,7 @@ namespace ElraRa.DataAccess.Infra
             using (var cxt = new ServiceBrokerConfigurationEntities())
             {
                 var dbTreeRow = cxt.ConfigurationEntityTree.Where(x =>
-                    x.EntityTypeId == (int)ConfigurationEntityTypeEnums.Identifier &&
+                    x.EntityTypeId == (int)BrokerConfigurationEntityTypes.Connection &&
                     x.ServiceName == parameters.ServiceName &&
                     x.ServiceId == parameters.ServiceIdentifier &&
                     x.ModuleIdentifier == parameters.ModuleIdentifier).First();
@@ -85,11 +85,11 @@ namespace ElraRa.DataAccess.Infra
             try
             {
                 cxt = new ServiceBrokerConfigurationEntities();
-                // Takes the first Identifier row of any service or module, with no ordering, so
+                // Takes the first Connection row of any service or module, with no ordering, so
                 // which row wins depends on the database. Unlike GetConnectionConfiguration, the
                 // result is not cached.
                 var dbTreeRow = cxt.ConfigurationEntityTree.Where(x =>
-                    x.EntityTypeId == (int)ConfigurationEntityTypeEnums.Identifier)
+                    x.EntityTypeId == (int)BrokerConfigurationEntityTypes.Connection)
                     .First();
 
                 return FillConnectionFactoryConfigurationFromDb(dbTreeRow);
@@ -112,11 +112,11 @@ namespace ElraRa.DataAccess.Infra
          
             var connectionFactoryConfiguration = IocManager.Instance.Resolve<IConnectionFactoryConfiguration>();
 
-            connectionFactoryConfiguration.Host = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)EnumParameters.HostName).Value;
-            connectionFactoryConfiguration.Password = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)EnumParameters.Password).Value;
-            connectionFactoryConfiguration.Port = int.Parse(treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)EnumParameters.Port).Value);
-            connectionFactoryConfiguration.UserName = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)EnumParameters.Username).Value;
-            connectionFactoryConfiguration.VirtualHost = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)EnumParameters.VirtualHost).Value;
+            connectionFactoryConfiguration.Host = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Host).Value;
+            connectionFactoryConfiguration.Password = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Password).Value;
+            connectionFactoryConfiguration.Port = int.Parse(treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Port).Value);
+            connectionFactoryConfiguration.UserName = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.UserName).Value;
+            connectionFactoryConfiguration.VirtualHost = treeRow.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.VirtualHost).Value;
             // The heartbeat is fixed here and is not read from the database.
             connectionFactoryConfiguration.ConnectionConfiguration.HeartBeatSeconds = 20;
 
@@ -150,43 +150,43 @@ namespace ElraRa.DataAccess.Infra
 
                 // Only rows with a null ParentEntityId are top-level exchanges; exchange rows with
                 // a parent are read below as dead-letter exchanges of that parent.
-                foreach (var exchangeTree in dbTreeRow.Where(o => o.EntityTypeId == (int) ConfigurationEntityTypeEnums.Exchange && (o.ParentEntityId == null)))
+                foreach (var exchangeTree in dbTreeRow.Where(o => o.EntityTypeId == (int) BrokerConfigurationEntityTypes.Exchange && (o.ParentEntityId == null)))
                 {
 
                     var exchange = IocManager.Instance.Resolve<IExchangePubConfiguration>();
-                    exchange.ExchangeName = exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.ExchangeName).Value;
+                    exchange.ExchangeName = exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Name).Value;
                     // Enum.Parse is case-sensitive here and throws ArgumentException when the
                     // stored text is not a member name of ExchangeTypeEnum.
-                    exchange.ExchangeType = (ExchangeTypeEnum)Enum.Parse(typeof(ExchangeTypeEnum), exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.ExchangeType).Value);  
-                    var dlxTree = dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int) ConfigurationEntityTypeEnums.Exchange);
+                    exchange.ExchangeType = (ExchangeTypeEnum)Enum.Parse(typeof(ExchangeTypeEnum), exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Type).Value);  
+                    var dlxTree = dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int) BrokerConfigurationEntityTypes.Exchange);
                     if (dlxTree.Any())
                     {
                         foreach (var dlx in dlxTree)
                         {
                             var deadLetterExchange = IocManager.Instance.Resolve<IExchangeDlxConfiguration>();
 
-                            deadLetterExchange.ExchangeName = dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.ExchangeName).Value;
+                            deadLetterExchange.ExchangeName = dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Name).Value;
                             deadLetterExchange.ExchangeType = 
                                 (ExchangeTypeEnum)Enum.Parse(typeof(ExchangeTypeEnum),
-                                    dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.ExchangeType).Value);
+                                    dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Type).Value);
 
 
                             // Queues under a dead-letter exchange read only name, flags and
                             // bindings; DlxExchange and MaxPriority are not set for them.
-                            foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == dlx.Id && o.EntityTypeId == (int) ConfigurationEntityTypeEnums.Queue))
+                            foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == dlx.Id && o.EntityTypeId == (int) BrokerConfigurationEntityTypes.Queue))
                             {
                                 var queueConfig = IocManager.Instance.Resolve<IQueueConfiguration>();
 
-                                queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.QueueName).Value;
+                                queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Name).Value;
                                 // Boolean.Parse accepts "True" or "False" in any case and throws
                                 // FormatException for other values such as "1".
-                                queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.Durable).Value);
-                                queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.AutoDelete).Value);
-                                queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.Exclusive).Value);
+                                queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Durable).Value);
+                                queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.AutoDelete).Value);
+                                queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Exclusive).Value);
                                 // BindingKeys must exist as a parameter row because First throws
                                 // otherwise; an empty or null value just leaves the binding list
                                 // empty.
-                                var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.BindingKeys).Value;
+                                var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.BindingKeys).Value;
                                 if (!string.IsNullOrEmpty(bindings))
                                 {
                                     // Split keeps empty entries, so "a;;b" adds three keys
@@ -201,26 +201,26 @@ namespace ElraRa.DataAccess.Infra
                         }
                     }
 
-                    foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int) ConfigurationEntityTypeEnums.Queue))
+                    foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int) BrokerConfigurationEntityTypes.Queue))
                     {
 
                         var queueConfig = IocManager.Instance.Resolve<IQueueConfiguration>();
 
-                        queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.QueueName).Value;
-                        queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.Durable).Value);
-                        queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.AutoDelete).Value);
-                        queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.Exclusive).Value);
-                        queueConfig.DlxExchange = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.DlxExchange).Value;
+                        queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Name).Value;
+                        queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Durable).Value);
+                        queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.AutoDelete).Value);
+                        queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Exclusive).Value);
+                        queueConfig.DlxExchange = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.DlxExchangeName).Value;
 
                         // MaxPriority is optional; without the parameter the queue keeps whatever
                         // default the resolved configuration has.
-                        var maxPriorityParam = queue.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int) EnumParameters.QueueMaxPriority);
+                        var maxPriorityParam = queue.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.QueueMaxPriority);
                         if (maxPriorityParam != null)
                         {
                             queueConfig.MaxPriority = int.Parse(maxPriorityParam.Value);
                         }
 
-                        var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.BindingKeys).Value;
+                        var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.BindingKeys).Value;
                         if (!string.IsNullOrEmpty(bindings))
                         {
                             queueConfig.BindingKeys.AddRange(bindings.Split(';'));
@@ -254,38 +254,38 @@ namespace ElraRa.DataAccess.Infra
                     x.ServiceId == parameters.ServiceIdentifier &&
                     x.ModuleIdentifier == parameters.ModuleIdentifier).ToArray();
 
-                foreach (var exchangeTree in dbTreeRow.Where(o => o.EntityTypeId == (int) ConfigurationEntityTypeEnums.Exchange && (o.ParentEntityId == null)))
+                foreach (var exchangeTree in dbTreeRow.Where(o => o.EntityTypeId == (int) BrokerConfigurationEntityTypes.Exchange && (o.ParentEntityId == null)))
                 {
 
                     var exchange = IocManager.Instance.Resolve<IExchangeSubConfiguration>();
-                    exchange.ExchangeName = exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.ExchangeName).Value;
-                    exchange.ExchangeType = (ExchangeTypeEnum) Enum.Parse(typeof(ExchangeTypeEnum), exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.ExchangeType).Value);
+                    exchange.ExchangeName = exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Name).Value;
+                    exchange.ExchangeType = (ExchangeTypeEnum) Enum.Parse(typeof(ExchangeTypeEnum), exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Type).Value);
                     // NoAck is required on every top-level exchange for subscribers; a missing row
                     // makes First throw.
                     exchange.NoAck =
-                        bool.Parse(exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.NoAck).Value);
+                        bool.Parse(exchangeTree.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.NoAck).Value);
 
-                    var dlxTree = dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int) ConfigurationEntityTypeEnums.Exchange);
+                    var dlxTree = dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int) BrokerConfigurationEntityTypes.Exchange);
                     if (dlxTree.Any())
                     {
                         foreach (var dlx in dlxTree)
                         {
                             var deadLetterExchange = IocManager.Instance.Resolve<IExchangeDlxConfiguration>();
 
-                            deadLetterExchange.ExchangeName = dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.ExchangeName).Value;
+                            deadLetterExchange.ExchangeName = dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Name).Value;
                             deadLetterExchange.ExchangeType =
-                                (ExchangeTypeEnum) Enum.Parse(typeof(ExchangeTypeEnum), dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.ExchangeType).Value);
+                                (ExchangeTypeEnum) Enum.Parse(typeof(ExchangeTypeEnum), dlx.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Type).Value);
 
-                            foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == dlx.Id && o.EntityTypeId == (int)ConfigurationEntityTypeEnums.Queue))
+                            foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == dlx.Id && o.EntityTypeId == (int)BrokerConfigurationEntityTypes.Queue))
                             {
                                 var queueConfig = IocManager.Instance.Resolve<IQueueConfiguration>();
 
-                                queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.QueueName).Value;
-                                queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.Durable).Value);
-                                queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.AutoDelete).Value);
-                                queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.Exclusive).Value);
+                                queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Name).Value;
+                                queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Durable).Value);
+                                queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.AutoDelete).Value);
+                                queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Exclusive).Value);
 
-                                var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.BindingKeys).Value;
+                                var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.BindingKeys).Value;
                                 if (!string.IsNullOrEmpty(bindings))
                                 {
                                     queueConfig.BindingKeys.AddRange(bindings.Split(';').ToArray());
@@ -298,31 +298,31 @@ namespace ElraRa.DataAccess.Infra
                         }
                     }
 
-                    foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int)ConfigurationEntityTypeEnums.Queue))
+                    foreach (var queue in dbTreeRow.Where(o => o.ParentEntityId == exchangeTree.Id && o.EntityTypeId == (int)BrokerConfigurationEntityTypes.Queue))
                     {
                         var queueConfig = IocManager.Instance.Resolve<IQueueConfiguration>();
 
-                        queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.QueueName).Value;
-                        queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.Durable).Value);
-                        queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.AutoDelete).Value);
-                        queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.Exclusive).Value);
-                        queueConfig.DlxExchange = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.DlxExchange).Value;
+                        queueConfig.QueueName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.Name).Value;
+                        queueConfig.Durable = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Durable).Value);
+                        queueConfig.AutoDelete = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.AutoDelete).Value);
+                        queueConfig.Exclusive = Boolean.Parse(queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Exclusive).Value);
+                        queueConfig.DlxExchange = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.DlxExchangeName).Value;
 
                         // Optional, like MaxPriority; the instance number is set only when the
                         // parameter row exists.
-                        var instanceNumberParam = queue.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int) EnumParameters.QueueInstanceNumber);
+                        var instanceNumberParam = queue.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.InstanceNumber);
                         if (instanceNumberParam != null)
                         {
                             queueConfig.InstanceNumber = int.Parse(instanceNumberParam.Value);
                         }
 
-                        var maxPriorityParam = queue.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int) EnumParameters.QueueMaxPriority);
+                        var maxPriorityParam = queue.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.QueueMaxPriority);
                         if (maxPriorityParam != null)
                         {
                             queueConfig.MaxPriority = int.Parse(maxPriorityParam.Value);
                         }
 
-                        var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) EnumParameters.BindingKeys).Value;
+                        var bindings = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int) BrokerConfigurationParameterTypes.BindingKeys).Value;
                         if (!string.IsNullOrEmpty(bindings))
                         {
                             queueConfig.BindingKeys.AddRange(bindings.Split(';'));
@@ -332,10 +332,10 @@ namespace ElraRa.DataAccess.Infra
                         // subscriber exchange; First throws when either is missing.
                         var blManagerParam = new QueueBlManagerIdentifier
                         {
-                            ManagerName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.BlManagerName).Value,
+                            ManagerName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.BlWrapperManager).Value,
                             QueueBlIdentifier = new QueueBlIdentifier
                             {
-                                BlName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)EnumParameters.BlQueueName).Value
+                                BlName = queue.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.BlWrapper).Value
                             }
                         };
                         // Maps each direct queue name to its handler; dead-letter queues get no

@@ -1,4 +1,3 @@
-using LORRITOR.Zeus.Core.Model.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,10 +6,7 @@ using System.Threading.Tasks;
 using ElraRa.DataAccess.ADLDbModel;
 using ElraRa.DataAccess.NH.Tables;
 using ElraRa.DataAccess.StoredProcedures;
-using ElraRa.Infrastructure.Consts;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Analytics;
-using ElraRa.Infrastructure.Interfaces.Constants;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Timer;
 using ElraRa.Infrastructure.Interfaces.Timer.Analyzer;
@@ -29,9 +25,9 @@ namespace ElraRa.DataAccess.TimerJobDA
             {
                 // A job is enabled only when its IsEnabled parameter holds the exact text "1".
                 var jobGroups = ctx.ConfigurationEntityTree
-                    .Where(x => x.EntityTypeId == (int)ConfigurationEntityType.TimerJobType &&
+                    .Where(x => x.EntityTypeId == (int)Infra.BrokerConfigurationEntityTypes.TimerJob &&
                         x.ConfigurationGroups.ConfigurationGroupParameters
-                            .Any(o => o.ParameterId == (int)ConfigurationParameters.IsEnabled && o.Value == "1"));
+                            .Any(o => o.ParameterId == (int)Infra.BrokerConfigurationParameterTypes.IsEnabled && o.Value == "1"));
 
                 var jobs = new List<ITimerJobBaseInfo>();
                 foreach (var jobGroup in jobGroups)
@@ -40,9 +36,9 @@ namespace ElraRa.DataAccess.TimerJobDA
                     // First throws if an enabled job group lacks the class identifier or the title
                     // parameter, which stops the whole listing.
                     job.ClassIdentifier = jobGroup.ConfigurationGroups.ConfigurationGroupParameters
-                        .First(o => o.ParameterId == (int)ConfigurationParameters.JobClassIdentifier).Value;
+                        .First(o => o.ParameterId == (int)Infra.BrokerConfigurationParameterTypes.ClassIdentifier).Value;
                     job.Name = jobGroup.ConfigurationGroups.ConfigurationGroupParameters
-                        .First(o => o.ParameterId == (int)ConfigurationParameters.ChartTitle).Value;
+                        .First(o => o.ParameterId == (int)Infra.BrokerConfigurationParameterTypes.Name).Value;
                     jobs.Add(job);
                 }
 
@@ -175,8 +171,8 @@ namespace ElraRa.DataAccess.TimerJobDA
                 // The match is on the latest time stored per status only, not on history, so an
                 // earlier occurrence overwritten by a later one is not found; both range ends are
                 // inclusive.
-                return ctx.ScheduledJobsStatus.Any(o => o.JobId.Equals(jobId, StringComparison.InvariantCultureIgnoreCase) &&
-                                                o.StatusType.Equals(status.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
+                return ctx.ScheduledJobsStatus.Any(o => o.JobId == jobId &&
+                                                o.StatusType == status.ToString() &&
                                                 o.UpdatedUtc >= minDate && o.UpdatedUtc <= maxDate);
             }
         }
@@ -198,7 +194,7 @@ namespace ElraRa.DataAccess.TimerJobDA
             // First throws when no main entry exists for the job identifier; ToDictionary throws
             // on two parameters with the same title, compared ignoring case.
             return ctx.ConfigurationEntityTree.First(x =>
-                    x.EntityTypeId == (int)ConfigurationEntityType.TimerJobMain && x.ServiceId == jobIdentifier)
+                    x.EntityTypeId == (int)Infra.BrokerConfigurationEntityTypes.TimerJobParameter && x.ServiceId == jobIdentifier)
                 .ConfigurationGroups.ConfigurationGroupParameters
                 .ToDictionary(x => x.ConfigurationParameterTypes.Title, x => x.Value, StringComparer.OrdinalIgnoreCase);
         }

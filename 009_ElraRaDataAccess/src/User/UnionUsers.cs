@@ -1,5 +1,3 @@
-using ADLResources;
-
 namespace ElraRa.DataAccess.User
 {
     using System;
