@@ -45,6 +45,7 @@ namespace BackEndHost
             var builder = Microsoft.Extensions.Hosting.Host.CreateApplicationBuilder(args ?? Array.Empty<string>());
             RegisterBroker();
             RegisterCommunications();
+            RegisterCredentials();
             RegisterListener(builder.Services);
             return builder.Build();
         }

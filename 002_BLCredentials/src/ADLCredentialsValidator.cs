@@ -1,5 +1,4 @@
 using System;
-using BL.Credentials.CredentialsValidators;
 using ElraRa.Infrastructure.Entites.Security;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Credentials;
@@ -9,10 +8,8 @@ using ElraRa.Infrastructure.Interfaces.Security;
 using ElraRa.Infrastructure.Interfaces.TempToken;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.JsonEntities.ApiRegistration.Adl;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.Logging.Extensions;
 using ElraRa.Infrastructure.Utilities;
 
 namespace BL.Credentials;

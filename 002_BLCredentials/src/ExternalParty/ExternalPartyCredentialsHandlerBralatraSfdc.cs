@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BL.Credentials.ExternalParty.Base;
 using PostSharp.Patterns.Diagnostics;
 using ElraRa.Infrastructure.Entites.Account;
 using ElraRa.Infrastructure.Enums.ExternalParty;

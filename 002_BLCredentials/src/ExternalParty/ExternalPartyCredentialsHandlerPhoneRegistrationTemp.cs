@@ -1,7 +1,5 @@
-using AD.Infrastructure.InfrastructureAspects;
 using ElraRa.Infrastructure.Entites.Security;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
-using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.Base;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.PhoneRegistration;
 using ElraRa.Infrastructure.Interfaces.TempToken;
 using ElraRa.Infrastructure.Infrastructure.Ioc;

@@ -4,12 +4,10 @@ using System;
 using ElraRa.Infrastructure.Entites.Security;
 using ElraRa.Infrastructure.Exceptions;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
-using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.Base;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.WithDevice;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.Logger.Adl.Loggers;
 
 namespace BL.Credentials.ExternalParty
 {

@@ -1,4 +1,3 @@
-using AD.Infrastructure.InfrastructureAspects;
 using ElraRa.Infrastructure.Enums.ExternalParty;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
 using ElraRa.Infrastructure.Interfaces.Users;

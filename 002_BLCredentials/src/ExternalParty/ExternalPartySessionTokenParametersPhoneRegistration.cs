@@ -1,4 +1,3 @@
-using AD.Infrastructure.InfrastructureAspects;
 using ElraRa.Infrastructure.Enums.ExternalParty;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.PhoneRegistration;
@@ -14,10 +13,10 @@ namespace BL.Credentials.ExternalParty
         #region public properties
 
         /// <summary>
-        /// The provider is always Temp, so this parameter set is tied to the temporary provider
-        /// rather than to a dedicated phone provider.
+        /// Registration, the provider under which phone-registration sessions are stored and read
+        /// back.
         /// </summary>
-        public override AuthenticationProviderTypesEnum AuthenticationProvider => AuthenticationProviderTypesEnum.Temp;
+        public override AuthenticationProviderTypesEnum AuthenticationProvider => AuthenticationProviderTypesEnum.Registration;
         #endregion
 
         #region protected methods

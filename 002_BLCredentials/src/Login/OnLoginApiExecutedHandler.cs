@@ -2,7 +2,6 @@ using System;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Credentials.Login;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.Logging.Aspects;
 
 namespace BL.Credentials.Login
 {

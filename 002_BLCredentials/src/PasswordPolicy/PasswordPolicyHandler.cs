@@ -3,7 +3,6 @@ using ElraRa.Infrastructure.Interfaces.PasswordPolicy;
 using ElraRa.Infrastructure.Interfaces.Policies;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.Logging.Aspects;
 
 namespace BL.Credentials.PasswordPolicy;
 

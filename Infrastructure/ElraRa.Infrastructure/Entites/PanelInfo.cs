@@ -1,4 +1,5 @@
 using System.Data;
+using ElraRa.Infrastructure.Enums;
 
 namespace ElraRa.Infrastructure.Entites
 {
@@ -6,6 +7,9 @@ namespace ElraRa.Infrastructure.Entites
     {
         public int Id { get; set; }
         public string SiteName { get; set; }
+        public string Name { get; set; }
+        public int? CmsDtmfCode { get; set; }
+        public ProtocolType PanelProtocolType { get; set; }
 
         public static PanelInfo GetPanelInfoFromDataRow(DataRow row) => DataRowMapper.Map<PanelInfo>(row);
     }

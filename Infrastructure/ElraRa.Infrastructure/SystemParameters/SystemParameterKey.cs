@@ -9,11 +9,11 @@ namespace ElraRa.Infrastructure.SystemParameters
         {
         }
 
-        public SystemParameterKey(string parameterKey, string callerName = CallerNameDefault, string callerIdentifier = CallerIdentifierDefault)
+        public SystemParameterKey(string parameterKey, string callerName = CallerNameDefault, string CallerName = CallerIdentifierDefault)
         {
             ParameterKey = parameterKey;
-            CallerName = callerName;
-            CallerIdentifier = callerIdentifier;
+            this.CallerName = callerName;
+            CallerIdentifier = CallerName;
         }
 
         public string ParameterKey { get; set; }

@@ -5,7 +5,8 @@ namespace ElraRa.Infrastructure.TimerUtils
     public interface ITimerComponent
     {
         event ElapsedEventHandler Elapsed;
-        void Init(int interval, bool autoReset);
+        void Init(double interval, bool autoReset = true);
+        void Stop();
         void ClearAndDispose();
     }
 }

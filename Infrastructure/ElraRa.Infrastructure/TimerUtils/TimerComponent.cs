@@ -16,11 +16,16 @@ namespace ElraRa.Infrastructure.TimerUtils
             remove => _timer.Elapsed -= value;
         }
 
-        public void Init(int interval, bool autoReset)
+        public void Init(double interval, bool autoReset = true)
         {
             _timer.Interval = interval;
             _timer.AutoReset = autoReset;
             _timer.Start();
+        }
+
+        public void Stop()
+        {
+            _timer.Stop();
         }
 
         public void ClearAndDispose()

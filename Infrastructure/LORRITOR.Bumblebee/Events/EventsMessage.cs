@@ -1,3 +1,5 @@
+using LORRITOR.Bumblebee.Events.TordaNix.Protocol.Events;
+
 namespace LORRITOR.Bumblebee.Events
 {
     /// <summary>
@@ -8,5 +10,10 @@ namespace LORRITOR.Bumblebee.Events
         public EventMessageHeader Header { get; set; }
 
         public string Message { get; set; }
+
+        /// <summary>
+        /// The command acknowledgements read from the message's events.
+        /// </summary>
+        public List<UserMessageEvent> Events { get; set; } = new List<UserMessageEvent>();
     }
 }

@@ -40,6 +40,14 @@ namespace ServiceBroker.Infrastructure.Cache
                 return Task.Run(() => consumers.Select(o => o.HandleMessage(message.Payload)).ToList());
             }
 
+            /// <summary>
+            /// In process the binding keys select nothing more: the consumers registered under the proxy's name get it.
+            /// </summary>
+            public Task<List<MessageConsumerResponse>> Publish(IServerMessage message, List<string> bindingKeys)
+            {
+                return Publish(message);
+            }
+
             public void Dispose()
             {
                 _logger.Info(nameof(Dispose), _name);

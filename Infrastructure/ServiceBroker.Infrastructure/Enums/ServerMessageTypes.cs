@@ -2,6 +2,12 @@ namespace ServiceBroker.Infrastructure.Enums
 {
     public enum ServerMessageTypes
     {
-        PanelEvent
+        PanelEvent,
+        Queueable,
+        TimerJob,
+        MaintenanceJobQueueMessage,
+        PushConfigGroup,
+        PushConfigState,
+        PushConfigFileGeneration
     }
 }

@@ -78,7 +78,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol
             CommandTime = DateTimeService.Get(DateTimeProviderTypeEnum.Utc).Value;
         }
 
-        private static readonly TimeSpan _tsUTCOffset = TimeZone.CurrentTimeZone.GetUtcOffset(DateTimeService.Get(DateTimeProviderTypeEnum.Utc).Value);
+        private static readonly TimeSpan _tsUTCOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(DateTimeService.Get(DateTimeProviderTypeEnum.Utc).Value);
 
         /// <summary>
         /// generates the ECOPCommandHeader as string ecopn format

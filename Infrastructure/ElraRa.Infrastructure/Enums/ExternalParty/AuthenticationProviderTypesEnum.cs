@@ -12,7 +12,6 @@ namespace ElraRa.Infrastructure.Enums.ExternalParty
         EvnoliaMoH,
         Device,
         Registration,
-        PhoneRegistrationTemp,
-        Temp
+        PhoneRegistrationTemp
     }
 }

@@ -25,13 +25,27 @@ namespace ElraRa.Infrastructure.Infrastructure.Ioc
 
         public T Resolve<T>() => _container.Resolve<T>();
 
-        public T Resolve<T>(string name) => _container.Resolve<T>(name);
+        public T Resolve<T>(string name)
+        {
+            try
+            {
+                return _container.Resolve<T>(name);
+            }
+            catch (Castle.MicroKernel.ComponentNotFoundException e)
+            {
+                throw new IocResolutionFailedException($"No {typeof(T).Name} registered as '{name}'", e);
+            }
+        }
 
         public T[] ResolveAll<T>() => _container.ResolveAll<T>();
 
-        public void RegisterType(Type serviceType, Type implementationType, string name = null)
+        /// <summary>
+        /// One shared instance, or (transient) a new one on every resolve, for objects a caller fills per call.
+        /// </summary>
+        public void RegisterType(Type serviceType, Type implementationType, string name = null, bool transient = false)
         {
             var registration = Component.For(serviceType).ImplementedBy(implementationType);
+            registration = transient ? registration.LifestyleTransient() : registration.LifestyleSingleton();
             _container.Register(name == null ? registration : registration.Named(name));
         }
 

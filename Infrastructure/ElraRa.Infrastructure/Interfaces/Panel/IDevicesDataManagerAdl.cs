@@ -11,5 +11,6 @@ namespace ElraRa.Infrastructure.Interfaces.Panel
         void SetPanelDeviceNotificationSent(int deviceNumber, int panelId, EHCP_EVENT notificationEventType, long sequence, string orignalMessage, string status = "", DateTime? updatedTimeUtc = null);
         int GetPanelId(string panelAccount);
         IDeviceWithRegistrationData GetDeviceWithRegistrationData(string serialNumber, AdlHardwareDeviceTypeEnum hardwareDeviceType);
+        bool IsPanelSupportEpa(int panelId);
     }
 }

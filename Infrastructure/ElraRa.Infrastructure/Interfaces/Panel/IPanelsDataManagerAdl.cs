@@ -41,6 +41,7 @@ namespace ElraRa.Infrastructure.Interfaces.Panel
         IPanelConfigurationCommunicationModule GetPanelCommunicationModules(string account);
         IDictionary<string, IList<IInstallationAccountWithStatus>> GetUserAccounts(int userId, IEnumerable<CareGiverType> careGiverTypes);
         IInstallationAccount GetResidentAccount(int userId);
+        IInstallationAccount GetUserAccount(string accountNumber);
         bool HasMasterCaregiverPrivileges(IAdlSessionUser user, string accountNumber);
         void UpdateAccountInformation(IAdlSessionUser user, IInstallationAccount account, int? newTimeZoneId, PanelSupportedFeaturesDto supportedFeatures, IBaseAdlUser loggedUser);
         void UpdateAccountEmergencyPhoneModifications(string panelAccount, bool allowEmergencyPhoneModifications);

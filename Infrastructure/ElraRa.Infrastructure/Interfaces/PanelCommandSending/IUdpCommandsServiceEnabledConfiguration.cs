@@ -2,5 +2,6 @@ namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
 {
     public interface IUdpCommandsServiceEnabledConfiguration
     {
+        bool IsUdpCommandsServiceEnabled(int accountId);
     }
 }

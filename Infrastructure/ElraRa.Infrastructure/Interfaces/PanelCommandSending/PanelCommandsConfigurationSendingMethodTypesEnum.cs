@@ -2,6 +2,9 @@ namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
 {
     public enum PanelCommandsConfigurationSendingMethodTypesEnum
     {
-        PanelSendingMethodSendReceive
+        PanelSendingMethodSendReceive,
+        UdpEthernet,
+        UdpCellular,
+        Sms
     }
 }

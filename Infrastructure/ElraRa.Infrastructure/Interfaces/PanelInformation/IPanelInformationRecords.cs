@@ -15,5 +15,8 @@ namespace ElraRa.Infrastructure.Interfaces.PanelInformation
         IPanelInformationRecordPanelProductionInformation PanelProductionInformation { get; set; }
         IPanelInformationRecordPanelVersion PanelVersion { get; set; }
         IPanelInformationRecordAttributeCollection PanelAttributes { get; set; }
+        IDictionary<string, string> MobileOperators { get; set; }
+        IDictionary<string, string> DialingPlans { get; set; }
+        IDictionary<string, string> DialingDestinations { get; set; }
     }
 }

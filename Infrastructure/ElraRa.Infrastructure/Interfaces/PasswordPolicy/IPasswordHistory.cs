@@ -7,5 +7,7 @@ namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
         IBaseAdlUser User { get; set; }
         IPasswordPolicy PasswordPolicy { get; set; }
         IPasswordHistoryGenerations PasswordGenerations { get; set; }
+        PasswordHistoryValidationResponseCodes Validate(string newPassword);
+        IPasswordPolicyExpirationDataForUser GetPasswordExpirationForUser();
     }
 }

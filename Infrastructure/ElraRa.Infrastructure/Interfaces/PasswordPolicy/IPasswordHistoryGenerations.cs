@@ -4,5 +4,6 @@ namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
 {
     public interface IPasswordHistoryGenerations : IList<IPasswordHistoryGeneration>
     {
+        IPasswordHistoryGeneration GetCurrent();
     }
 }

@@ -6,5 +6,6 @@ namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
         int PasswordMinimumLength { get; set; }
         int PasswordMaximumLength { get; set; }
         int CharGroupsMinimum { get; set; }
+        PasswordPolicyValidationResponseCodes Validate(string newPassword);
     }
 }

@@ -1,4 +1,5 @@
 using ElraRa.Infrastructure.Interfaces.PasswordPolicy;
+using ElraRa.Infrastructure.Interfaces.Settings.Adl;
 using ElraRa.Infrastructure.Interfaces.Users;
 
 namespace ElraRa.Infrastructure.Interfaces.Policies
@@ -7,5 +8,6 @@ namespace ElraRa.Infrastructure.Interfaces.Policies
     {
         IPasswordPolicy GetPasswordPolicyForVendor(int vendorId);
         IPasswordHistory GetPasswordHistory(IBaseAdlUser user);
+        List<IVendorConfigurationUsersLimitation> GetUserPoliciesForVendor(int vendorId);
     }
 }

@@ -5,5 +5,7 @@ namespace ElraRa.Infrastructure.Interfaces.TimeZone
         int? GetTimeZoneIdByOlsonId(string timeZoneName);
 
         string GetOlsonIdByTimeZoneId(int timeZoneId);
+
+        int? GetPanelTimeZoneId(int panelId);
     }
 }

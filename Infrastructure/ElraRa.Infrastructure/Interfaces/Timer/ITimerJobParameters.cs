@@ -1,7 +1,13 @@
+using ElraRa.Infrastructure.Enums;
+
 namespace ElraRa.Infrastructure.Interfaces.Timer
 {
     public interface ITimerJobParameters : ITimerJobParametersInit
     {
+        int Interval { get; }
+
+        TimerJobIntervalUnitType IntervalUnits { get; }
+
         ITimerJobState JosState { get; }
     }
 }

@@ -47,6 +47,7 @@ namespace ElraRa.Infrastructure.Logging.Entites
         Timer,
         TimerService,
         UserManagementDataAccess,
-        Users
+        Users,
+        Utilities
     }
 }

@@ -2,4 +2,5 @@ namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliate
 
 public interface IAffiliatedConfigurationDataAccess
 {
+    IAffiliatedConfigurationParametersGroups GetAffiliatedConfigurationPatametersByConfigurationKey(string confugrationKey);
 }

@@ -1,15 +1,5 @@
 namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
 
-public interface IAffiliatedConfigurationParametersGroups
+public interface IAffiliatedConfigurationParametersGroups : IAffiliatedConfigurationParametersGroupsAccount, IAffiliatedConfigurationParametersGroupsAlarm
 {
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationAlarm { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationAlarmHb { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationAccountSet { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationAccountGet { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationDeleteAccount { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationDeactivateAccount { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationActivateAccount { get; set; }
-    IAffiliatedConfigurationRequestParameters AffiliatedConfigurationCreateAccount { get; set; }
-    IAffiliatedConfigurationRequestTokenParameters AffiliatedConfigurationAlarmToken { get; set; }
-    IAffiliatedConfigurationRequestTokenParameters AffiliatedConfigurationAccountToken { get; set; }
 }

@@ -2,4 +2,7 @@ namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 public interface IAdlRulesDataAccess
 {
+    IAdlAccountRules GetRules(string accountIdentifier, int panelId);
+
+    int SaveRules(IAdlAccountRules accountRules);
 }

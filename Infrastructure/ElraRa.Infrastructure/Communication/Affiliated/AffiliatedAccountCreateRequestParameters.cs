@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Communication.Affiliated
+{
+    public class AffiliatedAccountCreateRequestParameters
+    {
+        public string Account { get; set; }
+    }
+}

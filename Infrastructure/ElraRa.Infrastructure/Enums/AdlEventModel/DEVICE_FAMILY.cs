@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Enums.AdlEventModel
+{
+    public enum DEVICE_FAMILY
+    {
+        RAD
+    }
+}

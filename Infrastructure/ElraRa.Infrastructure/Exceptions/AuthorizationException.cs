@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Exceptions
+{
+    public class AuthorizationException : BaseServerException
+    {
+        public AuthorizationException(string message) : base(message)
+        {
+        }
+    }
+}

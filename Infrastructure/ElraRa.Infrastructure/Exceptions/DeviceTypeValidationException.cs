@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Exceptions;
+
+public class DeviceTypeValidationException : BaseServerException
+{
+}

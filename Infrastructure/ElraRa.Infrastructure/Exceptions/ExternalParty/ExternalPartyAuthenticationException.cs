@@ -1,0 +1,13 @@
+namespace ElraRa.Infrastructure.Exceptions.ExternalParty
+{
+    public class ExternalPartyAuthenticationException : BaseServerException
+    {
+        public ExternalPartyAuthenticationException()
+        {
+        }
+
+        public ExternalPartyAuthenticationException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Account
+{
+    public interface IAccountStatusHandler
+    {
+    }
+}

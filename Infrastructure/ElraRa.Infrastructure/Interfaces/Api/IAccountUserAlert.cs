@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Api
+{
+    public interface IAccountUserAlert
+    {
+    }
+}

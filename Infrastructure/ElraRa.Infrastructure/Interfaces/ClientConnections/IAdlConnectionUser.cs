@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.ClientConnections
+{
+    public interface IAdlConnectionUser
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation
+{
+    public enum FileDownloadTypes
+    {
+        PushConfig,
+        PushConfigFile
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.Bralatra
+{
+    public interface IExternalPartyAuthenticationCacheBralatraSfdc
+    {
+        string GetToken();
+        void InvalidateToken();
+        IExternalPartyBralatraSfdcConfigurationParameters GetConfigurationParameters();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.Default
+{
+    public interface IExternalPartySessionTokenParametersDefault : IExternalPartySessionTokenParameters
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.PhoneRegistration
+{
+    public interface IExternalPartyPhoneRegistrationTempConfigurationParameters
+    {
+    }
+}

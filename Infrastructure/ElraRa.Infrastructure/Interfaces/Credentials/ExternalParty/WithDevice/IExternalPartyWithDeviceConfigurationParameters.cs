@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.WithDevice
+{
+    public interface IExternalPartyWithDeviceConfigurationParameters
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Credentials.Login
+{
+    public interface ILoginResultExt
+    {
+    }
+}

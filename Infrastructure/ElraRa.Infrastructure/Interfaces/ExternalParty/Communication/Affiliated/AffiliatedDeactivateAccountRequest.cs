@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated
+{
+    public class AffiliatedDeactivateAccountRequest : AffiliatedRequestBase
+    {
+        public override AffiliatedRequestTypesEnum RequestType => AffiliatedRequestTypesEnum.DeactivateAccount;
+    }
+}

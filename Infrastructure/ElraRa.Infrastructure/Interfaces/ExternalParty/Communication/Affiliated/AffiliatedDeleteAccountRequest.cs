@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated
+{
+    public class AffiliatedDeleteAccountRequest : AffiliatedRequestBase
+    {
+        public override AffiliatedRequestTypesEnum RequestType => AffiliatedRequestTypesEnum.DeleteAccount;
+    }
+}

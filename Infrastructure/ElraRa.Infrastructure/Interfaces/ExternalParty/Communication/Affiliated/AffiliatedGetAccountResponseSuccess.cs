@@ -1,0 +1,12 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated
+{
+    public class AffiliatedGetAccountResponseSuccess : AffiliatedResponseBase
+    {
+        public AffiliatedGetAccountResponseSuccess()
+        {
+            ResponseType = AffiliatedResponseTypesEnum.AccountReceived;
+        }
+
+        public string MobilePhones { get; set; }
+    }
+}

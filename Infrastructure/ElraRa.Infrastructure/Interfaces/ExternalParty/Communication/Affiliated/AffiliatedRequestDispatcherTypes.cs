@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated
+{
+    public enum AffiliatedRequestDispatcherTypes
+    {
+        Unknown,
+        DispatcherTypeAccount
+    }
+}

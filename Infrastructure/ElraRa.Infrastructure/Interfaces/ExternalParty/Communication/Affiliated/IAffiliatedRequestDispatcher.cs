@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated
+{
+    public interface IAffiliatedRequestDispatcher
+    {
+        void Init(IAffiliatedConfigurationParametersGroups affiliatedConfigurationParameters);
+    }
+}

@@ -1,0 +1,12 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Bralatra
+{
+    public class BralatraSfdcServerResponseGeneralError : BralatraSfdcServerResponseBase
+    {
+        public BralatraSfdcServerResponseGeneralError()
+        {
+            ResponseType = BralatraSfdcServerResponseTypesEnum.GeneralError;
+        }
+
+        public string ErrorDescription { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Bralatra
+{
+    public interface IBralatraAccountStatusHandler
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Bralatra
+{
+    public interface IBralatraSfdcServerOauthValues
+    {
+        string Token { get; }
+    }
+}

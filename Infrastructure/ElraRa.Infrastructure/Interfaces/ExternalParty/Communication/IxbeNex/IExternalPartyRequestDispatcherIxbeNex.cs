@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.IxbeNex
+{
+    public interface IExternalPartyRequestDispatcherIxbeNex
+    {
+        IxbeNexServerResponseBase SendRequest(IxbeNexServerRequestBase request);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.IxbeNex
+{
+    public enum IxbeNexServerResponseTypesEnum
+    {
+        Success,
+        Error
+    }
+}

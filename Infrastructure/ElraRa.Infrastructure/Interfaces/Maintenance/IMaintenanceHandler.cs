@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Maintenance
+{
+    public interface IMaintenanceHandler
+    {
+        void RunMaintenanceTasks();
+    }
+}

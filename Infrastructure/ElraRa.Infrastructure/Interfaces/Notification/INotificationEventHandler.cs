@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Notification
+{
+    public interface INotificationEventHandler
+    {
+    }
+}

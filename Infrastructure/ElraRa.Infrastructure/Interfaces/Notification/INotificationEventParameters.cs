@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Notification
+{
+    public interface INotificationEventParameters
+    {
+        int DefaultInterval { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Notification
+{
+    public enum NotificationEventSendValidationResult
+    {
+        Send,
+        AlreadyNotified,
+        IntervalNotPassed
+    }
+}

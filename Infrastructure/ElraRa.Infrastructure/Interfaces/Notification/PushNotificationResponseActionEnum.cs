@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Notification
+{
+    public enum PushNotificationResponseActionEnum
+    {
+        TimeShift,
+        NotSend
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IAdlTaskHandler
+    {
+        bool UpdateRetry(int panelId);
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Panel
+{
+    public interface IPanelSearchHandler
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
+{
+    public interface IPanelCommandsConfigurationParametersProvider
+    {
+        IPanelCommandsConfigurationParameters GetCommandsConfiguration();
+    }
+}

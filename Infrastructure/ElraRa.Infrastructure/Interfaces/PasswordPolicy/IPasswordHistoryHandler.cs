@@ -1,0 +1,9 @@
+using ElraRa.Infrastructure.Interfaces.Users;
+
+namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
+{
+    public interface IPasswordHistoryHandler
+    {
+        IPasswordPolicyExpirationDataForUser CheckPasswordExpiration(IBaseAdlUser user);
+    }
+}

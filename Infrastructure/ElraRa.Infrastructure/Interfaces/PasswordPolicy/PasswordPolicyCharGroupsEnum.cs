@@ -1,0 +1,10 @@
+namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
+{
+    public enum PasswordPolicyCharGroupsEnum
+    {
+        Number,
+        Lowercase,
+        Uppercase,
+        SpecialChar
+    }
+}

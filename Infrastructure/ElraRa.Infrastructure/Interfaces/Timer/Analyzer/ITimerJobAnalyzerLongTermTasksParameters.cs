@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer.Analyzer
+{
+    public interface ITimerJobAnalyzerLongTermTasksParameters : ITimerJobParameters, IPanleBulkSizeJobParameter
+    {
+        int ProcessId { get; }
+
+        string DependentProcesses { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer.FtpManager
+{
+    public interface IFtpManagerTimerJobParameters : ITimerJobParameters
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer
+{
+    public interface IPanleBulkSizeJobParameter
+    {
+        int PanelsBulkSize { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer
+{
+    public interface ITimerEngine
+    {
+        void ActivateTimerJobs();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer
+{
+    public interface ITimerJobsExecutorEngine
+    {
+        bool ExecuteJob(string messageJobIdentifier);
+    }
+}

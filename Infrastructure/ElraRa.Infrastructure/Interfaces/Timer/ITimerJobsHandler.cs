@@ -1,0 +1,9 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer
+{
+    public interface ITimerJobsHandler
+    {
+        TParametersType LoadParameters<TParametersType>(string jobIdentifier) where TParametersType : ITimerJobParameters;
+
+        Dictionary<string, ITimerJob> GetAllActiveJobsData();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer.Maintenance
+{
+    public interface IParametersMaintenanceTimerJob : ITimerJobParameters
+    {
+    }
+}

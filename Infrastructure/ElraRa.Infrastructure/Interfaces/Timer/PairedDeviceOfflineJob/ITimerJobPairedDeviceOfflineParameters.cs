@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Timer.PairedDeviceOfflineJob
+{
+    public interface ITimerJobPairedDeviceOfflineParameters : ITimerJobParameters, IPanleBulkSizeJobParameter
+    {
+    }
+}

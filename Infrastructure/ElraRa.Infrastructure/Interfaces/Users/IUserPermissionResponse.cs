@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.Interfaces.Users
+{
+    public interface IUserPermissionResponse
+    {
+    }
+}

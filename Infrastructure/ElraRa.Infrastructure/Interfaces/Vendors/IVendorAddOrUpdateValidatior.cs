@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Vendors
+{
+    public interface IVendorAddOrUpdateValidatior
+    {
+        void Validate(IVendor vendor);
+    }
+}

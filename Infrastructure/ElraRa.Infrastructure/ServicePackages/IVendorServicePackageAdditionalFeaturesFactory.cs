@@ -1,0 +1,6 @@
+namespace ElraRa.Infrastructure.ServicePackages
+{
+    public interface IVendorServicePackageAdditionalFeaturesFactory
+    {
+    }
+}

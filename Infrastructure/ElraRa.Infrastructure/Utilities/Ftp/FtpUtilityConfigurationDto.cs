@@ -1,0 +1,18 @@
+namespace ElraRa.Infrastructure.Utilities.Ftp
+{
+    /// <summary>
+    /// The FTP server the panels download their files from (system parameter FtpConfiguration, a JSON array).
+    /// </summary>
+    public class FtpUtilityConfigurationDto
+    {
+        public string Host { get; set; }
+
+        public int Port { get; set; }
+
+        public string UserName { get; set; }
+
+        public string Password { get; set; }
+
+        public string RemotePath { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Utilities.Ftp
+{
+    public interface IFtpUtilityConfigurationLoader
+    {
+        FtpUtilityConfigurationDto GetConfiguration();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Utilities
+{
+    public interface IWebRequestDispatcher
+    {
+        string SendWebRequest(IWebRequest webRequest);
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORRITOR.Bumblebee.Events
+{
+    public enum EventCodeId
+    {
+        USMAck
+    }
+}

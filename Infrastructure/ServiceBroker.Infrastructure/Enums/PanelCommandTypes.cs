@@ -1,0 +1,7 @@
+namespace ServiceBroker.Infrastructure.Enums
+{
+    public enum PanelCommandTypes
+    {
+        ModifyPanelTimeZoneData
+    }
+}

@@ -1,0 +1,6 @@
+namespace ServiceBroker.Infrastructure.Interfaces.Payloads
+{
+    public interface IMaintenanceJobServerMessagePayload : IServerMessagePayload
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ServiceBroker.Infrastructure.Interfaces.Payloads
+{
+    public interface IPushConfigFileGenerationServerMessagePayload : IServerMessagePayload
+    {
+        string AccountIdentifier { get; set; }
+    }
+}

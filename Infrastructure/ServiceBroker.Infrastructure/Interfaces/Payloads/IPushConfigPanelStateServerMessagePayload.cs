@@ -1,0 +1,9 @@
+namespace ServiceBroker.Infrastructure.Interfaces.Payloads
+{
+    public interface IPushConfigPanelStateServerMessagePayload : IServerMessagePayload
+    {
+        string PanelAccount { get; set; }
+
+        int PushConfigState { get; set; }
+    }
+}

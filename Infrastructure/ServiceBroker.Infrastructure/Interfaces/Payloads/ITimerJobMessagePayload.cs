@@ -1,0 +1,7 @@
+namespace ServiceBroker.Infrastructure.Interfaces.Payloads
+{
+    public interface ITimerJobMessagePayload : IServerMessagePayload
+    {
+        string JobIdentifier { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ServiceBroker.Infrastructure.Interfaces.Payloads
+{
+    public enum PanelGroupsPayloadTypesEnum
+    {
+        PanelOffline,
+        PanelOfflineCheck
+    }
+}
