@@ -46,6 +46,7 @@ namespace BackEndHost
             RegisterBroker();
             RegisterCommunications();
             RegisterCredentials();
+            RegisterFacade();
             RegisterListener(builder.Services);
             return builder.Build();
         }

@@ -8,6 +8,7 @@ namespace ServiceBroker.Infrastructure.Enums
         MaintenanceJobQueueMessage,
         PushConfigGroup,
         PushConfigState,
-        PushConfigFileGeneration
+        PushConfigFileGeneration,
+        HeartBeat
     }
 }

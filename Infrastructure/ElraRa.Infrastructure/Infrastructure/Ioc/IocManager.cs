@@ -29,7 +29,8 @@ namespace ElraRa.Infrastructure.Infrastructure.Ioc
         {
             try
             {
-                return _container.Resolve<T>(name);
+                var serviceName = ServiceName(typeof(T), name);
+                return _container.Resolve<T>(_container.Kernel.HasComponent(serviceName) ? serviceName : name);
             }
             catch (Castle.MicroKernel.ComponentNotFoundException e)
             {
@@ -46,13 +47,21 @@ namespace ElraRa.Infrastructure.Infrastructure.Ioc
         {
             var registration = Component.For(serviceType).ImplementedBy(implementationType);
             registration = transient ? registration.LifestyleTransient() : registration.LifestyleSingleton();
-            _container.Register(name == null ? registration : registration.Named(name));
+            _container.Register(name == null ? registration : registration.Named(UniqueName(serviceType, name)));
         }
 
         public void RegisterInstance<T>(T instance, string name = null) where T : class
         {
             var registration = Component.For<T>().Instance(instance);
-            _container.Register(name == null ? registration : registration.Named(name));
+            _container.Register(name == null ? registration : registration.Named(UniqueName(typeof(T), name)));
         }
+
+        /// <summary>
+        /// Component names are one (case-insensitive) set for all services: a name another service already has is kept
+        /// apart by its service, as Resolve looks it up.
+        /// </summary>
+        private string UniqueName(Type serviceType, string name) => _container.Kernel.HasComponent(name) ? ServiceName(serviceType, name) : name;
+
+        private static string ServiceName(Type serviceType, string name) => $"{serviceType.FullName}/{name}";
     }
 }

@@ -7,7 +7,7 @@ namespace ElraRa.Infrastructure.Utilities.Ftp
     {
         public string Host { get; set; }
 
-        public int Port { get; set; }
+        public int Port { get; set; } = 21;
 
         public string UserName { get; set; }
 
