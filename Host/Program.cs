@@ -15,6 +15,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Configuration;
+using ServiceBroker.Infrastructure.Interfaces;
+using ServiceBroker.Infrastructure.Services;
 using TcpListenerService;
 using TcpListenerService.Controllers;
 using TcpListenerService.HttpListener;
@@ -56,16 +58,8 @@ namespace BackEndHost
             IocManager.Instance.RegisterInstance<IServiceBrokerCache>(ServiceBrokerCache.Instance);
             IocManager.Instance.RegisterInstance<ISystemMonitorTasksManager>(new SystemMonitorTasksManager());
             IocManager.Instance.RegisterInstance(new ServiceBrokerConfigurationCollection());
-        }
-
-        /// <summary>
-        /// 001: for now the listener sessions' timeout container.
-        /// </summary>
-        private static void RegisterCommunications()
-        {
-            var connectionTimeoutContainer = new ConnectionTimeoutContainerHelper(new TimerComponent());
-            connectionTimeoutContainer.Init(SessionTimeoutSeconds);
-            IocManager.Instance.RegisterInstance<IConnectionTimeoutContainerHelper>(connectionTimeoutContainer);
+            IocManager.Instance.RegisterType(typeof(IServerMessagePayloadFactory), typeof(ServerMessagePayloadFactory));
+            IocManager.Instance.RegisterType(typeof(IServerMessageBuilder), typeof(ServerMessageBuilder));
         }
 
         /// <summary>

@@ -1,18 +1,1 @@
-global using Aspects = ElraRa.Infrastructure.AOP;
-global using BusinessEntities = LORRITOR.BusinessEntities.Common;
-global using BusinessLogic = ElraRa.Commons.BusinessLogic;
-global using BusinessModel = ElraRa.Commons.BusinessModel;
-global using ChangeHistory = Bl.Common.Changes.Model;
-global using Common = LORRITOR.Common;
-global using Constants = LORRITOR.Constants;
-global using DbInterface = LORRITOR.Infrastructure.DbInterface;
-global using static ElraRa.Commons.Measurements.Interfaces.MeasurableMethodTimerScopeMessagesKeys;
-global using static LORRITOR.Bumblebee.MessageProcessor.Server.Heating.Consts.ServerDataRecord;
-global using static LORRITOR.Bumblebee.MessageProcessor.Server.Heating.Consts.WsdServerMsg;
-global using static ElraRa.Commons.Tracing.Interfaces.TracingConsts;
-global using static ElraRa.Infrastructure.Messaging.Monitoring.ErrorMonitoringConsts;
-global using Mappers = ElraRa.Commons.BusinessModel.AutoMapper;
-global using DTO = LORRITOR.Bumblebee.MessageProcessor.Server.Heating.Dto;
 global using ElraRaLogicalUnit = ElraRa.Infrastructure.Logging.Entites.ElraRaLogicalUnit;
-global using static ElraRa.Infrastructure.Messaging.Monitoring.MonitoringConsts;
-global using static ElraRa.Commons.Measurements.Interfaces.MeasurableMethodTimerScopeMeasurementsKeys;

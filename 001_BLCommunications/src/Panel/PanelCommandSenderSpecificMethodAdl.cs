@@ -1,13 +1,11 @@
 using LORRITOR.Zeus.Core.Model;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Threading;
 using ServiceBroker.Infrastructure.Interfaces;
 using ElraRa.Infrastructure.Interfaces;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
 using ElraRa.Infrastructure.Sms;
-using PanelType = ElraRa.Infrastructure.Interfaces.Panel.PanelType;
 
 namespace BL.Communications.Panel;
 

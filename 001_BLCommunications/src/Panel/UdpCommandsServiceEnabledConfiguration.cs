@@ -108,7 +108,7 @@ namespace BL.Communications.Panel
             {
                 LogHelper.LogError(new List<string> { "UdpCommandsServiceEnabledConfiguration.IsUdpCommandsServiceEnabled" }, ex);
                 // Any failure, including a vendor lookup error, reports UDP as disabled, which
-                // removes serial and UDP during filtering.
+                // removes both UDP channels during filtering.
                 return false;
             }
         } 

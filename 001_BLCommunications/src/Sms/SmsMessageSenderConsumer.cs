@@ -3,9 +3,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Azure.Messaging.EventHubs;
 using Azure.Messaging.EventHubs.Consumer;
-using LORRITOR.Bumblebee.Common.Enums;
-using LORRITOR.Bumblebee.Common.Helpers;
-using LORRITOR.Zeus.Core.Model.Vehicles;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ServiceBroker.Infrastructure.Dto;
@@ -15,7 +12,6 @@ using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ElraRa.Infrastructure.AOP;
 using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Messaging.Consumers;
 using ElraRa.Infrastructure.Sms;
 using ElraRa.Infrastructure.SystemParameters;
 
@@ -97,7 +93,7 @@ namespace BL.Communications.Sms
             // redeliver.
             try
             {
-                if (SendSms(message.PhoneNumber, message.Message, message.MessagEncoding))
+                if (SendSms(message.PhoneNumber, message.Message, message.MessagEncoding, message.PanelId))
                     return MessageConsumerResponse.CreateOk();
             }
             catch (Exception exception)
@@ -113,7 +109,7 @@ namespace BL.Communications.Sms
         [HandledExceptions]
         
         private bool SendSms(string phoneNumber, string messageToSend,
-            Encoding encoding)
+            Encoding encoding, int panelId)
         {
             bool result;
 
@@ -139,7 +135,7 @@ namespace BL.Communications.Sms
 
                 // A false result without an exception is logged as an error with no exception
                 // attached.
-                success = smsProvider.SendSms(phoneNumber, messageToSend, encoding);
+                success = smsProvider.SendSms(phoneNumber, messageToSend, encoding, panelId);
 
                 if (success)
                     logMessageBuilder.Append("Send successful SMS text! ");
