@@ -48,6 +48,7 @@ namespace BackEndHost
             RegisterBroker();
             RegisterCommunications();
             RegisterCredentials();
+            RegisterDataAccess();
             RegisterFacade();
             RegisterListener(builder.Services);
             return builder.Build();

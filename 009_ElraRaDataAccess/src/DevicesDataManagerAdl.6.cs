@@ -10,9 +10,7 @@ using ElraRa.Infrastructure.Enums.Adl;
 using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.Device.Ext;
-using ElraRa.Infrastructure.Interfaces.FallDetection;
 using ElraRa.Infrastructure.Interfaces.Helpers;
-using ElraRa.Infrastructure.Interfaces.Other;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
 

@@ -68,7 +68,7 @@ namespace ElraRa.DataAccess.Logging
             {
                 using (var con = (SqlConnection) new DatabaseConnector(
                     new SqlDatabase(
-                        ConfigurationReaderHandler.Instance.GetValue<string>(EnvironmentVariables.EnvironmentVariableTypesEnum.ApplicationConnectionString))).CreateConnection())
+                        ConfigurationReaderHandler.Instance.GetValue<string>(Infrastructure.EnvironmentVariables.EnvironmentVariableTypesEnum.ApplicationConnectionString))).CreateConnection())
                 {
                     con.Open();
 

@@ -1,0 +1,35 @@
+using System.Linq;
+using ElraRa.DataAccess.ADLDbModel;
+using ElraRa.Infrastructure.Entites.Account;
+using ElraRa.Infrastructure.Interfaces.Panel;
+
+namespace ElraRa.DataAccess
+{
+    public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAdl
+    {
+        /// <summary>
+        /// The installation account of the panel with this account number (with its resident's details), or null when
+        /// no panel or resident is found.
+        /// </summary>
+        public IInstallationAccount GetUserAccount(string accountNumber)
+        {
+            using (var ctx = new HC_DBEntities())
+            {
+                var panel = ctx.CpTbl.FirstOrDefault(o => o.Account == accountNumber && o.Deleted == null);
+                var resident = panel == null ? null : ctx.CpUsrTbl.FirstOrDefault(o => o.iCpId == panel.CpId);
+                if (resident == null)
+                {
+                    return null;
+                }
+
+                return BuildInstallationAccountFromDbData(new UserDbAccountStatus
+                {
+                    CpTbl = panel,
+                    CpUsrTbl = resident,
+                    CmsUserTbl = ctx.CmsUserTbl.First(o => o.CmsUserId == resident.iUsrId),
+                    AccountData = ctx.Accounts.First(o => o.AccountNumber == panel.Account)
+                });
+            }
+        }
+    }
+}
