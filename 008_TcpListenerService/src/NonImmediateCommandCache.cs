@@ -1,23 +1,28 @@
 using System.Collections.Concurrent;
+using ElraRa.Infrastructure.Infrastructure.Ioc;
+using ElraRa.Infrastructure.Interfaces.Panel;
 
 namespace TcpListenerService
 {
     /// <summary>
-    /// Pending non-immediate commands per panel, handed to the panel with the ack of its next IC0 event.
-    /// Filled from 009's pending commands once that part is in the build.
+    /// The oldest pending non-immediate command per panel account, loaded from the database (at most once a minute),
+    /// handed to the panel with the ack of its next IC0 event and then marked sent.
     /// </summary>
     public static class NonImmediateCommandCache
     {
-        private static readonly ConcurrentDictionary<int, KeyValuePair<int, string>> PendingCommands = new ConcurrentDictionary<int, KeyValuePair<int, string>>();
+        private static readonly TimeSpan ReloadInterval = TimeSpan.FromMinutes(1);
 
-        public static void Add(int panelId, int commandId, string commandText)
-        {
-            PendingCommands[panelId] = new KeyValuePair<int, string>(commandId, commandText);
-        }
+        private static ConcurrentDictionary<int, KeyValuePair<int, string>> _pendingCommands = new ConcurrentDictionary<int, KeyValuePair<int, string>>();
+
+        private static DateTime _loadedUtc = DateTime.MinValue;
 
         public static bool TryGetPendingCommand(int panelId, out int commandId, out string commandText)
         {
-            var found = PendingCommands.TryGetValue(panelId, out var command);
+            if (DateTime.UtcNow - _loadedUtc > ReloadInterval)
+            {
+                Load();
+            }
+            var found = _pendingCommands.TryGetValue(panelId, out var command);
             commandId = command.Key;
             commandText = command.Value;
             return found;
@@ -25,10 +30,26 @@ namespace TcpListenerService
 
         public static void SetNonImmediateCommandToSent(int commandId)
         {
-            foreach (var pending in PendingCommands.Where(o => o.Value.Key == commandId))
+            IocManager.Instance.Resolve<INonimmediateCommandsDataAccess>().UpdateNonImmediateSent(commandId);
+            foreach (var pending in _pendingCommands.Where(o => o.Value.Key == commandId))
             {
-                PendingCommands.TryRemove(pending);
+                _pendingCommands.TryRemove(pending);
             }
+        }
+
+        private static void Load()
+        {
+            var pendingCommands = new ConcurrentDictionary<int, KeyValuePair<int, string>>();
+            foreach (var account in IocManager.Instance.Resolve<INonimmediateCommandsDataAccess>().GetCommandList())
+            {
+                var command = account.Value.FirstOrDefault();
+                if (command != null && int.TryParse(account.Key, out var panelId))
+                {
+                    pendingCommands[panelId] = new KeyValuePair<int, string>(command.Id, command.CommandText);
+                }
+            }
+            _pendingCommands = pendingCommands;
+            _loadedUtc = DateTime.UtcNow;
         }
     }
 }

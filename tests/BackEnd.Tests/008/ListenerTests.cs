@@ -3,6 +3,9 @@ using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
 using BackEndHost;
+using Castle.MicroKernel.Registration;
+using ElraRa.Infrastructure.Entites.ConfigFileGeneration;
+using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Exceptions;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using Microsoft.Extensions.DependencyInjection;
@@ -82,6 +85,18 @@ namespace BackEnd.Tests.Listener
         }
 
         [Fact]
+        public async Task PendingNonImmediateCommandRidesOnTheAckOfAnIc0EventAndIsMarkedSent()
+        {
+            var port = FreePort();
+            using var host = await StartHost($"{{\"tcp\":{{\"port\":{port},\"enabled\":true}}}}");
+            var commands = new PendingCommands();
+            IocManager.Instance.Container.Register(Component.For<INonimmediateCommandsDataAccess>().Instance(commands).IsDefault().Named("test-pending-commands"));
+            Assert.Matches("^EHCP[0-9A-F]{3}00000001A100012345[0-9]{15}M\\*1234SET", await SendAsync(port, EhcpEvent.Replace("BA1001", "IC0000"), false));
+            Assert.Equal(7, commands.SentId);
+            await host.StopAsync();
+        }
+
+        [Fact]
         public async Task BlankTcpConfigurationStopsTheStart()
         {
             using var host = await StartHost(" ");
@@ -143,6 +158,16 @@ namespace BackEnd.Tests.Listener
         }
 
         private static string Escape(string path) => path.Replace("\\", "\\\\");
+
+        private class PendingCommands : INonimmediateCommandsDataAccess
+        {
+            public int SentId { get; private set; }
+
+            public KeyValuePair<string, NonImmediateCommandDto[]>[] GetCommandList() =>
+                new[] { new KeyValuePair<string, NonImmediateCommandDto[]>("12345", new[] { new NonImmediateCommandDto { Id = 7, CommandText = "*1234SET" } }) };
+
+            public void UpdateNonImmediateSent(int id) => SentId = id;
+        }
 
         private class RejectingConsumer : IServiceBrokerMessageConsumer
         {
