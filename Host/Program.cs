@@ -51,6 +51,7 @@ namespace BackEndHost
             RegisterDataAccess();
             RegisterFacade();
             RegisterListener(builder.Services);
+            RegisterMaintenance(builder.Services);
             return builder.Build();
         }
 

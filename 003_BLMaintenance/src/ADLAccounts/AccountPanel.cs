@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
-using LORRITOR.Zeus.Core.Basics;
 using LORRITOR.Zeus.Core.Model.Enums;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Interfaces.Api;

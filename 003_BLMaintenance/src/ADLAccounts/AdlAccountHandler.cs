@@ -1,5 +1,4 @@
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Diagnostics.Backends.Microsoft;
 using System;
 using System.Collections.Generic;
 using ElraRa.Infrastructure.Entites.Account;

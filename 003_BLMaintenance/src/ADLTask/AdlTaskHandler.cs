@@ -2,7 +2,6 @@ using Log = ElraRa.Infrastructure.Logging;
 
 using System;
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Interfaces.Task;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Logging;
 using System.Data.SqlClient;

@@ -2,7 +2,6 @@ using ElraRa.Infrastructure.Enums.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces.Notification;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Logs;
 
 namespace BL.Maintenance.Notifications
 {

@@ -4,7 +4,6 @@ using ElraRa.Infrastructure.Enums.AdlEventModel;
 using ElraRa.Infrastructure.Enums.Panel;
 using ElraRa.Infrastructure.Interfaces.Notification;
 using ElraRa.Infrastructure.SystemParameters;
-using ElraRa.Logs;
 
 namespace BL.Maintenance.Notifications
 {

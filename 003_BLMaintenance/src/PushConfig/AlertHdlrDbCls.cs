@@ -23,7 +23,7 @@ namespace BL.Maintenance.PushConfig
         /// </summary>
         private static bool dbConnectionStringReported = false;
         public static readonly string CONCT_STR = ConfigurationReaderHandler.Instance
-                                                         .GetValue<string>(EnvironmentVariableTypesEnum.Undefined, string.Empty, ConfigurationProviderTypesEnum.EnvironmentVariable);
+                                                         .GetValue<string>(EnvironmentVariableTypesEnum.Application, string.Empty, ConfigurationProviderTypesEnum.EnvironmentVariable);
         private SqlConnection DbConnection = null;
         private SqlCommand DbCommand = null, insertCommand = null;
 

@@ -8,7 +8,6 @@ using ElraRa.Infrastructure.Enums.AdlPushConfig;
 using ElraRa.Infrastructure.Enums.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.Task;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
 using PostSharp.Patterns.Diagnostics;

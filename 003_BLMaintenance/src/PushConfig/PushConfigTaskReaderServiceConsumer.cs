@@ -4,8 +4,6 @@ using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ElraRa.Infrastructure.Interfaces.TimeZone;
 using ElraRa.Infrastructure.Entites.TimeZone;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.Task;
-using ElraRa.Infrastructure.Dto;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
 using ElraRa.Infrastructure;
@@ -18,7 +16,6 @@ using ElraRa.Infrastructure.Entites.User;
 using ElraRa.Infrastructure.Entites;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Interfaces.Users;
-using LORRITOR.Infra.Archive.Model.MessageArchive;
 using System;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
@@ -27,9 +24,7 @@ using LORRITOR.Zeus.Core.Model.Enums;
 using ServiceBroker.Infrastructure.Dto;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Services;
-using ElraRa.Infrastructure.Infrastructure.Configuration;
 using ServiceBroker.Infrastructure.Enums;
-using ElraRa.Infrastructure.Interfaces.Language;
 
 namespace BL.Maintenance.PushConfig;
 

@@ -1,5 +1,4 @@
 using BL.Maintenance.ADLAccounts;
-using PostSharp.Serialization;
 using System.ComponentModel.DataAnnotations;
 using System.Text;
 using LORRITOR.TimeZone;

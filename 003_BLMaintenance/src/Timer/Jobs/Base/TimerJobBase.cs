@@ -1,9 +1,5 @@
 using System;
 using System.Linq;
-using BL.Maintenance.Zeus.Delivery.Common.Dto.Payloads.Timer.Parameters.Base.Version1;
-using LORRITOR.TimeZone.Library.Core.Infrastructure;
-using LORRITOR.Zeus.Common.Infrastructure.Enums;
-using LORRITOR.Zeus.Core.Model.Models;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
 using ServiceBroker.Delivery.Common.Dto.Payloads.Timer;
@@ -102,7 +98,7 @@ namespace BL.Maintenance.Timer.Jobs.Base
             // The first access to Parameters loads and caches them here, so Start fails if the
             // parameters cannot be loaded, and the RethrowException aspect passes that failure to
             // the caller.
-            _scheduler.Init(new TimerEngineTimerParameters { IntervalSeconds = Parameters.Interval, JobState = Parameters.JosState });
+            _scheduler.Init(new TimerEngineTimerParameters { IntervalSeconds = Parameters.IntervalUnits.ToSeconds(Parameters.Interval), JobState = Parameters.JosState });
             ReportJobStatus(TimerJobStateStatusType.Start);
         }
 

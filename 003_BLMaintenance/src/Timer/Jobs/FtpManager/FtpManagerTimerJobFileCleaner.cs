@@ -9,7 +9,7 @@ namespace BL.Maintenance.Timer.Jobs.FtpManager;
 /// <summary>
 /// Registered as a timer job alongside the updater; both share one publisher queue.
 /// </summary>
-[Log(AttributeExclude = true), Service(typeof(ITimerJobs))]
+[Log(AttributeExclude = true), Service(typeof(ITimerJob))]
 public class FtpManagerTimerJobFileCleaner: FtpManagerTimerJob
 {
     public FtpManagerTimerJobFileCleaner(ITimerJobsHandler timerEngineHandler, 

@@ -9,7 +9,7 @@ namespace BL.Maintenance.Timer.Jobs.FtpManager;
 /// <summary>
 /// Registered as a timer job, so the scheduler picks it up without explicit wiring.
 /// </summary>
-[Log(AttributeExclude = true), Service(typeof(ITimerJobs))]
+[Log(AttributeExclude = true), Service(typeof(ITimerJob))]
 public class FtpManagerTimerJobFileUpdater: FtpManagerTimerJob
 {
     public FtpManagerTimerJobFileUpdater(ITimerJobsHandler timerEngineHandler, 

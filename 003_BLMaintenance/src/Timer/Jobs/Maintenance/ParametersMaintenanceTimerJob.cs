@@ -1,6 +1,5 @@
 using ElraRa.Infrastructure.Interfaces.Timer;
 using ElraRa.Infrastructure.Interfaces.Timer.Maintenance;
-using ElraRa.Infrastructure.Interfaces.SystemParameters;
 using BL.Maintenance.Timer.Jobs.Base;
 
 namespace BL.Maintenance.Timer.Jobs.Maintenance

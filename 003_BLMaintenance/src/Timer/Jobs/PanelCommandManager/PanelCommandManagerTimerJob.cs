@@ -89,11 +89,13 @@ public class PanelCommandManagerTimerJob : TimerJobBase<IPanelCommandManagerTime
 
       foreach (IServerMessage serverMessage in serverMessages)
       {
-        // Blocks on each publish in turn; the success flag is not checked, so only a thrown
-        // exception counts as a failure.
-        bool isSuccess = proxy.Publish(serverMessage).Result;
+        // Blocks on each publish in turn; a response that is not a success counts as a failure,
+        // like a thrown exception.
+        bool isSuccess = proxy.Publish(serverMessage).Result.All(o => o.IsSuccessResponse());
+        if (!isSuccess)
+          throw new InvalidOperationException("Panel command manager message was not confirmed");
 
-        // A message is dropped from the wait list only after its publish call returns, so whatever
+        // A message is dropped from the wait list only after its publish is confirmed, so whatever
         // remains maps to messages not confirmed as sent.
         messageWaitList.Remove(serverMessage.Payload);
       }

@@ -63,11 +63,13 @@ namespace BL.Maintenance.Timer.Jobs.PushConfigurationTaskReaderAdlJob
                     var serverMessage = _serverMessageBuilder.Build(payload);
 
                     // Reading Result blocks until the broker answers, so groups are published one
-                    // at a time and in the order the data manager returns them.
-                    paganiniPublisherProxy.Publish(serverMessage, new List<string> { MessageBindingKey }).Result.Any(o => o.IsSuccessResponse() == false);
+                    // at a time and in the order the data manager returns them; a failed publish
+                    // ends the run as failed.
+                    if (paganiniPublisherProxy.Publish(serverMessage, new List<string> { MessageBindingKey }).Result.Any(o => o.IsSuccessResponse() == false))
+                        return false;
                 }
-                // Returns true once every group has been handed to the publisher, including when
-                // the process has no groups.
+                // Returns true once every group has been published, including when the process
+                // has no groups.
                 return true;
             }
         }

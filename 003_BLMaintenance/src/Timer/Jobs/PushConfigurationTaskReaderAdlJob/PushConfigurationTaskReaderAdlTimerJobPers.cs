@@ -7,7 +7,6 @@ namespace BL.Maintenance.Timer.Jobs.PushConfigurationTaskReaderAdlJob
     using System.Threading;
     using ElraRa.Infrastructure.Interfaces.Panel;
     using ElraRa.Infrastructure.Interfaces.Timer;
-    using ElraRa.Infrastructure.TimerJobs.PushConfiguration;
 
     /// <summary>
     /// Pers timer job

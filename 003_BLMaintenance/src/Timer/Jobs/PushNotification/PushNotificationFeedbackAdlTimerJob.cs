@@ -1,12 +1,10 @@
 using BL.Maintenance.Timer.Jobs.Base;
-using LORRITOR.Zeus.Diagnostics.Logging.Infrastructure.Attributes;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using System;
 using ElraRa.Infrastructure.Entites;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Infrastructure.Utils.Dates;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Timer;
 using ElraRa.Infrastructure.Interfaces.Timer.PushNotification;

@@ -11,7 +11,8 @@ public class TimerJobAnalyzerClusterParameters : TimerJobParameters, ITimerJobAn
 
     protected override void InitInternal(Dictionary<string, string> parameters)
     {
-        // Only the group size comes from the "BulkSize" entry; ProcessId is not set here.
+        // The group size comes from the "BulkSize" entry, the process from "ProcessId".
         PanelsBulkSize = this.LoadSingleParameter<int>(parameters, "BulkSize");
+        ProcessId = this.LoadSingleParameter<int>(parameters, "ProcessId");
     }
 }
