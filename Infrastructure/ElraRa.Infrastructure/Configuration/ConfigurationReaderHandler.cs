@@ -6,9 +6,9 @@ using ElraRa.Infrastructure.EnvironmentVariables;
 namespace ElraRa.Infrastructure.Configuration
 {
     /// <summary>
-    /// Reads settings from environment variables, or from the settings file (settings.xml beside the program,
-    /// <c>&lt;settings&gt;&lt;add key="..." value="..." /&gt;&lt;/settings&gt;</c>) for the Xml and FileBased providers;
-    /// a key missing from the file is read from the environment.
+    /// Reads settings from environment variables and, for the Xml and FileBased providers, from the settings file
+    /// (settings.xml beside the program, <c>&lt;settings&gt;&lt;add key="..." value="..." /&gt;&lt;/settings&gt;</c>);
+    /// an environment variable of the same name wins over the file.
     /// </summary>
     public class ConfigurationReaderHandler
     {
@@ -25,12 +25,11 @@ namespace ElraRa.Infrastructure.Configuration
 
         public T GetValue<T>(string key, T defaultValue = default, ConfigurationProviderTypesEnum provider = ConfigurationProviderTypesEnum.EnvironmentVariable)
         {
-            string value = null;
-            if (provider != ConfigurationProviderTypesEnum.EnvironmentVariable)
+            var value = Environment.GetEnvironmentVariable(key);
+            if (value == null && provider != ConfigurationProviderTypesEnum.EnvironmentVariable)
             {
                 _fileSettings.Value.TryGetValue(key, out value);
             }
-            value ??= Environment.GetEnvironmentVariable(key);
             if (string.IsNullOrEmpty(value))
             {
                 return defaultValue;
