@@ -1,5 +1,6 @@
-using BL.Credentials;
+using BackEndHost;
 using BL.Credentials.PasswordPolicy;
+using Castle.MicroKernel.Registration;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Credentials;
@@ -15,7 +16,7 @@ using Policy = BL.Credentials.PasswordPolicy.PasswordPolicy;
 namespace BackEnd.Tests.Credentials
 {
     /// <summary>
-    /// Login through ICredentialsValidator registered as the Host does; the user data access is a test double.
+    /// Login through ICredentialsValidator as the Host wires it; the user and policy data access are test doubles.
     /// </summary>
     public class LoginTests
     {
@@ -40,17 +41,10 @@ namespace BackEnd.Tests.Credentials
                     PasswordGenerations = new PasswordHistoryGenerations { new PasswordHistoryGeneration { UpdateTime = DateTime.Now.AddDays(-passwordChangedDaysAgo) } }
                 }));
 
+            Program.CreateHost();
             var ioc = IocManager.Instance;
-            ioc.Reset();
-            ioc.RegisterInstance(_users);
-            ioc.RegisterInstance(policies);
-            ioc.RegisterType(typeof(ISecurityTokenHandler), typeof(SecurityTokenHandler));
-            ioc.RegisterType(typeof(IPasswordHistoryHandler), typeof(PasswordHistoryHandler));
-            ioc.RegisterType(typeof(IPasswordPolicyHandler), typeof(PasswordPolicyHandler));
-            ioc.RegisterType(typeof(IPasswordHistoryGenerations), typeof(PasswordHistoryGenerations), transient: true);
-            ioc.RegisterType(typeof(IPasswordPolicyExpirationDataForUser), typeof(PasswordPolicyExpirationDataForUser), transient: true);
-            ioc.RegisterType(typeof(ICredentialsValidator), typeof(CredentialsValidator));
-            ioc.RegisterType(typeof(ICredentialsValidator), typeof(ADLCredentialsValidator), "ADLCredentialsValidator");
+            ioc.Container.Register(Component.For<IADLUserDataAccess>().Instance(_users).IsDefault().Named("test-users"),
+                Component.For<IConfigurationPoliciesDataAccess>().Instance(policies).IsDefault().Named("test-policies"));
 
             return ioc.Resolve<ICredentialsValidator>().ValidateCredentials("ann@example.org", password, null, CredentialsValidationInput.GetInstance());
         }
