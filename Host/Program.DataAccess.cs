@@ -20,6 +20,7 @@ using ElraRa.Infrastructure.Caching;
 using ElraRa.Infrastructure.Communication.EventUploader;
 using ElraRa.Infrastructure.Devices;
 using ElraRa.Infrastructure.Entites.BatchFiles;
+using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Account;
 using ElraRa.Infrastructure.Interfaces.Alerts;
@@ -157,6 +158,12 @@ namespace BackEndHost
             {
                 IocManager.Instance.RegisterType(service, implementation, transient: true);
             }
+            IocManager.Instance.RegisterType(typeof(IAdlRulesLimitBase), typeof(AdlRulesLimitSpeciifcRuleQuantity), nameof(IAdlRulesLimitSpeciifcRuleQuantity), transient: true);
+            // Batch file data: unnamed for a new batch, by its stored command type for a loaded one.
+            IocManager.Instance.RegisterType(typeof(IBasePanelBatchFileData), typeof(BasePanelBatchFileData), transient: true);
+            IocManager.Instance.RegisterType(typeof(IBasePanelBatchFileData), typeof(PanelBatchFileDataRsu), PanelBatchFileCommandTypeEnum.Rsu.ToDbString(), transient: true);
+            IocManager.Instance.RegisterType(typeof(IBasePanelBatchFileData), typeof(PanelBatchFileDataCommand), PanelBatchFileCommandTypeEnum.Command.ToDbString(), transient: true);
+            IocManager.Instance.RegisterType(typeof(IBasePanelBatchFileData), typeof(PanelBatchFileDataConfigurationFile), PanelBatchFileCommandTypeEnum.ConfigurationFile.ToDbString(), transient: true);
         }
     }
 }

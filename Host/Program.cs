@@ -52,7 +52,25 @@ namespace BackEndHost
             RegisterFacade();
             RegisterListener(builder.Services);
             RegisterMaintenance(builder.Services);
+            RegisterDataObjects();
             return builder.Build();
+        }
+
+        /// <summary>
+        /// The data objects that the parts resolve to fill (a new one per resolve): each Infrastructure class with a
+        /// parameterless constructor that implements the interface named after it ("I" + its name) and that no part has registered.
+        /// </summary>
+        private static void RegisterDataObjects()
+        {
+            var kernel = IocManager.Instance.Container.Kernel;
+            foreach (var type in typeof(IocManager).Assembly.GetTypes().Where(o => o.IsClass && !o.IsAbstract && !o.IsGenericTypeDefinition && o.GetConstructor(Type.EmptyTypes) != null))
+            {
+                var service = type.GetInterface("I" + type.Name);
+                if (service != null && !kernel.HasComponent(service))
+                {
+                    IocManager.Instance.RegisterType(service, type, transient: true);
+                }
+            }
         }
 
         private static void RegisterBroker()

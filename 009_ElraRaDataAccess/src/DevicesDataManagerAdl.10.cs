@@ -8,6 +8,7 @@ using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Device;
 using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Panel;
+using DeviceAssociation = ElraRa.DataAccess.ADLDbModel.DeviceAssociation;
 
 namespace ElraRa.DataAccess
 {

@@ -10,6 +10,7 @@ using ElraRa.Infrastructure.Interfaces.Helpers;
 using ElraRa.Infrastructure.Interfaces.Vendors;
 using ElraRa.Infrastructure.JsonEntities;
 using ElraRa.Infrastructure.Logging;
+using VendorSettings = ElraRa.DataAccess.ADLDbModel.VendorSettings;
 using ElraRa.Infrastructure.Logging.Entites;
 using ElraRa.Infrastructure.ServicePackages;
 

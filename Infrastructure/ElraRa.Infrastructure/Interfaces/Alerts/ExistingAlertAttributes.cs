@@ -1,0 +1,8 @@
+namespace ElraRa.Infrastructure.Interfaces.Alerts
+{
+    public class ExistingAlertAttributes : IExistingAlertAttributes
+    {
+        public IAlertAttributeCollection AlertAttributes { get; } = new AlertAttributeCollection();
+        public Guid AlertRawId { get; set; }
+    }
+}

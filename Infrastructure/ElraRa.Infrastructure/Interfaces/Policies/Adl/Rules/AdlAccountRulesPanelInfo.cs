@@ -1,0 +1,8 @@
+using ElraRa.Infrastructure.Enums;
+
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+public class AdlAccountRulesPanelInfo : IAdlAccountRulesPanelInfo
+{
+    public PanelDeviceTypes PanelDeviceType { get; set; }
+}

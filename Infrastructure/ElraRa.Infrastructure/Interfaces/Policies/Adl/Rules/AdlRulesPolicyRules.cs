@@ -1,0 +1,7 @@
+namespace ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules
+{
+    public class AdlRulesPolicyRules : IAdlRulesPolicyRules
+    {
+        public IList<IAdlRulesLimitBase> RulesLimitations { get; } = new List<IAdlRulesLimitBase>();
+    }
+}

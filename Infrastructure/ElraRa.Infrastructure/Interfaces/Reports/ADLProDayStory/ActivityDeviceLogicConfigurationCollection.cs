@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Reports.ADLProDayStory;
+
+public class ActivityDeviceLogicConfigurationCollection : List<IActivityDeviceLogicConfiguration>, IActivityDeviceLogicConfigurationCollection
+{
+}

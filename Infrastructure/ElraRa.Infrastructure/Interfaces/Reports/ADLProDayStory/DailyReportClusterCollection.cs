@@ -1,0 +1,5 @@
+namespace ElraRa.Infrastructure.Interfaces.Reports.ADLProDayStory;
+
+public class DailyReportClusterCollection : List<IClusterData>, IDailyReportClusterCollection
+{
+}

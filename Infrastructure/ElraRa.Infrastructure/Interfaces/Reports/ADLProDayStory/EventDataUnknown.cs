@@ -1,0 +1,14 @@
+using ElraRa.Infrastructure.Enums;
+
+namespace ElraRa.Infrastructure.Interfaces.Reports.ADLProDayStory;
+
+public class EventDataUnknown : IEventDataUnknown
+{
+    public int Id { get; set; }
+    public DateTime StartTime { get; set; }
+    public DateTime EndTime { get; set; }
+    public int PreviousDeviceId { get; set; }
+    public int PreviousRoomId { get; set; }
+    public ActvtTypes PreviousLogicalLocation { get; set; }
+    public LogicalActivityTypesEnum PreviousLogicalActivity { get; set; }
+}
