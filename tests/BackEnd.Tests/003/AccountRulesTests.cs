@@ -31,8 +31,8 @@ namespace BackEnd.Tests.Maintenance
             Program.CreateHost();
             var vendor = new Vendor();
             vendor.AccountStatuses.AddOrUpdate(new AccountStatus { Id = 7, DisplayName = "Active" });
-            var handler = new AccountStatusHandler(Double<IAllowedActionsValidatorHandler>.Of((name, args) => belongsToVendor),
-                Double<IServicePackageDataAccess>.Of(Write), Double<IVendorsDal>.Of((name, args) => vendor), Double<IAccountsDataAccess>.Of(Write));
+            var handler = new AccountStatusHandler(Fake<IAllowedActionsValidatorHandler>.Of((name, args) => belongsToVendor),
+                Fake<IServicePackageDataAccess>.Of(Write), Fake<IVendorsDal>.Of((name, args) => vendor), Fake<IAccountsDataAccess>.Of(Write));
 
             var error = Record.Exception(() => handler.SetAccountStatus("00012345", status, 3)) as ServicePackageValidationException;
 
@@ -48,10 +48,10 @@ namespace BackEnd.Tests.Maintenance
         public void ServicePackageMustBeTheVendorsEnabledAndFitThePanel(bool belongsToVendor, bool exists, bool enabled, ResponseCode expected)
         {
             var package = new VendorServicePackage { EnabledForNewAccount = enabled, ControlPanelServicePackageCodes = new[] { 5 } };
-            var panel = Double<ICorePanelInformation>.Of((name, args) => PanelServicePackages.PosaOnly);
-            var handler = new VendorServicePackagesHandler(Double<IAllowedActionsValidatorHandler>.Of((name, args) => belongsToVendor),
-                Double<IServicePackageDataAccess>.Of((name, args) => exists ? package : null), Double<IVendorsDal>.Of(Write),
-                Double<IPanelsDataManagerAdl>.Of((name, args) => panel), Double<IAlertPreferencesDefaultsDal>.Of(Write));
+            var panel = Fake<ICorePanelInformation>.Of((name, args) => PanelServicePackages.PosaOnly);
+            var handler = new VendorServicePackagesHandler(Fake<IAllowedActionsValidatorHandler>.Of((name, args) => belongsToVendor),
+                Fake<IServicePackageDataAccess>.Of((name, args) => exists ? package : null), Fake<IVendorsDal>.Of(Write),
+                Fake<IPanelsDataManagerAdl>.Of((name, args) => panel), Fake<IAlertPreferencesDefaultsDal>.Of(Write));
 
             var error = Assert.Throws<ServicePackageValidationException>(() => handler.Validate("00012345", new VendorServicePackageIdentifier { VendorId = 3, PackageCode = "BASIC" }));
 
@@ -63,8 +63,8 @@ namespace BackEnd.Tests.Maintenance
         public void ResidentTimeZoneIsSetOnlyByThePlatformOrAMasterCaregiver()
         {
             var calls = new List<string>();
-            var handler = new AdlAccountHandler(Double<IPanelsDataManagerAdl>.Of((name, args) => { calls.Add(name); return false; }), null, null, null);
-            var caregiver = Double<IAdlSessionUser>.Of((name, args) => name == "get_Role" ? AdlUserRolesEnum.Caregiver : 0);
+            var handler = new AdlAccountHandler(Fake<IPanelsDataManagerAdl>.Of((name, args) => { calls.Add(name); return false; }), null, null, null);
+            var caregiver = Fake<IAdlSessionUser>.Of((name, args) => name == "get_Role" ? AdlUserRolesEnum.Caregiver : 0);
 
             var error = Assert.Throws<BaseServerException>(() => handler.SetResidentTimeZone(caregiver, "00012345", "Europe/Paris"));
 

@@ -23,7 +23,7 @@ namespace BackEnd.Tests.Maintenance
         public void MaintenanceConsumerRunsTheTasksAndNacksAFailedRun(bool fails, MessageConsumerResponseTypes expected)
         {
             Program.CreateHost();
-            Double<IMaintenanceManager>.Use((name, args) => fails ? throw new InvalidOperationException("no database") : new List<IMaintenanceTasksData>());
+            Fake<IMaintenanceManager>.Use((name, args) => fails ? throw new InvalidOperationException("no database") : new List<IMaintenanceTasksData>());
 
             Assert.Equal(expected, Publish("Maintenance", Build<IMaintenanceJobServerMessagePayload>()));
         }
@@ -33,7 +33,7 @@ namespace BackEnd.Tests.Maintenance
         {
             Program.CreateHost();
             var calls = new List<string>();
-            Double<IPanelsDataManagerAdl>.Use((name, args) => { calls.Add(name); return name == nameof(IPanelsDataManagerAdl.GetPanelTasks) ? new List<IUpdatePanelTask>() : null; });
+            Fake<IPanelsDataManagerAdl>.Use((name, args) => { calls.Add(name); return name == nameof(IPanelsDataManagerAdl.GetPanelTasks) ? new List<IUpdatePanelTask>() : null; });
             var group = Build<IPushConfigPanelGroupsServerMessagePayload>();
             (group.StartPanelId, group.EndPanelId, group.ProcessId) = (1, 500, 7);
 
@@ -49,7 +49,7 @@ namespace BackEnd.Tests.Maintenance
         {
             Program.CreateHost();
             var calls = new List<string>();
-            Double<IPanelsDataManagerAdl>.Use((name, args) => { calls.Add(name); return name == "GetPanelCurrentOnlineState" ? false : (int?)latestSet; });
+            Fake<IPanelsDataManagerAdl>.Use((name, args) => { calls.Add(name); return name == "GetPanelCurrentOnlineState" ? false : (int?)latestSet; });
             var payload = Build<IPushConfigFileGenerationServerMessagePayload>();
             payload.AccountIdentifier = "00012345";
 

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
-using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Timers;
-using Castle.MicroKernel.Registration;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Timer;
@@ -10,37 +9,6 @@ using ElraRa.Infrastructure.TimerUtils;
 
 namespace BackEnd.Tests.Maintenance
 {
-    /// <summary>
-    /// A test double of an interface: every call goes to the handler with the method's name and arguments.
-    /// </summary>
-    public class Double<T> : DispatchProxy where T : class
-    {
-        private Func<string, object[], object> _handler;
-
-        public static T Of(Func<string, object[], object> handler)
-        {
-            var proxy = DispatchProxy.Create<T, Double<T>>();
-            ((Double<T>)(object)proxy)._handler = handler;
-            return proxy;
-        }
-
-        /// <summary>
-        /// The double, registered as the default T (ahead of what the Host registered).
-        /// </summary>
-        public static T Use(Func<string, object[], object> handler)
-        {
-            return Register(Of(handler));
-        }
-
-        public static T Register(T instance)
-        {
-            IocManager.Instance.Container.Register(Component.For<T>().Instance(instance).IsDefault().Named(Guid.NewGuid().ToString()));
-            return instance;
-        }
-
-        protected override object Invoke(MethodInfo targetMethod, object[] args) => _handler(targetMethod.Name, args);
-    }
-
     /// <summary>
     /// A timer that fires when the test says so.
     /// </summary>
@@ -67,13 +35,23 @@ namespace BackEnd.Tests.Maintenance
 
         public ConcurrentQueue<ITimerJobStateItemWithId> Saved { get; } = new();
 
+        /// <summary>
+        /// Before any test runs, the job status queue takes this double as its data access, whichever test first runs a job.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void PinJobStatusQueue()
+        {
+            Use();
+            RuntimeHelpers.RunClassConstructor(typeof(BL.Maintenance.Timer.Jobs.Base.JobsStatusBulkCollection).TypeHandle);
+        }
+
         public static TimerJobRows Use()
         {
             Instance._jobs.Clear();
             Instance._parameters.Clear();
             Instance._lastExecuted.Clear();
             Instance.Saved.Clear();
-            return Double<ITimerJobDataAccess>.Register(Instance) as TimerJobRows;
+            return Fake<ITimerJobDataAccess>.Register(Instance) as TimerJobRows;
         }
 
         /// <summary>

@@ -12,14 +12,14 @@ namespace BackEnd.Tests.Maintenance
     /// </summary>
     public class HeartBeatTests
     {
-        private static readonly IHeartBeatHandlerParameters Parameters = Double<IHeartBeatHandlerParameters>.Of((name, args) => name == "get_Interval" ? 5d : 3d);
+        private static readonly IHeartBeatHandlerParameters Parameters = Fake<IHeartBeatHandlerParameters>.Of((name, args) => name == "get_Interval" ? 5d : 3d);
 
         [Fact]
         public void FirstCopyToHearItsOwnHeartbeatTwiceBecomesActiveAndTheOtherStandsBy()
         {
             var (timerA, timerB) = (new ManualTimer(), new ManualTimer());
             var (a, b) = (new HeartBeatHandler(timerA), new HeartBeatHandler(timerB));
-            var sender = Double<IHeartBeatMessageSender>.Of((name, args) =>
+            var sender = Fake<IHeartBeatMessageSender>.Of((name, args) =>
             {
                 a.OnHeartBeatMessageReceived((DateTime)args[0], (string)args[1]);
                 b.OnHeartBeatMessageReceived((DateTime)args[0], (string)args[1]);
@@ -44,7 +44,7 @@ namespace BackEnd.Tests.Maintenance
         public void HeartbeatSentOverTheBrokerReachesTheHandler()
         {
             Program.CreateHost();
-            var timer = (ManualTimer)Double<ITimerComponent>.Register(new ManualTimer());
+            var timer = (ManualTimer)Fake<ITimerComponent>.Register(new ManualTimer());
             var handler = (HeartBeatHandler)IocManager.Instance.Resolve<IHeartBeatHandler>();
             var changes = new List<bool>();
             handler.StateChanged += (_, e) => changes.Add(e.Active);

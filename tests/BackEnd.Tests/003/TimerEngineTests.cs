@@ -20,7 +20,7 @@ namespace BackEnd.Tests.Maintenance
             var rows = TimerJobRows.Use();
             rows.Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 1, "Minutes", TimeSpan.FromMinutes(2));
             var maintenanceRuns = 0;
-            Double<IMaintenanceManager>.Use((name, args) => { maintenanceRuns++; return new List<IMaintenanceTasksData>(); });
+            Fake<IMaintenanceManager>.Use((name, args) => { maintenanceRuns++; return new List<IMaintenanceTasksData>(); });
             var timer = new ManualTimer();
 
             using (var engine = new TimerEngine(IocManager.Instance.Resolve<ITimerJobsHandler>(), timer))
@@ -64,7 +64,7 @@ namespace BackEnd.Tests.Maintenance
             Program.CreateHost();
             TimerJobRows.Use().Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 100, intervalUnit, TimeSpan.FromSeconds(150));
             var executed = new List<object>();
-            Double<ITimerJobsExecutorEngine>.Use((name, args) => { executed.Add(args[0]); return true; });
+            Fake<ITimerJobsExecutorEngine>.Use((name, args) => { executed.Add(args[0]); return true; });
             var job = IocManager.Instance.Resolve<ITimerJob>("MaintenanceTimerJob");
 
             job.Init("Maintenance");

@@ -1,7 +1,6 @@
 using System.Data;
 using System.Reflection;
 using BL.Credentials;
-using Castle.DynamicProxy;
 using ElraRa.Infrastructure.DataAccess;
 using ElraRa.Infrastructure.Entites;
 using ElraRa.Infrastructure.Enums;
@@ -36,9 +35,9 @@ namespace BackEnd.Tests.Facade
             IocManager.Instance.Reset();
             IocManager.Instance.RegisterType(typeof(ISecurityTokenHandler), typeof(SecurityTokenHandler));
             IocManager.Instance.RegisterType(typeof(ICredentialsValidator), typeof(CredentialsValidator));
-            IocManager.Instance.RegisterInstance<IPanelCommandSendingHandler>(Fake<IPanelCommandSendingHandler>(i =>
+            IocManager.Instance.RegisterInstance<IPanelCommandSendingHandler>(Fake<IPanelCommandSendingHandler>.Of((name, args) =>
             {
-                _sent.Add(((IPanelCommandMessage)i.Arguments[1]).PanelCommand.ToPanelMessage());
+                _sent.Add(((IPanelCommandMessage)args[1]).PanelCommand.ToPanelMessage());
                 return new SendCommandToPanelResultDto(ResponseCode.Success);
             }));
         }
@@ -46,15 +45,15 @@ namespace BackEnd.Tests.Facade
         [Fact]
         public void WrongPasswordIsRefusedBeforeAnythingIsSent()
         {
-            var user = Fake<INonResidentAdlUser>(i => i.Method.Name switch
+            var user = Fake<INonResidentAdlUser>.Of((name, args) => name switch
             {
                 "get_Password" => new SecurityTokenHandler().EncryptPassword("right"),
                 "get_Role" => AdlUserRolesEnum.User,
                 _ => null
             });
-            IocManager.Instance.RegisterInstance<IADLUserDataAccess>(Fake<IADLUserDataAccess>(i => user));
-            IocManager.Instance.RegisterInstance(Fake<IPasswordHistoryHandler>(i => null));
-            IocManager.Instance.RegisterInstance(Fake<IPasswordPolicyHandler>(i => null));
+            IocManager.Instance.RegisterInstance<IADLUserDataAccess>(Fake<IADLUserDataAccess>.Of((name, args) => user));
+            IocManager.Instance.RegisterInstance(Fake<IPasswordHistoryHandler>.Of((name, args) => null));
+            IocManager.Instance.RegisterInstance(Fake<IPasswordPolicyHandler>.Of((name, args) => null));
             IocManager.Instance.RegisterType(typeof(ICredentialsValidator), typeof(ADLCredentialsValidator), "ADLCredentialsValidator");
 
             var result = Executor().Arm("a@b.c", "wrong", "", PanelId, "1", "0", CommunicationChannelType.TcpService, null, "0");
@@ -67,7 +66,7 @@ namespace BackEnd.Tests.Facade
         [Fact]
         public void ArmReachesTheSendingHandlerAsEhcpTextWithItsMessageCode()
         {
-            IocManager.Instance.RegisterInstance<ICredentialsValidator>(Fake<ICredentialsValidator>(i => new CredentialsValidationResult
+            IocManager.Instance.RegisterInstance<ICredentialsValidator>(Fake<ICredentialsValidator>.Of((name, args) => new CredentialsValidationResult
             {
                 UserId = 7,
                 Panel = { Id = PanelId, DtmfCode = 1234, PanelProtocolType = ProtocolType.ICP2 }
@@ -112,10 +111,10 @@ namespace BackEnd.Tests.Facade
         private CommandsExecutor Executor()
         {
             var executor = new CommandsExecutor();
-            typeof(CommandsExecutor).GetField("_databaseConnector", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(executor, Fake<IDatabaseConnector>(i =>
+            typeof(CommandsExecutor).GetField("_databaseConnector", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(executor, Fake<IDatabaseConnector>.Of((name, args) =>
             {
-                var procedure = (string)i.Arguments[0];
-                _calls.Add((procedure, (object[])i.Arguments[1]));
+                var procedure = (string)args[0];
+                _calls.Add((procedure, (object[])args[1]));
                 if (procedure == "uspWS_GetPanelDtmfCode")
                 {
                     return 12;
@@ -130,20 +129,6 @@ namespace BackEnd.Tests.Facade
                 return table.CreateDataReader();
             }));
             return executor;
-        }
-
-        private static T Fake<T>(Func<IInvocation, object> answer) where T : class
-        {
-            return new ProxyGenerator().CreateInterfaceProxyWithoutTarget<T>(new Answer(answer));
-        }
-
-        private class Answer(Func<IInvocation, object> answer) : IInterceptor
-        {
-            public void Intercept(IInvocation invocation)
-            {
-                var type = invocation.Method.ReturnType;
-                invocation.ReturnValue = answer(invocation) ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
-            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using System.Reflection;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.ServicePackages;
 using LORRITOR.EventUploader.Formatters.Affiliated;
@@ -54,31 +53,14 @@ namespace BackEnd.Tests.Formatters
 
         private static AffiliatedFormatter CreateFormatter(string affiliated)
         {
-            var settings = Fake<IServicePackageDefaultSettings>.Create(_ => affiliated);
-            var package = Fake<IVendorServicePackage>.Create(_ => settings);
-            return new AffiliatedFormatter(Fake<IDevicesDataManagerAdl>.Create(_ => null), Fake<IServicePackageDataAccess>.Create(_ => package));
+            var settings = Fake<IServicePackageDefaultSettings>.Of((_, _) => affiliated);
+            var package = Fake<IVendorServicePackage>.Of((_, _) => settings);
+            return new AffiliatedFormatter(Fake<IDevicesDataManagerAdl>.Of((_, _) => null), Fake<IServicePackageDataAccess>.Of((_, _) => package));
         }
 
         private record Payload(int AccountId, string EventType, string Data) : IEupSubscriberManagerInternalServerMessagePayload
         {
             public ServerMessageHeader Header => null;
-        }
-
-        /// <summary>
-        /// A test double of an interface: every call is answered by the given function.
-        /// </summary>
-        public class Fake<T> : DispatchProxy where T : class
-        {
-            private Func<MethodInfo, object> _answer;
-
-            public static T Create(Func<MethodInfo, object> answer)
-            {
-                var fake = Create<T, Fake<T>>();
-                ((Fake<T>)(object)fake)._answer = answer;
-                return fake;
-            }
-
-            protected override object Invoke(MethodInfo targetMethod, object[] args) => _answer(targetMethod);
         }
     }
 }
