@@ -33,8 +33,8 @@ namespace ServiceBroker.Infrastructure.Cache
             public Task<List<MessageConsumerResponse>> Publish(IServerMessage message)
             {
                 var consumers = IocManager.Instance.Container.Kernel.GetHandlers(typeof(IServiceBrokerMessageConsumer))
-                    .Where(o => o.ComponentModel.Name == _name)
-                    .Select(o => IocManager.Instance.Resolve<IServiceBrokerMessageConsumer>(o.ComponentModel.Name))
+                    .Where(o => o.ComponentModel.Name == _name || o.ComponentModel.Name == $"{typeof(IServiceBrokerMessageConsumer).FullName}/{_name}")
+                    .Select(o => IocManager.Instance.Resolve<IServiceBrokerMessageConsumer>(_name))
                     .ToList();
                 _logger.Info(nameof(Publish), _name, message.Payload.Header.MessageType, consumers.Count);
                 return Task.Run(() => consumers.Select(o => o.HandleMessage(message.Payload)).ToList());
