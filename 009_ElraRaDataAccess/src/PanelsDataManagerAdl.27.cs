@@ -16,19 +16,38 @@ namespace ElraRa.DataAccess
             {
                 var resident = ctx.CpUsrTbl.FirstOrDefault(o => o.iUsrId == userId);
                 var panel = resident == null ? null : ctx.CpTbl.FirstOrDefault(o => o.CpId == resident.iCpId);
-                if (panel == null)
-                {
-                    return null;
-                }
-
-                return BuildInstallationAccountFromDbData(new UserDbAccountStatus
-                {
-                    CpTbl = panel,
-                    CpUsrTbl = resident,
-                    CmsUserTbl = ctx.CmsUserTbl.First(o => o.CmsUserId == userId),
-                    AccountData = ctx.Accounts.First(o => o.AccountNumber == panel.Account)
-                });
+                return BuildInstallationAccount(ctx, panel, resident);
             }
+        }
+
+        /// <summary>
+        /// The installation account of the panel with this account number (with its resident's details), or null when
+        /// no panel or resident is found.
+        /// </summary>
+        public IInstallationAccount GetUserAccount(string accountNumber)
+        {
+            using (var ctx = new HC_DBEntities())
+            {
+                var panel = ctx.CpTbl.FirstOrDefault(o => o.Account == accountNumber && o.Deleted == null);
+                var resident = panel == null ? null : ctx.CpUsrTbl.FirstOrDefault(o => o.iCpId == panel.CpId);
+                return BuildInstallationAccount(ctx, panel, resident);
+            }
+        }
+
+        private IInstallationAccount BuildInstallationAccount(HC_DBEntities ctx, CpTbl panel, CpUsrTbl resident)
+        {
+            if (panel == null || resident == null)
+            {
+                return null;
+            }
+
+            return BuildInstallationAccountFromDbData(new UserDbAccountStatus
+            {
+                CpTbl = panel,
+                CpUsrTbl = resident,
+                CmsUserTbl = ctx.CmsUserTbl.First(o => o.CmsUserId == resident.iUsrId),
+                AccountData = ctx.Accounts.First(o => o.AccountNumber == panel.Account)
+            });
         }
     }
 }
