@@ -7,7 +7,6 @@ using ElraRa.Infrastructure.Infrastructure;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Logs;
 using ElraRa.Infrastructure.Caching;
-using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
 
@@ -43,13 +42,13 @@ namespace BL.Communications.Panel
                 newCollection.AddRange(this.Select(o => o));
 
                 var panelModules = new List<PanelCommandsConfigurationSendingMethodTypesEnum>
-                    {PanelCommandsConfigurationSendingMethodTypesEnum.UdpEthernet, PanelCommandsConfigurationSendingMethodTypesEnum.UdpCellular};
+                    {PanelCommandsConfigurationSendingMethodTypesEnum.SerialPort, PanelCommandsConfigurationSendingMethodTypesEnum.Udp};
 
                 // The data managers key accounts as eight-digit zero-padded strings, so for
                 // example 1234 becomes "00001234".
                 var accountId = panelAccountId.ToString("D8");
                 
-                // Both UDP channels are dropped together when the vendor's UDP service is off or the
+                // Serial and UDP are dropped together when the vendor's UDP service is off or the
                 // endpoint lacks STUN support. Endpoint and panel modules are then not consulted.
                 if (!udpCommandsServiceEnabled  || !_panelEndPointDataAccess.DoesPanelSupportStun(panelAccountId))
                 {
@@ -73,8 +72,8 @@ namespace BL.Communications.Panel
 
                     //Setup information of panel
                     var panelCommunicationModules = _panelsDataManager.GetPanelCommunicationModules(accountId);
-                    // With no panel module record, the endpoint check alone decides both UDP
-                    // channels.
+                    // With no panel module record, the endpoint check alone decides serial and
+                    // UDP.
                     if (panelCommunicationModules != null)
                     {
                         var currentPanelCommunicationModules = panelCommunicationModules.GetCurrentlyWorkingCommunicationModules();
@@ -110,7 +109,7 @@ namespace BL.Communications.Panel
         {
             try
             {
-                IInstallationAccount account = IocManager.Instance.Resolve<IAdlAccountHandler>().GetUserAccount(accountId);
+                IInstallationAccount account = _panelsDataManager.GetUserAccount(accountId);
                 // SMS requires a working GSM module first, then a non-blank SIM number. Failing
                 // either check returns false.
                 if (!account.CommunicationModules.GetCurrentlyWorkingCommunicationModules()

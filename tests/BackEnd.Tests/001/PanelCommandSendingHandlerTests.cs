@@ -4,7 +4,6 @@ using ElraRa.Infrastructure.Caching;
 using ElraRa.Infrastructure.Entites.Account;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
 using ElraRa.Infrastructure.Interfaces.PanelInformation;
@@ -24,7 +23,8 @@ namespace BackEnd.Tests.Communications
 {
     /// <summary>
     /// PanelCommandSendingHandler as the Host joins it, over test doubles of the data access: channels by priority, filtered per account.
-    /// Configuration: UdpEthernet 1, UdpCellular 2, Sms 3; the panel's endpoint and modules have only the STUN Ethernet link; no reply comes.
+    /// Configuration: UdpEthernet 1, UdpCellular 2, Sms 3; the panel's endpoint and modules have only the STUN Ethernet link; no reply
+    /// comes unless one is given.
     /// </summary>
     public class PanelCommandSendingHandlerTests
     {
@@ -59,23 +59,35 @@ namespace BackEnd.Tests.Communications
             Assert.Single(_sms);
         }
 
-        private IPanelCommandMessage StartHost(bool udpEnabled)
+        [Fact]
+        public void EhcpUsmAcknowledgementOfTheSentMessageNumberAnswersOkAndNoSmsGoesOut()
+        {
+            // EHCP, 60 characters (message number 01A, panel 00012345), then the event: USM and the code 01 (ACKCode_Execute).
+            var command = StartHost(udpEnabled: true, reply: "EHCP04000000001A000012345000240305140709P" + new string('0', 22) + "AUSM01!ABCD");
+
+            var result = IocManager.Instance.Resolve<IPanelCommandSendingHandler>().SendCommandToPanel(Account, command, MessageId());
+
+            Assert.Equal(ResponseCode.Ok, result.ResponseCode);
+            Assert.Single(_udp);
+            Assert.Empty(_sms);
+        }
+
+        private IPanelCommandMessage StartHost(bool udpEnabled, string reply = null)
         {
             Program.CreateHost();
             IocManager.Instance.RegisterInstance<IServiceBrokerMessageConsumer>(new WheelJack(_udp), "WheelJack");
             Fake<ISmsMessageSender>.Use((name, args) => { _sms.Add(((string)args[0], (string)args[1])); return null; });
-            Fake<IServerCommandsDataAccess>.Use((name, args) => { if (name == "LogCommand") _logged.Add((string)args[0]); return null; });
+            Fake<IServerCommandsDataAccess>.Use((name, args) => { if (name == "LogCommand") _logged.Add((string)args[0]); return name == "GetCommandResult" ? reply : null; });
             var stunEthernet = Fake<IPanelConfigurationCommunicationModule>.Of((name, args) => PanelCommunicationModuleTypes.Stun1Ethernet);
-            Fake<IPanelsDataManagerAdl>.Use((name, args) => name == "GetPanelPhoneNumber" ? "+15550100" : (object)stunEthernet);
+            var gsm = Fake<IPanelConfigurationCommunicationModule>.Of((name, args) => PanelCommunicationModuleTypes.RPDDCGSM);
+            var account = Fake<IInstallationAccount>.Of((name, args) => name == "get_SimNumber" ? "+15550100" : (object)gsm);
+            Fake<IPanelsDataManagerAdl>.Use((name, args) => name switch { "GetPanelPhoneNumber" => "+15550100", "GetUserAccount" => account, _ => stunEthernet });
             Fake<IPanelEndPointDataAccess>.Use((name, args) => name == "DoesPanelSupportStun" ? true : (object)(PanelCommunicationModuleTypes.Event | PanelCommunicationModuleTypes.Stun1Ethernet));
             Fake<IVendorsDal>.Use((name, args) => 7);
             Fake<ISystemParametersDataManager>.Use((name, args) => new[]
             {
                 new SystemParameterData { SystemParameterKey = new SystemParameterKey("UDPCommandsServiceEnabled", "UDP", "7"), Value = udpEnabled.ToString() }
             });
-            var gsm = Fake<IPanelConfigurationCommunicationModule>.Of((name, args) => PanelCommunicationModuleTypes.RPDDCGSM);
-            var account = Fake<IInstallationAccount>.Of((name, args) => name == "get_SimNumber" ? "+15550100" : (object)gsm);
-            Fake<IAdlAccountHandler>.Use((name, args) => account);
             Fake<IPanelCommandsConfigurationDataAccess>.Use((name, args) => Configuration());
             // The wire text carries the time: rendered once here, so every channel is handed the same text.
             var text = new EhcpCommandsFactory().Arm(Account, 0, "1234", "01A").ToPanelMessage();
