@@ -4,6 +4,8 @@ using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
 using ElraRa.Infrastructure.Interfaces.Timer;
 using ElraRa.Infrastructure.JsonEntities;
+using ServiceBroker.Delivery.Common.Dto.Payloads;
+using ServiceBroker.Delivery.Common.Dto.Payloads.Timer;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Dto;
 using ServiceBroker.Infrastructure.Enums;
@@ -27,7 +29,7 @@ namespace BackEnd.Tests.Communications
             Fake<IAdlPanelHandler>.Use((name, args) => { calls.Add(args); return ResponseCode.Ok; });
             var timeZone = new PanelTimeZoneData { Id = 3 };
 
-            var ok = Publish("ParserPanelCommandMessageConsumer", new TimeZonePayload { TimeZone = timeZone, PanelAccount = "00012345", PanelTimeZoneChangeInterval = 60, PanelId = 77 });
+            var ok = Publish("ParserPanelCommandMessageConsumer", new ModifyPanelTimeZoneDataCommandPayload { TimeZone = timeZone, PanelAccount = "00012345", PanelTimeZoneChangeInterval = 60, PanelId = 77 });
             var error = Publish("ParserPanelCommandMessageConsumer", new SmsMessagePayload());
 
             Assert.Equal((MessageConsumerResponseTypes.Ok, MessageConsumerResponseTypes.Error), (ok, error));
@@ -43,7 +45,7 @@ namespace BackEnd.Tests.Communications
             var jobs = new List<string>();
             Fake<ITimerJobsExecutorEngine>.Use((name, args) => { jobs.Add((string)args[0]); return jobResult; });
 
-            Assert.Equal(expected, Publish("TimerServiceExecutor", new TimerJobPayload { JobIdentifier = "PanelOfflineTimerJob" }));
+            Assert.Equal(expected, Publish("TimerServiceExecutor", new TimerJobMessagePayload { JobIdentifier = "PanelOfflineTimerJob" }));
             Assert.Equal(new[] { "PanelOfflineTimerJob" }, jobs);
         }
 
@@ -51,22 +53,6 @@ namespace BackEnd.Tests.Communications
         {
             using var publisher = ServiceBrokerCache.Instance.GetPublisherProxy(name);
             return Assert.Single(publisher.Publish(new ServerMessage(payload)).Result).ResponseType;
-        }
-
-        private class TimeZonePayload : IModifyPanelTimeZoneDataCommandPayload
-        {
-            public ServerMessageHeader Header { get; } = new ServerMessageHeader { MessageType = ServerMessageTypes.Queueable };
-            public int PanelId { get; set; }
-            public PanelCommandTypes PanelCommandType => PanelCommandTypes.ModifyPanelTimeZoneData;
-            public PanelTimeZoneData TimeZone { get; set; }
-            public string PanelAccount { get; set; }
-            public int PanelTimeZoneChangeInterval { get; set; }
-        }
-
-        private class TimerJobPayload : ITimerJobMessagePayload
-        {
-            public ServerMessageHeader Header { get; } = new ServerMessageHeader { MessageType = ServerMessageTypes.TimerJob };
-            public string JobIdentifier { get; set; }
         }
     }
 }
