@@ -1,13 +1,31 @@
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using ElraRa.Infrastructure.Configuration;
+using ElraRa.Infrastructure.EnvironmentVariables;
+using ElraRa.Infrastructure.Infrastructure.Ioc;
+using ElraRa.Infrastructure.Logging.DataAccess;
 using ElraRa.Infrastructure.Logging.Entites;
 
 namespace ElraRa.Infrastructure.Logging
 {
     /// <summary>
-    /// Writes log records of one class and logical unit to the console.
+    /// Writes log records of one class and logical unit to the console; when EVENT_HUB_CONNECTION_STRING_VAR_NAME or
+    /// ApplicationConnectionString is set, the records also go, as one batch a second, to the event hub
+    /// (IEventHubProducerHandler) or the log database (ILoggingDataAccess). What the sinks log goes to the console only.
     /// </summary>
     public class Logger
     {
+        private const int FlushPeriodMilliseconds = 1000;
+
         private static readonly object WriteLock = new object();
+
+        private static readonly ConcurrentQueue<LogData> Pending = new ConcurrentQueue<LogData>();
+
+        private static readonly AsyncLocal<bool> Flushing = new AsyncLocal<bool>();
+
+        private static readonly string ProcessName = Process.GetCurrentProcess().ProcessName;
+
+        private static Timer _flushTimer;
 
         private readonly string _source;
 
@@ -69,6 +87,56 @@ namespace ElraRa.Infrastructure.Logging
             {
                 Console.WriteLine(line);
             }
+
+            if (Flushing.Value || (EventHubConnectionString() == null && LogDatabaseConnectionString() == null))
+            {
+                return;
+            }
+
+            Pending.Enqueue(new LogData
+            {
+                LogicalUnit = (byte)_logicalUnit, ClassType = _source, LoggingType = level, Message = message,
+                MethodParams = parameters == null ? null : string.Join(", ", parameters.Select(p => p?.ToString() ?? "null")),
+                ThreadId = Environment.CurrentManagedThreadId, ExceptionMessage = exception?.Message, ExceptionDetails = exception?.ToString(),
+                LogTime = DateTimeOffset.UtcNow, MachineName = Environment.MachineName, ProcessName = ProcessName
+            });
+            LazyInitializer.EnsureInitialized(ref _flushTimer, () => new Timer(_ => Flush(), null, FlushPeriodMilliseconds, Timeout.Infinite));
+        }
+
+        private static string EventHubConnectionString() => ConfigurationReaderHandler.Instance.GetValue<string>(EnvironmentVariableTypesEnum.EVENT_HUB_CONNECTION_STRING_VAR_NAME);
+
+        private static string LogDatabaseConnectionString() => ConfigurationReaderHandler.Instance.GetValue<string>(EnvironmentVariableTypesEnum.ApplicationConnectionString);
+
+        /// <summary>
+        /// Hands the records queued since the last flush to the configured sinks as one batch, then waits for the next.
+        /// </summary>
+        private static void Flush()
+        {
+            var batch = new List<LogData>();
+            while (Pending.TryDequeue(out var record))
+            {
+                batch.Add(record);
+            }
+
+            Flushing.Value = true;
+            try
+            {
+                if (batch.Count > 0 && EventHubConnectionString() != null)
+                {
+                    _ = IocManager.Instance.Resolve<IEventHubProducerHandler>().SendDataToEventHubAsync(batch);
+                }
+
+                if (batch.Count > 0 && LogDatabaseConnectionString() != null)
+                {
+                    IocManager.Instance.Resolve<ILoggingDataAccess>().BulkAddLogs(batch);
+                }
+            }
+            catch (Exception e)
+            {
+                new Logger(typeof(Logger), ElraRaLogicalUnit.Infrastructure).Error(e, nameof(Flush));
+            }
+
+            _flushTimer.Change(FlushPeriodMilliseconds, Timeout.Infinite);
         }
     }
 }
