@@ -46,7 +46,7 @@ namespace BackEndHost
         /// 003: the timer engine, its jobs (each under its class name, the class identifier of its configuration row) and
         /// their parameters (under their interface's name, as the data access resolves them), the maintenance,
         /// push-config and heartbeat consumers, the handlers, and the classes filled per call (a new one per resolve).
-        /// The timer engine starts with the host.
+        /// The heartbeat election starts with the host; the timer engine, once this copy is elected.
         /// </summary>
         private static void RegisterMaintenance(IServiceCollection services)
         {
@@ -127,32 +127,45 @@ namespace BackEndHost
         }
 
         /// <summary>
-        /// Starts the timer engine beside the host (it loads the enabled jobs from the database); a failure is logged, as the
-        /// engine logs a job that fails to start.
+        /// Starts the heartbeat election beside the host and activates the timer engine (it loads the enabled jobs from the
+        /// database) once this copy becomes the active one: only one copy may publish the due jobs. A failure is logged, as
+        /// the engine logs a job that fails to start. Stopping ends this copy's heartbeats, so that another copy is elected.
         /// </summary>
         private sealed class TimerEngineService : IHostedService
         {
             private ITimerEngine _timerEngine;
+            private IHeartBeatHandler _heartBeatHandler;
+            private int _activated;
 
             public Task StartAsync(CancellationToken cancellationToken)
             {
-                Task.Run(() =>
-                {
-                    try
-                    {
-                        _timerEngine = IocManager.Instance.Resolve<ITimerEngine>();
-                        _timerEngine.ActivateTimerJobs();
-                    }
-                    catch (Exception e)
-                    {
-                        Logger.Error(e, nameof(ITimerEngine.ActivateTimerJobs));
-                    }
-                }, cancellationToken);
+                _timerEngine = IocManager.Instance.Resolve<ITimerEngine>();
+                _heartBeatHandler = IocManager.Instance.Resolve<IHeartBeatHandler>();
+                _heartBeatHandler.StateChanged += OnStateChanged;
+                _heartBeatHandler.Init(IocManager.Instance.Resolve<IHeartBeatHandlerParameters>(), IocManager.Instance.Resolve<IHeartBeatMessageSender>());
                 return Task.CompletedTask;
+            }
+
+            private void OnStateChanged(object sender, HeartBeatHandlerStateChangeEventArgs e)
+            {
+                if (!e.Active || Interlocked.Exchange(ref _activated, 1) == 1)
+                {
+                    return;
+                }
+
+                try
+                {
+                    _timerEngine.ActivateTimerJobs();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(ex, nameof(ITimerEngine.ActivateTimerJobs));
+                }
             }
 
             public Task StopAsync(CancellationToken cancellationToken)
             {
+                _heartBeatHandler?.Dispose();
                 (_timerEngine as IDisposable)?.Dispose();
                 return Task.CompletedTask;
             }

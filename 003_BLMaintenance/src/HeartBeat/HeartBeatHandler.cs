@@ -30,8 +30,8 @@ namespace BL.Maintenance.HeartBeat
             this._messageSender = messageSender;
             this._timer.Elapsed += TimerElapsedNotActive;
             // Until a heartbeat arrives the timer runs at the long interval (Interval ×
-            // LongIntervalMultiplier, in seconds). The false argument presumably leaves it stopped
-            // until the first received message restarts it with true.
+            // LongIntervalMultiplier, in seconds). The false argument sends one heartbeat when it
+            // elapses; the first received message restarts it with true.
             this._timer.Init(BuildTimerInterval(this._parameters.Interval * _parameters.LongIntervalMultiplier), false);
 
         }

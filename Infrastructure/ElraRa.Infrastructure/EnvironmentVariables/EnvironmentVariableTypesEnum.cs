@@ -17,6 +17,8 @@ namespace ElraRa.Infrastructure.EnvironmentVariables
         MaxNumberOfProcessingTasks,
         UseNewServerImp,
         ENV_NAMESPACE,
-        EVENT_HUB_CONNECTION_STRING_VAR_NAME
+        EVENT_HUB_CONNECTION_STRING_VAR_NAME,
+        HeartBeatInterval,
+        HeartBeatLongIntervalMultiplier
     }
 }

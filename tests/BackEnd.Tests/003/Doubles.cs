@@ -1,11 +1,14 @@
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using System.Timers;
+using BackEndHost;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
+using ElraRa.Infrastructure.Interfaces.Maintenance;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Timer;
 using ElraRa.Infrastructure.Interfaces.Timer.Analyzer;
 using ElraRa.Infrastructure.TimerUtils;
+using Microsoft.Extensions.Hosting;
 
 namespace BackEnd.Tests.Maintenance
 {
@@ -23,15 +26,37 @@ namespace BackEnd.Tests.Maintenance
     }
 
     /// <summary>
-    /// The timer-job rows of the configuration database (parameters by job identifier or name, the last executed time) and
-    /// the job states saved. One for the whole run: the job status queue keeps the first data access it resolves.
+    /// The Host started with its listeners off, the timer-job rows given, one timer ticked by the test for all its timers,
+    /// and the maintenance database's calls (one per maintenance run) counted.
+    /// </summary>
+    public static class MaintenanceHost
+    {
+        public static async Task<IHost> StartAsync(TimerJobRows rows, ManualTimer timer, Action maintenanceRun)
+        {
+            Environment.SetEnvironmentVariable("TcpListenerConfiguration", "{}");
+            Environment.SetEnvironmentVariable("HttpListenerConfiguration", "{}");
+            var host = Program.CreateHost();
+            Fake<ITimerJobDataAccess>.Register(rows);
+            Fake<ITimerComponent>.Register(timer);
+            Fake<IMaintenanceManager>.Use((name, args) => { maintenanceRun(); return new List<IMaintenanceTasksData>(); });
+            await host.StartAsync();
+            return host;
+        }
+    }
+
+    /// <summary>
+    /// The timer-job rows of the configuration database (parameters by job identifier or name) and the job states saved,
+    /// the latest time per job and status loaded back with the parameters as the database keeps them. One for the whole
+    /// run: the job status queue keeps the first data access it resolves. States reported before Use are an earlier test's.
     /// </summary>
     public class TimerJobRows : ITimerJobDataAccess
     {
         private static readonly TimerJobRows Instance = new();
         private readonly List<ITimerJobBaseInfo> _jobs = new();
         private readonly Dictionary<string, Dictionary<string, string>> _parameters = new();
-        private readonly Dictionary<string, DateTime> _lastExecuted = new();
+        private readonly ConcurrentDictionary<(string Job, TimerJobStateStatusType Status), DateTime> _states = new();
+
+        private DateTime _since;
 
         public ConcurrentQueue<ITimerJobStateItemWithId> Saved { get; } = new();
 
@@ -49,8 +74,9 @@ namespace BackEnd.Tests.Maintenance
         {
             Instance._jobs.Clear();
             Instance._parameters.Clear();
-            Instance._lastExecuted.Clear();
+            Instance._states.Clear();
             Instance.Saved.Clear();
+            Instance._since = DateTime.UtcNow;
             return Fake<ITimerJobDataAccess>.Register(Instance) as TimerJobRows;
         }
 
@@ -62,14 +88,14 @@ namespace BackEnd.Tests.Maintenance
             _jobs.Add(new BL.Maintenance.Timer.Jobs.Base.TimerJobBaseInfo { ClassIdentifier = classIdentifier, Name = name });
             _parameters[identifier] = new() { ["Name"] = name, ["Interval"] = interval.ToString(), ["IntervalUnit"] = intervalUnit };
             _parameters[name] = new() { ["IsEnabled"] = "1" };
-            _lastExecuted[identifier] = DateTime.UtcNow - executedAgo;
+            _states[(identifier, TimerJobStateStatusType.Executed)] = DateTime.UtcNow - executedAgo;
         }
 
         public List<ITimerJobBaseInfo> GetJobsToRun() => _jobs.ToList();
 
         public Task SaveJobStateBulk(List<ITimerJobStateItemWithId> items)
         {
-            items.ForEach(Saved.Enqueue);
+            items.Where(o => o.TimeUtc >= _since).ToList().ForEach(o => { Saved.Enqueue(o); _states[(o.JobIdentifier, o.StatusType)] = o.TimeUtc; });
             return Task.CompletedTask;
         }
 
@@ -77,10 +103,12 @@ namespace BackEnd.Tests.Maintenance
         {
             var parameters = IocManager.Instance.Resolve<ITimerJobParameters>(typeof(TParametersType).Name);
             parameters.Init(_parameters[jobIdentifier]);
-            var executed = IocManager.Instance.Resolve<ITimerJobStateItem>();
-            executed.StatusType = TimerJobStateStatusType.Executed;
-            executed.TimeUtc = _lastExecuted[jobIdentifier];
-            parameters.JosState.Add(executed);
+            foreach (var state in _states.Where(o => o.Key.Job == jobIdentifier))
+            {
+                var item = IocManager.Instance.Resolve<ITimerJobStateItem>();
+                (item.StatusType, item.TimeUtc) = (state.Key.Status, state.Value);
+                parameters.JosState.Add(item);
+            }
             return (TParametersType)parameters;
         }
 

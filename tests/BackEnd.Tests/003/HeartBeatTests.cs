@@ -1,59 +1,52 @@
-using BackEndHost;
-using BL.Maintenance.HeartBeat;
 using ElraRa.Infrastructure.heartBeat;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.TimerUtils;
 using Xunit;
 
 namespace BackEnd.Tests.Maintenance
 {
     /// <summary>
-    /// The active/standby election between copies of a service that hear each other's heartbeats.
+    /// The active/standby election that the Host starts: only the elected copy activates the timer engine and publishes due
+    /// jobs. One timer, ticked by the test, drives this copy's heartbeats and (once it runs) the engine.
     /// </summary>
     public class HeartBeatTests
     {
-        private static readonly IHeartBeatHandlerParameters Parameters = Fake<IHeartBeatHandlerParameters>.Of((name, args) => name == "get_Interval" ? 5d : 3d);
+        private readonly ManualTimer _timer = new();
+        private readonly TimerJobRows _rows = TimerJobRows.Use();
+        private int _maintenanceRuns;
 
-        [Fact]
-        public void FirstCopyToHearItsOwnHeartbeatTwiceBecomesActiveAndTheOtherStandsBy()
+        public HeartBeatTests()
         {
-            var (timerA, timerB) = (new ManualTimer(), new ManualTimer());
-            var (a, b) = (new HeartBeatHandler(timerA), new HeartBeatHandler(timerB));
-            var sender = Fake<IHeartBeatMessageSender>.Of((name, args) =>
-            {
-                a.OnHeartBeatMessageReceived((DateTime)args[0], (string)args[1]);
-                b.OnHeartBeatMessageReceived((DateTime)args[0], (string)args[1]);
-                return null;
-            });
-            var changes = new List<(string, bool)>();
-            a.StateChanged += (_, e) => changes.Add((e.InstanceId, e.Active));
-            b.StateChanged += (_, e) => changes.Add((e.InstanceId, e.Active));
-            a.Init(Parameters, sender);
-            b.Init(Parameters, sender);
-
-            timerA.Tick();
-            timerA.Tick();
-            timerB.Tick();
-            timerA.Tick();
-
-            Assert.Equal(new[] { (a.InstanceId, true), (b.InstanceId, false) }, changes);
-            Assert.Equal(new[] { (15000d, false), (5000d, true) }, timerA.Inits);
+            _rows.Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 1, "Minutes", TimeSpan.FromMinutes(2));
         }
 
         [Fact]
-        public void HeartbeatSentOverTheBrokerReachesTheHandler()
+        public async Task CopyBecomesActiveAfterItsOwnTwoHeartbeatsAndOnlyThenPublishesADueJob()
         {
-            Program.CreateHost();
-            var timer = (ManualTimer)Fake<ITimerComponent>.Register(new ManualTimer());
-            var handler = (HeartBeatHandler)IocManager.Instance.Resolve<IHeartBeatHandler>();
-            var changes = new List<bool>();
-            handler.StateChanged += (_, e) => changes.Add(e.Active);
+            using var host = await MaintenanceHost.StartAsync(_rows, _timer, () => _maintenanceRuns++);
 
-            handler.Init(Parameters, IocManager.Instance.Resolve<IHeartBeatMessageSender>());
-            timer.Tick();
-            timer.Tick();
+            _timer.Tick();
+            _timer.Tick();
+            var runsWhenElected = _maintenanceRuns;
+            _timer.Tick();
 
-            Assert.Equal(new[] { true }, changes);
+            Assert.Equal((0, 1), (runsWhenElected, _maintenanceRuns));
+            Assert.Equal(new[] { (15000d, false), (5000d, true), (10000d, true) }, _timer.Inits);
+        }
+
+        [Fact]
+        public async Task CopyThatHearsAnotherCopysHeartbeatsStandsByAndPublishesNothing()
+        {
+            using var host = await MaintenanceHost.StartAsync(_rows, _timer, () => _maintenanceRuns++);
+            var otherCopy = IocManager.Instance.Resolve<IHeartBeatMessageSender>();
+
+            for (var i = 0; i < 3; i++)
+            {
+                _timer.Tick();
+                otherCopy.Send(DateTime.UtcNow, "other copy");
+            }
+
+            Assert.Equal(0, _maintenanceRuns);
+            Assert.DoesNotContain((10000d, true), _timer.Inits);
         }
     }
 }
