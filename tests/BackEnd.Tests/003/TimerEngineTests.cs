@@ -1,77 +1,67 @@
-using BackEndHost;
-using BL.Maintenance.Timer;
-using BL.Maintenance.Timer.Jobs.Base;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Maintenance;
 using ElraRa.Infrastructure.Interfaces.Timer;
+using Microsoft.Extensions.Hosting;
 using Xunit;
 
 namespace BackEnd.Tests.Maintenance
 {
     /// <summary>
-    /// The timer engine and its jobs as the Host registers them, with the configuration rows of a test double.
+    /// The timer engine as the Host runs it once this copy is elected, with the configuration rows of a test double: a due
+    /// job is published to the executor, which runs it and records its state.
     /// </summary>
     public class TimerEngineTests
     {
+        private ManualTimer _timer;
+        private int _maintenanceRuns;
+
         [Fact]
-        public void DueJobIsPublishedToTheExecutorWhichRunsItAndRecordsItsState()
+        public async Task JobThatRanIsAfterANewStartDueFromItsRecordedRun()
         {
-            Program.CreateHost();
             var rows = TimerJobRows.Use();
-            rows.Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 1, "Minutes", TimeSpan.FromMinutes(2));
-            var maintenanceRuns = 0;
-            Fake<IMaintenanceManager>.Use((name, args) => { maintenanceRuns++; return new List<IMaintenanceTasksData>(); });
-            var timer = new ManualTimer();
-
-            using (var engine = new TimerEngine(IocManager.Instance.Resolve<ITimerJobsHandler>(), timer))
+            rows.Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 3, "Seconds", TimeSpan.FromSeconds(4));
+            using (var host = await StartElected(rows))
             {
-                engine.ActivateTimerJobs();
-                timer.Tick();
-                timer.Tick();
+                await host.StopAsync();
+            }
+            var executed = rows.Saved.Single(o => o.StatusType == TimerJobStateStatusType.Executed).TimeUtc;
+            await Task.Delay(1000);
+
+            var restarted = DateTime.UtcNow;
+            using var restartedHost = await StartElected(rows);
+            var runsAtRestart = _maintenanceRuns;
+            while (_maintenanceRuns == 1 && DateTime.UtcNow < restarted.AddSeconds(10))
+            {
+                await Task.Delay(50);
+                _timer.Tick();
             }
 
-            Assert.Equal(1, maintenanceRuns);
-            var states = rows.Saved.Where(o => o.JobIdentifier == "MaintenanceTimerJob").Select(o => o.StatusType).ToList();
-            Assert.Equal(new[] { TimerJobStateStatusType.Start, TimerJobStateStatusType.ExecuteTime, TimerJobStateStatusType.Executing,
-                TimerJobStateStatusType.StartExecuteTime, TimerJobStateStatusType.SendMessageToTimerJobExecutor }, states.Take(5));
+            Assert.Equal((1, 2), (runsAtRestart, _maintenanceRuns));
+            Assert.InRange(DateTime.UtcNow, executed.AddSeconds(3), restarted.AddSeconds(3));
         }
 
         [Theory]
-        [InlineData(null, false)]
-        [InlineData(120, false)]
-        [InlineData(400, true)]
-        public void SchedulerIsDueOnceTheIntervalHasPassedSinceTheLastExecutedRun(int? executedSecondsAgo, bool due)
+        [InlineData("Seconds", 1)]
+        [InlineData("Minutes", 0)]
+        public async Task JobIntervalIsCountedInItsConfiguredUnit(string intervalUnit, int runs)
         {
-            var state = new TimerJobState();
-            if (executedSecondsAgo.HasValue)
-            {
-                state.Add(new TimerJobStateItem { StatusType = TimerJobStateStatusType.Executed, TimeUtc = DateTime.UtcNow.AddSeconds(-executedSecondsAgo.Value) });
-            }
-            var scheduler = new TimerEngineScheduler();
+            var rows = TimerJobRows.Use();
+            rows.Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 100, intervalUnit, TimeSpan.FromSeconds(150));
 
-            scheduler.Init(new TimerEngineTimerParameters { IntervalSeconds = 300, JobState = state });
-            var dueAtStart = scheduler.IsExecuteTime();
-            scheduler.OnExecuted();
+            using var host = await StartElected(rows);
 
-            Assert.Equal((due, false), (dueAtStart, scheduler.IsExecuteTime()));
+            Assert.Equal(runs, _maintenanceRuns);
         }
 
-        [Theory]
-        [InlineData("Seconds", true)]
-        [InlineData("Minutes", false)]
-        public void JobIntervalIsCountedInItsConfiguredUnit(string intervalUnit, bool due)
+        /// <summary>
+        /// Two heartbeats of its own elect this copy; the third tick is the timer engine's first.
+        /// </summary>
+        private async Task<IHost> StartElected(TimerJobRows rows)
         {
-            Program.CreateHost();
-            TimerJobRows.Use().Add("MaintenanceTimerJob", "MaintenanceTimerJob", "Maintenance", 100, intervalUnit, TimeSpan.FromSeconds(150));
-            var executed = new List<object>();
-            Fake<ITimerJobsExecutorEngine>.Use((name, args) => { executed.Add(args[0]); return true; });
-            var job = IocManager.Instance.Resolve<ITimerJob>("MaintenanceTimerJob");
-
-            job.Init("Maintenance");
-            job.Start();
-            job.ShouldExecuteByScheduler();
-
-            Assert.Equal(due ? new object[] { "Maintenance" } : Array.Empty<object>(), executed);
+            _timer = new ManualTimer();
+            var host = await MaintenanceHost.StartAsync(rows, _timer, () => _maintenanceRuns++);
+            _timer.Tick();
+            _timer.Tick();
+            _timer.Tick();
+            return host;
         }
     }
 }

@@ -221,7 +221,11 @@ namespace BL.Maintenance.Timer.Jobs.Base
 
             // A false return means the run failed and makes DoExecute invoke the registered
             // rollback action.
-            return ExecuteJob();
+            var executed = ExecuteJob();
+            // After a restart the scheduler counts from the last Executed run.
+            if (executed)
+                ReportJobStatus(TimerJobStateStatusType.Executed);
+            return executed;
         }
 
         [ReportExceptionsAspect(ErrorStrategy = ErrorStrategy.RethrowException)]
