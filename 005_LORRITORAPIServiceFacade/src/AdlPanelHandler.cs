@@ -38,7 +38,8 @@ namespace LORRITOR.API.Service.Facade
         }
 
         /// <summary>
-        /// Sends the time zone over the panel's preferred channel; any answer but Success is a Failure.
+        /// Sends the time zone over the panel's preferred channel; any answer but Success or the sending handler's Ok
+        /// (the panel executed the command) is a Failure.
         /// The facade keeps the command being built in its fields, so each call takes its own.
         /// </summary>
         public ResponseCode TimeZoneCommandSet(PanelTimeZoneData timeZone, string panelAccount, int panelTimeZoneChangeInterval, int panelId, bool isUserRequest)
@@ -47,7 +48,7 @@ namespace LORRITOR.API.Service.Facade
             var communicationChannelType = facadeCommandsExecutor.GetPanelPreferedSendingMethod(panelId, out var phoneNumber);
             var result = facadeCommandsExecutor.PanelTimeZoneSet(timeZone, panelAccount, panelTimeZoneChangeInterval, phoneNumber, communicationChannelType);
             _logger.Info($"TimeZoneCommandSet: time zone {timeZone.Id} to panel {panelAccount}: {result.Response}", panelId, isUserRequest);
-            return result.Response == ResponseCode.Success ? ResponseCode.Success : ResponseCode.Failure;
+            return result.Response is ResponseCode.Success or ResponseCode.Ok ? ResponseCode.Success : ResponseCode.Failure;
         }
     }
 }
