@@ -80,6 +80,7 @@ public class ADLCredentialsValidator : ICredentialsValidator
         // With no user the id is 0 and the token is an empty string, never null; expiration data
         // and policy stay null unless reached.
         result.UserId = nonResidentAdlUser?.UserId ?? 0;
+        result.Role = (int?)nonResidentAdlUser?.Role ?? 0;
         result.Token = sessionToken?.Token ?? String.Empty;
         result.PasswordPolicyExpirationDataForUser = passwordExpirationData;
         result.PasswordPolicy = passwordPolicy;

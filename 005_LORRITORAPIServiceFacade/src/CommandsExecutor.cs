@@ -228,11 +228,12 @@ namespace LORRITOR.API.Service.Facade
                     return validateServersResult.Response;
                 }
 
-                // The DTMF code comes from the validated panel data. When it is null the method
+                // The DTMF code comes from the validated panel data, else from the panel's stored
+                // code (uspWS_GetPanelDtmfCode). When it is null the method
                 // returns PanelDtmfCodeNotFound before any protocol or message-code work is done.
                 if ((dtmfCode = (validateServersResult.PanelData.CmsDtmfCode != null)
                         ? validateServersResult.PanelData.CmsDtmfCode.ToString()
-                        : null) == null)
+                        : GetPanelDtmfCode(panelId)) == null)
                 {
                     return ResponseCode.PanelDtmfCodeNotFound;
                 }

@@ -107,7 +107,8 @@ namespace ElraRa.DataAccess.ADLApiDA
         }
 
         /// <summary>
-        /// Sets the vendor of the token's owner: a device's account, a phone registration, or a user.
+        /// Sets the vendor of the token's owner, by the provider its session is stored under: a device's account
+        /// (EvnoliaMoH), a phone number being registered (PhoneRegistrationTemp), or a user.
         /// </summary>
         private void FillSessionUserDetailsByOwner(IAdlSessionUser sessionUser)
         {
@@ -115,13 +116,13 @@ namespace ElraRa.DataAccess.ADLApiDA
             {
                 switch (sessionUser.ExternalPartySessionTokenParameters.AuthenticationProvider)
                 {
-                    case AuthenticationProviderTypesEnum.Device:
+                    case AuthenticationProviderTypesEnum.EvnoliaMoH:
                         sessionUser.VendorId = (from i in ctx.InstallationTbl
                                                 join a in ctx.Accounts on i.CpTbl.Account equals a.AccountNumber
                                                 where i.iInstallationId == sessionUser.UserId
                                                 select a.VendorId).FirstOrDefault();
                         break;
-                    case AuthenticationProviderTypesEnum.Registration:
+                    case AuthenticationProviderTypesEnum.PhoneRegistrationTemp:
                         sessionUser.VendorId = ctx.RegistrationByPhoneNumbers.Where(r => r.Id == sessionUser.UserId).Select(r => r.VendorId).FirstOrDefault();
                         break;
                     default:
