@@ -1,6 +1,4 @@
-using BL.Credentials;
-using BL.Credentials.ExternalParty;
-using BL.Credentials.PasswordPolicy;
+using BackEndHost;
 using ElraRa.Infrastructure.Entites.Account;
 using ElraRa.Infrastructure.Exceptions.ExternalParty;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
@@ -9,56 +7,50 @@ using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.Bralatra;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty.IxbeNex;
 using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.Policies;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.Security;
 using ElraRa.Infrastructure.SystemParameters;
-using ElraRa.Infrastructure.Utilities;
 using Xunit;
 
 namespace BackEnd.Tests.Credentials
 {
     /// <summary>
-    /// Sign-in at the outside parties, their services being HTTP listeners on 127.0.0.1 named in the settings.
+    /// Sign-in at the outside parties through the handlers as the Host wires them, their services being HTTP listeners
+    /// on 127.0.0.1 named in the settings; the users (stored administrator ann, caregiver bob) and the settings are data-access doubles.
     /// </summary>
     public class ExternalPartySignInTests
     {
         private readonly List<IExternalPartySessionTokenParameters> _sessions = new();
-        private readonly IADLUserDataAccess _users;
+        private readonly List<SystemParameterData> _settings = new();
 
         public ExternalPartySignInTests()
         {
-            var user = Fake.Of<IBaseAdlUser>(new { UserId = 7, Role = AdlUserRolesEnum.Admin, Email = "ann@example.org" });
-            var careGiver = Fake.Of<IBaseAdlUser>(new { UserId = 8, Role = AdlUserRolesEnum.CareGiver });
-            _users = Fake.Of<IADLUserDataAccess>(null,
-                ("GetUser", args => (string)args[0] == "ann@example.org" ? user : null),
-                ("GetUserByEmail", args => (string)args[0] == "bob@example.org" ? careGiver : null),
-                ("InsertIntoUserSessionToken", args => { _sessions.Add((IExternalPartySessionTokenParameters)args[2]); return null; }));
-            IocManager.Instance.Reset();
-            IocManager.Instance.RegisterType(typeof(IWebRequest), typeof(WebRequestData), transient: true);
-            IocManager.Instance.RegisterType(typeof(IExternalPartyIxbeNexConfigurationParameters), typeof(ExternalPartyIxbeNexConfigurationParameters), transient: true);
-            IocManager.Instance.RegisterType(typeof(IExternalPartySessionTokenParametersIxbeNex), typeof(ExternalPartySessionTokenParametersIxbeNex), transient: true);
-            IocManager.Instance.RegisterType(typeof(IExternalPartyBralatraSfdcConfigurationParameters), typeof(ExternalPartyBralatraSfdcConfigurationParameters), transient: true);
-            IocManager.Instance.RegisterType(typeof(IExternalPartySessionTokenParametersBralatraSfdc), typeof(ExternalPartySessionTokenParametersBralatraSfdc), transient: true);
+            Program.CreateHost();
+            var administrator = LoginTests.StoredUser(1, "ann@example.org");
+            var careGiver = LoginTests.StoredUser(2, "bob@example.org");
+            Fake<IADLUserDataAccess>.Use((name, args) =>
+            {
+                if (name == "InsertIntoUserSessionToken")
+                {
+                    _sessions.Add((IExternalPartySessionTokenParameters)args[2]);
+                }
+                return name == "GetUser" && args[0] as string == administrator.UserName ? administrator
+                    : name == "GetUserByEmail" && args[0] as string == careGiver.Email ? careGiver : null;
+            });
+            Fake<ISystemParametersDataManager>.Use((name, args) => _settings.Where(s => s.SystemParameterKey.CallerName == ((SystemParameterData)args[0]).SystemParameterKey.CallerName).ToList());
         }
 
-        private IExternalPartyCredentialsValidator Validator => new ExternalPartyCredentialsValidator(new SecurityTokenHandler(), _users,
-            new PasswordHistoryHandler(Fake.Of<IConfigurationPoliciesDataAccess>(), _users), new PasswordPolicyHandler(Fake.Of<IConfigurationPoliciesDataAccess>()));
-
-        private static ISystemParametersManager Settings(string callerName, params (string Key, string Value)[] settings)
+        private void Settings(string callerName, params (string Key, string Value)[] settings)
         {
-            return Fake.Of<ISystemParametersManager>(null, ("LoadDefenition", args => ((SystemParameterData)args[0]).SystemParameterKey.CallerName != callerName
-                ? new List<SystemParameterData>()
-                : settings.Select(s => new SystemParameterData { SystemParameterKey = new SystemParameterKey(s.Key, callerName), Value = s.Value }).ToList()));
+            _settings.AddRange(settings.Select(s => new SystemParameterData { SystemParameterKey = new SystemParameterKey(s.Key, callerName), Value = s.Value }));
         }
 
-        private ExternalPartyCredentialsHandlerIxbeNex IxbeNex(PartnerListener listener)
+        private IExternalPartyCredentialsHandlerIxbeNex IxbeNex(PartnerListener listener)
         {
-            var settings = Settings("IxbeNexAuthorizationParameters", ("TokenAuthorizationUrl", listener.Url + "token"),
+            Settings("IxbeNexAuthorizationParameters", ("TokenAuthorizationUrl", listener.Url + "token"),
                 ("TokenAuthorizationRequestBody", "grant_type=authorization_code&code={0}&client_id={1}&client_secret={2}"),
                 ("ClientId", "nex"), ("ClientSecret", "s3"), ("PostLogoutRedirectUrl", "https://app/logout"), ("ErrorRedirectUrl", "https://app/error"));
-            return new ExternalPartyCredentialsHandlerIxbeNex(settings, new ExternalPartyRequestDispatcherIxbeNex(new WebRequestDispatcher()), _users, Validator);
+            return IocManager.Instance.Resolve<IExternalPartyCredentialsHandlerIxbeNex>();
         }
 
         [Fact]
@@ -98,12 +90,11 @@ namespace BackEnd.Tests.Credentials
                 "/login" when request.Authorization == "OAuth tok1" => (401, "[{\"message\":\"Session expired or invalid\",\"errorCode\":\"INVALID_SESSION_ID\"}]"),
                 _ => (200, "{\"UserEmail\":\"bob@example.org\",\"ExternalUserId\":\"sf-9\",\"IsPasswordAutoGenerated\":true}")
             });
-            var settings = Settings("BralatraSfdcAuthorizationParameters", ("LoginUrl", listener.Url + "login"), ("ResetPasswordUrl", listener.Url + "reset"),
+            Settings("BralatraSfdcAuthorizationParameters", ("LoginUrl", listener.Url + "login"), ("ResetPasswordUrl", listener.Url + "reset"),
                 ("OauthUrl", listener.Url + "oauth"), ("GrantType", "password"), ("ClientId", "cid"), ("ClientSecret", "sec"), ("UserName", "api"), ("Password", "p&w"));
-            var dispatcher = new ExternalPartyRequestDispatcherBralatraSfdc(new WebRequestDispatcher());
             var account = Fake.Of<IInstallationAccountWithStatus>(new { AccountNumber = "A1" });
-            var panels = Fake.Of<IPanelsDataManagerAdl>(null, ("GetUserAccounts", _ => new Dictionary<string, IList<IInstallationAccountWithStatus>> { ["CareGiver"] = [account] }));
-            var handler = new ExternalPartyCredentialsHandlerBralatraSfdc(dispatcher, new ExternalPartyAuthenticationCacheBralatraSfdc(settings, dispatcher), _users, Validator, panels);
+            Fake<IPanelsDataManagerAdl>.Use((name, args) => name == "GetUserAccounts" ? new Dictionary<string, IList<IInstallationAccountWithStatus>> { ["CareGiver"] = [account] } : null);
+            var handler = IocManager.Instance.Resolve<IExternalPartyCredentialsHandlerBralatraSfdc>();
 
             var result = handler.Authenticate(new ExternalPartyCredentialsHandlerInputParametersBralatraSfdcDto { UserName = "bob", Password = "pw" });
 

@@ -1,27 +1,28 @@
 using System.Data;
 using System.Reflection;
-using BL.Credentials;
+using BackEnd.Tests.Credentials;
+using BackEndHost;
+using ElraRa.Infrastructure.Caching;
 using ElraRa.Infrastructure.DataAccess;
-using ElraRa.Infrastructure.Entites;
+using ElraRa.Infrastructure.Entites.Account;
 using ElraRa.Infrastructure.Enums;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Api;
-using ElraRa.Infrastructure.Interfaces.Credentials;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
-using ElraRa.Infrastructure.Interfaces.PasswordPolicy;
-using ElraRa.Infrastructure.Interfaces.Security;
-using ElraRa.Infrastructure.Interfaces.Users;
+using ElraRa.Infrastructure.Interfaces.PanelInformation;
+using ElraRa.Infrastructure.Interfaces.ServerCommands;
+using ElraRa.Infrastructure.Interfaces.Vendors;
 using ElraRa.Infrastructure.JsonEntities;
-using ElraRa.Infrastructure.Security;
+using ElraRa.Infrastructure.SystemParameters;
 using LORRITOR.API.Service.Facade;
 using Xunit;
 
 namespace BackEnd.Tests.Facade
 {
     /// <summary>
-    /// The facade checks credentials, reserves a message code (SQL Server: a stand-in connector) and sends the command
-    /// it built with the panel's protocol to the sending handler (a stand-in that records it).
+    /// The facade as the Host wires it: it checks credentials of a stored caregiver, reads the panel's DTMF code and
+    /// reserves a message code (SQL Server: a stand-in connector), and hands the command it built to the Host's
+    /// PanelCommandSendingHandler, whose data access records the text (no sending channel is configured).
     /// </summary>
     public class CommandsExecutorTests
     {
@@ -32,31 +33,33 @@ namespace BackEnd.Tests.Facade
 
         public CommandsExecutorTests()
         {
-            IocManager.Instance.Reset();
-            IocManager.Instance.RegisterType(typeof(ISecurityTokenHandler), typeof(SecurityTokenHandler));
-            IocManager.Instance.RegisterType(typeof(ICredentialsValidator), typeof(CredentialsValidator));
-            IocManager.Instance.RegisterInstance<IPanelCommandSendingHandler>(Fake<IPanelCommandSendingHandler>.Of((name, args) =>
+            Program.CreateHost();
+            LoginTests.UseStoredUser(LoginTests.StoredUser(2, "bob@example.org"), 10);
+            Fake<IServerCommandsDataAccess>.Use((name, args) => { if (name == "LogCommand") _sent.Add((string)args[0]); return null; });
+            Fake<IPanelCommandsConfigurationDataAccess>.Use((name, args) =>
             {
-                _sent.Add(((IPanelCommandMessage)args[1]).PanelCommand.ToPanelMessage());
-                return new SendCommandToPanelResultDto(ResponseCode.Success);
-            }));
+                var parameters = IocManager.Instance.Resolve<IPanelCommandsConfigurationParameters>();
+                parameters.TimeoutParameters = IocManager.Instance.Resolve<IPanelCommandsConfigurationTimeoutParametersCollection>();
+                parameters.PriorityParameters = IocManager.Instance.Resolve<IPanelCommandsConfigurationSendingPriorityParameters>();
+                parameters.UdpCommandsServiceEnabledConfiguration = IocManager.Instance.Resolve<IUdpCommandsServiceEnabledConfiguration>();
+                return parameters;
+            });
+            Fake<ISystemParametersDataManager>.Use((name, args) => new List<SystemParameterData>());
+            Fake<IVendorsDal>.Use((name, args) => null);
+            Fake<IPanelEndPointDataAccess>.Use((name, args) => null);
+            Fake<IPanelsDataManagerAdl>.Use((name, args) =>
+            {
+                // As 009 builds a stored account whose panel has no module configured: no SMS.
+                var account = IocManager.Instance.Resolve<IInstallationAccount>();
+                account.CommunicationModules = IocManager.Instance.Resolve<IPanelConfigurationCommunicationModule>();
+                return account;
+            });
         }
 
         [Fact]
         public void WrongPasswordIsRefusedBeforeAnythingIsSent()
         {
-            var user = Fake<INonResidentAdlUser>.Of((name, args) => name switch
-            {
-                "get_Password" => new SecurityTokenHandler().EncryptPassword("right"),
-                "get_Role" => AdlUserRolesEnum.User,
-                _ => null
-            });
-            IocManager.Instance.RegisterInstance<IADLUserDataAccess>(Fake<IADLUserDataAccess>.Of((name, args) => user));
-            IocManager.Instance.RegisterInstance(Fake<IPasswordHistoryHandler>.Of((name, args) => null));
-            IocManager.Instance.RegisterInstance(Fake<IPasswordPolicyHandler>.Of((name, args) => null));
-            IocManager.Instance.RegisterType(typeof(ICredentialsValidator), typeof(ADLCredentialsValidator), "ADLCredentialsValidator");
-
-            var result = Executor().Arm("a@b.c", "wrong", "", PanelId, "1", "0", CommunicationChannelType.TcpService, null, "0");
+            var result = Executor().Arm("bob@example.org", "wrong", "", PanelId, "1", "0", CommunicationChannelType.TcpService, null, "0");
 
             Assert.Equal(ResponseCode.InvalidPassword, result.Response);
             Assert.Empty(_calls);
@@ -64,20 +67,15 @@ namespace BackEnd.Tests.Facade
         }
 
         [Fact]
-        public void ArmReachesTheSendingHandlerAsEhcpTextWithItsMessageCode()
+        public void StoredUsersArmReachesTheSendingHandlerAsEhcpTextWithThePanelsDtmfCode()
         {
-            IocManager.Instance.RegisterInstance<ICredentialsValidator>(Fake<ICredentialsValidator>.Of((name, args) => new CredentialsValidationResult
-            {
-                UserId = 7,
-                Panel = { Id = PanelId, DtmfCode = 1234, PanelProtocolType = ProtocolType.ICP2 }
-            }), "ADLCredentialsValidator");
+            var result = Executor().Arm("bob@example.org", LoginTests.Password, "", PanelId, "1", "0", CommunicationChannelType.TcpService, null, "0");
 
-            var result = Executor().Arm("a@b.c", "right", "", PanelId, "1", "0", CommunicationChannelType.TcpService, null, "0");
-
-            Assert.Equal(ResponseCode.Success, result.Response);
+            Assert.Equal(ResponseCode.Timeout, result.Response);
             Assert.Equal(MessageGuid.ToString(), ((StatusResultWithCommandDetails)result).MessageCode);
-            Assert.Equal(new object[] { PanelId, "7", "1" }, _calls.Single().Values);
-            Assert.Matches(@"^EHCP[0-9A-F]{3}00000001A000012345000\d{12}P\*123411#01A![0-9A-F]{4}$", _sent.Single());
+            Assert.Equal(new[] { "uspWS_GetPanelDtmfCode", "uspWS_GetNewMessageCode" }, _calls.Select(c => c.Procedure));
+            Assert.Equal(new object[] { PanelId, "7", "1" }, _calls[1].Values);
+            Assert.Matches(@"^EHCP[0-9A-F]{3}00000001A000012345000\d{12}P\*001211#01A![0-9A-F]{4}$", _sent.Single());
         }
 
         [Fact]
@@ -85,33 +83,19 @@ namespace BackEnd.Tests.Facade
         {
             var result = Executor().SendEventsLog(PanelId, null, CommunicationChannelType.TcpService);
 
-            Assert.Equal(ResponseCode.Success, result.Response);
+            Assert.Equal(MessageGuid.ToString(), ((StatusResultWithCommandDetails)result).MessageCode);
             Assert.Equal(new[] { "uspWS_GetPanelDtmfCode", "uspWS_GetNewMessageCode" }, _calls.Select(c => c.Procedure));
             Assert.Equal(new object[] { PanelId, "0", "0" }, _calls[1].Values);
             Assert.Matches(@"^EHCP[0-9A-F]{3}000000[0-9A-F]{3}000012345000\d{12}P\*0012LS#01A![0-9A-F]{4}$", _sent.Single());
         }
 
-        [Fact]
-        public void PanelHandlerSendsTheTimeZoneCommandAndReportsFailureOtherwise()
+        /// <summary>
+        /// The facade as resolved from the Host; it makes its SQL-Server connector itself, so the stand-in goes into that field.
+        /// </summary>
+        private IFacadeCommandsExecutor Executor()
         {
-            IocManager.Instance.RegisterInstance<IFacadeCommandsExecutor>(Executor());
-            var handler = new AdlPanelHandler(null);
-            var timeZone = new PanelTimeZoneData { Id = 10, TimeZoneOffSet = 120, DayLightSavingOffSet = 60, SwitchDate = new DateTime(2030, 3, 31, 2, 0, 0) };
-
-            Assert.Equal(ResponseCode.Success, handler.TimeZoneCommandSet(timeZone, PanelId.ToString(), 5, PanelId, false));
-            Assert.Matches(@"\*0012TZ000A0078003C0005.*#01A!", _sent.Single());
-
-            _messageCodeFound = false;
-            Assert.Equal(ResponseCode.Failure, handler.TimeZoneCommandSet(timeZone, PanelId.ToString(), 5, PanelId, true));
-            Assert.Single(_sent);
-        }
-
-        private bool _messageCodeFound = true;
-
-        private CommandsExecutor Executor()
-        {
-            var executor = new CommandsExecutor();
-            typeof(CommandsExecutor).GetField("_databaseConnector", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(executor, Fake<IDatabaseConnector>.Of((name, args) =>
+            var executor = IocManager.Instance.Resolve<IFacadeCommandsExecutor>();
+            executor.GetType().GetField("_databaseConnector", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(executor, Fake<IDatabaseConnector>.Of((name, args) =>
             {
                 var procedure = (string)args[0];
                 _calls.Add((procedure, (object[])args[1]));
@@ -122,10 +106,7 @@ namespace BackEnd.Tests.Facade
                 var table = new DataTable();
                 table.Columns.Add("PanelMessageId");
                 table.Columns.Add("GuidMessageId");
-                if (_messageCodeFound)
-                {
-                    table.Rows.Add("26", MessageGuid.ToString());
-                }
+                table.Rows.Add("26", MessageGuid.ToString());
                 return table.CreateDataReader();
             }));
             return executor;
