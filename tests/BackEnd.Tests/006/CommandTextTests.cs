@@ -1,12 +1,13 @@
 using System.Text.RegularExpressions;
 using LORRITOR.Bumblebee.Commands;
 using LORRITOR.Bumblebee.Commands.ECOP.Protocol;
-using LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands;
 using LORRITOR.Bumblebee.Commands.EHCP_Protocol;
 using LORRITOR.Bumblebee.Commands.SDESV3.Protocol;
 using LORRITOR.Bumblebee.Commands.SELRIZA.Protocol;
 using LORRITOR.Bumblebee.Commands.SYSANO.Protocol;
 using LORRITOR.Bumblebee.Common;
+using LORRITOR.Bumblebee.Common.Formatters;
+using ElraRa.Infrastructure.Entites;
 using Xunit;
 
 namespace BackEnd.Tests.Commands
@@ -60,17 +61,39 @@ namespace BackEnd.Tests.Commands
             Assert.Equal(CRCLib.BuildCRC(text[..^4]), text[^4..]);
         }
 
-        [Fact]
-        public void EcopTextParsesBackToTheSameCommand()
+        // K1 plain, FV its own code, 12 a base-class private setter, W1 a short fixed-width string, AP strings with separators
+        [Theory]
+        [InlineData("K1")]
+        [InlineData("FV")]
+        [InlineData("12")]
+        [InlineData("W1")]
+        [InlineData("AP")]
+        public void EcopTextParsesBackToTheSameCommand(string code)
         {
+            var factory = new ECOPCommandsFactory();
             var id = Guid.NewGuid();
-            var text = new ECOPCommandsFactory().Arm(12345, 7, messageId: id).ToPanelMessage();
+            var command = code switch
+            {
+                "K1" => factory.Arm(12345, 7, messageId: id),
+                "FV" => factory.GetReleaseVersion(12345, id),
+                "12" => factory.ForcePartArm(12345, ecopPartition: DevicePartition.Partition2, userId: 7, messageId: id),
+                "W1" => factory.PanelActivation(id, 12345, "abc12"),
+                _ => factory.SetPanelApn(12345, id, "internet", "user", "pass", "abc12", true)
+            };
+            var text = command.ToPanelMessage();
 
-            var parsed = Assert.IsType<ArmCommand>(new ECOPCommandsFactory().Parse("noise" + text));
+            var parsed = factory.Parse("noise" + text);
 
-            Assert.Equal((12345, 7, id, "K1"), (parsed.PanelId, parsed.UserId, parsed.MessageId, parsed.CommandCode));
+            Assert.IsType(command.GetType(), parsed);
+            Assert.Equal(code, parsed.CommandCode);
+            Assert.Equal(Values(command), Values(parsed));
             Assert.Equal(text, parsed.ToPanelMessage());
         }
+
+        // the written fields but the message id (AP writes a fixed one; the text compares it)
+        private static string Values(Command command) => string.Join("|", command.GetType().GetProperties()
+            .Where(p => p.Name != "MessageId" && p.GetCustomAttributes(true).Any(a => a is BasicArgumentFormatter || a is BasicArgumentFormatterNoLength))
+            .Select(p => $"{p.Name}={p.GetValue(command)}").Append($"PanelId={command.PanelId}"));
 
         [Fact]
         public void OutOfRangeArgumentsAreRejected()

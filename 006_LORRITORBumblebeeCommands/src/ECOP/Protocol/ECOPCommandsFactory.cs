@@ -499,7 +499,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol
                 {"EF", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.EraseFlashCommand" },
                 {"11", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ForceArmCommand" },
                 {"12", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ForcePartArmCommand" },
-                {"RV", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.GetReleaseVersionCommand" },
+                {"FV", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.GetReleaseVersionCommand" },
                 {"DP", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ModifySecurityDeviceCommand" },
                 {"TD", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ModifyTagReaderCommand" },
                 {"89", "LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands.ModifyUserCommand" },

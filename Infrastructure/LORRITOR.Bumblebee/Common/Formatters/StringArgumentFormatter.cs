@@ -1,7 +1,8 @@
 namespace LORRITOR.Bumblebee.Common.Formatters
 {
     /// <summary>
-    /// A string written as it is (null as empty); Length is the field width read back.
+    /// A string (null as empty). Without a separator Length is the field width: written padded on the right with spaces,
+    /// read back without them; with a separator it is written as it is and read up to the separator.
     /// </summary>
     public class StringArgumentFormatter : BasicArgumentFormatter
     {
@@ -19,12 +20,13 @@ namespace LORRITOR.Bumblebee.Common.Formatters
 
         protected override string Write(object value)
         {
-            return value == null ? string.Empty : value.ToString();
+            var text = value == null ? string.Empty : value.ToString();
+            return Separator == '\0' ? text.PadRight(Length) : text;
         }
 
         protected override object Read(string text, Type type)
         {
-            return text;
+            return Separator == '\0' ? text.TrimEnd(' ') : text;
         }
     }
 }
