@@ -2,5 +2,6 @@ namespace ElraRa.Infrastructure.Interfaces.PoliciesAcceptance
 {
     public enum PolicyAcceptanceClientTypeEnum
     {
+        MobileApplication
     }
 }
