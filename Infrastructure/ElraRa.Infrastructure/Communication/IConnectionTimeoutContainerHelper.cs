@@ -9,6 +9,7 @@ namespace ElraRa.Infrastructure.Communication
     {
         void Add(Guid id);
         void Remove(Guid id);
+        void OnStop();
         void Init(int timeoutValue);
         event RemoveSessions OnRemoveSessions;
     }

@@ -1,3 +1,4 @@
+using ElraRa.Infrastructure.Interfaces.AdlEventModel;
 using ElraRa.Infrastructure.Interfaces.Users;
 
 namespace ElraRa.Infrastructure.ServicePackages
@@ -5,5 +6,6 @@ namespace ElraRa.Infrastructure.ServicePackages
     public interface IAccountStatusActionValidator
     {
         bool Authorize(IAdlSessionUser sessionUser);
+        bool ShouldNotify(IAlertMsg message);
     }
 }

@@ -1,6 +1,9 @@
+using ElraRa.Infrastructure.Interfaces.Users;
+
 namespace ElraRa.Infrastructure.ServicePackages
 {
     public interface IAuthorizeActionExtValidator
     {
+        bool Authorize(IAdlSessionUser sessionUser);
     }
 }

@@ -1,5 +1,8 @@
+using ElraRa.Infrastructure.Interfaces.Notification;
+
 namespace ElraRa.Infrastructure.ServicePackages;
 
 public interface IServicePackagePeriodicNotificationsSettings
 {
+    int CalculatePushDelay(PushNotificationResponseActionEnum notificationResponseAction);
 }

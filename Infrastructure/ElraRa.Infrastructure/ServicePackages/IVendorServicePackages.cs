@@ -7,4 +7,6 @@ public interface IVendorServicePackages : IList<IVendorServicePackage>
 {
     IVendorServicePackage GetDefault(PanelServicePackages panelServicePackage, PanelDeviceTypes panelDeviceType, bool ignoreDisabledForNew = false);
     IVendorServicePackage GetByPackageCode(string packageCode);
+    IVendorServicePackage GetByPackageId(int packageId);
+    List<IVendorServicePackage> GetByControlPanelServicePackageId(int controlPanelServicePackageId);
 }

@@ -8,5 +8,7 @@ namespace ElraRa.Infrastructure.Sms
         void Init();
 
         bool Send(string phoneNumber, string message);
+
+        void StopAndDispose();
     }
 }

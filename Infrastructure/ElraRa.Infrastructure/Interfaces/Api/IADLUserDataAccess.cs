@@ -22,5 +22,6 @@ namespace ElraRa.Infrastructure.Interfaces.Api
         void InsertIntoUserSessionToken(IBaseAdlUser adlUser, SessionToken sessionToken, IExternalPartySessionTokenParameters externalPartySessionTokenParameters = null);
         void InsertIntoUserSessionToken(IDeviceAdl device, SessionToken sessionToken, IExternalPartySessionTokenParameters externalPartySessionTokenParameters);
         void InsertIntoUserSessionToken(IPhoneNumberRegistrationAttemptData phoneNumberRegistration, SessionToken sessionToken, IExternalPartySessionTokenParameters externalPartySessionTokenParameters);
+        IAdlSessionUser GetCredentials(string token);
     }
 }

@@ -4,5 +4,6 @@ public interface IAccountStatuses : IEnumerable<IAccountStatus>
 {
     IAccountStatus GetDefault();
     void AddOrUpdate(IAccountStatus accountStatus);
+    IAccountStatus GetBy(string displayName);
     void ValidateBeforeSave();
 }

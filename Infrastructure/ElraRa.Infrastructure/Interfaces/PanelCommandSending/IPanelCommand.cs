@@ -6,5 +6,7 @@ namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
     public interface IPanelCommand
     {
         string ToPanelMessage();
+        void Validate();
+        byte[] Serialize();
     }
 }

@@ -6,5 +6,6 @@ namespace ElraRa.Infrastructure.Interfaces.PanelCommandSending
     public interface IPanelCommandMessage
     {
         IPanelCommand PanelCommand { get; }
+        byte[] Serialize();
     }
 }

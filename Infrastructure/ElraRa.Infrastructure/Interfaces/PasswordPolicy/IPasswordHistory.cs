@@ -9,5 +9,6 @@ namespace ElraRa.Infrastructure.Interfaces.PasswordPolicy
         IPasswordHistoryGenerations PasswordGenerations { get; set; }
         PasswordHistoryValidationResponseCodes Validate(string newPassword);
         IPasswordPolicyExpirationDataForUser GetPasswordExpirationForUser();
+        IPasswordPolicyExpirationDataForUser ValidatePasswordExpirationForUser();
     }
 }

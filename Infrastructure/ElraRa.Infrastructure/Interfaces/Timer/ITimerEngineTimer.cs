@@ -5,5 +5,6 @@ namespace ElraRa.Infrastructure.Interfaces.Timer
     /// </summary>
     public interface ITimerEngineTimer
     {
+        void Init(TimerEngineTimerParameters parameters, Action executeAction);
     }
 }

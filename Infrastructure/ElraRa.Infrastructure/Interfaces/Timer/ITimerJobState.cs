@@ -5,5 +5,7 @@ namespace ElraRa.Infrastructure.Interfaces.Timer
         ITimerJobStateItem Get(TimerJobStateStatusType statusType);
 
         void Add(ITimerJobStateItem stateItem);
+
+        IEnumerable<TimerJobStateStatusType> GetExistingStatuses();
     }
 }

@@ -12,4 +12,5 @@ public interface IVendor
     string PolicePhoneNumber { get; set; }
     IAccountStatuses AccountStatuses { get; set; }
     IVendorNames VendorNames { get; set; }
+    void ValidateBeforeSave();
 }

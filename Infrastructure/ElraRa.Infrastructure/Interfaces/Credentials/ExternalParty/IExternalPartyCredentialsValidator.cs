@@ -9,6 +9,7 @@ namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty
     {
         void ValidateExternalParty(IBaseAdlUser user);
         void ValidateUserExists(IBaseAdlUser user);
+        void ValidateLoginAllowed(IBaseAdlUser user);
         SessionToken HandleSuccessLogin(IBaseAdlUser user, IExternalPartySessionTokenParameters externalPartySessionTokenParameters);
         SessionToken HandleSuccessLogin(IDeviceAdl device, IExternalPartySessionTokenParameters externalPartySessionTokenParameters);
         SessionToken HandleSuccessLogin(IPhoneNumberRegistrationAttemptData phoneNumberRegistration, IExternalPartySessionTokenParameters externalPartySessionTokenParameters);

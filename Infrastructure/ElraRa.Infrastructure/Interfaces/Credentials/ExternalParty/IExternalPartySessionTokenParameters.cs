@@ -1,4 +1,5 @@
 using ElraRa.Infrastructure.Enums.ExternalParty;
+using ElraRa.Infrastructure.Interfaces.Users;
 
 namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty
 {
@@ -7,5 +8,6 @@ namespace ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty
         AuthenticationProviderTypesEnum AuthenticationProvider { get; }
         ExternalPartySessionTokenParameterDtoCollection ToSessionTokenParameterDtoCollection();
         void LoadFrom(ExternalPartySessionTokenParameterDtoCollection sessionTokenParameterCollection);
+        void ValidateToken(IAdlSessionUser sessionUser);
     }
 }
