@@ -1,4 +1,4 @@
-using BL.Credentials.Validations;
+using BackEndHost;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Account;
 using ElraRa.Infrastructure.Interfaces.Api;
@@ -12,15 +12,21 @@ using Xunit;
 namespace BackEnd.Tests.Credentials
 {
     /// <summary>
-    /// Action rules: accounts of another vendor, and the Bralatra vendor's account statuses.
+    /// Action rules through the validators the Host registers: accounts of another vendor, and the Bralatra vendor's account
+    /// statuses. The vendor, panel and account data access are test doubles.
     /// </summary>
     public class AllowedActionsTests
     {
+        public AllowedActionsTests()
+        {
+            Program.CreateHost();
+        }
+
         [Fact]
         public void AccountOfAnotherVendorIsRefused()
         {
-            var vendors = Fake.Of<IVendorsDal>(null, ("GetVendorIdByAccountId", args => (string)args[0] == "A1" ? 3 : 4));
-            IAllowedActionsValidatorHandler handler = new AllowedActionsValidatorHandler(vendors, Fake.Of<IUsersHandler>());
+            Fake<IVendorsDal>.Register(Fake.Of<IVendorsDal>(null, ("GetVendorIdByAccountId", args => (string)args[0] == "A1" ? 3 : 4)));
+            var handler = IocManager.Instance.Resolve<IAllowedActionsValidatorHandler>();
 
             Assert.True(handler.IsAccountBelongsToVendor(3, "A1"));
             Assert.False(handler.IsAccountBelongsToVendor(3, "B2"));
@@ -32,15 +38,13 @@ namespace BackEnd.Tests.Credentials
         public void BralatraResidentIsRefusedWhileTheAccountIsInboxing(string status, bool allowed)
         {
             var vendor = Fake.Of<IVendor>(new { VendorExternalId = "bralatrasfdc" });
-            IocManager.Instance.Reset();
-            IocManager.Instance.RegisterInstance<IAccountStatusActionValidator>(new AccountStatusActionValidator(Fake.Of<IAdlAccountHandler>(),
-                Fake.Of<IPanelsDataManagerAdl>(null, ("GetAccountNumberByResident", _ => "A1")),
-                Fake.Of<IVendorsDal>(null, ("GetVendor", _ => vendor)),
-                Fake.Of<IAccountsDataAccess>(null, ("GetAccountStatus", args => Fake.Of<IAccountStatus>(new { DisplayName = status })))));
+            Fake<IPanelsDataManagerAdl>.Register(Fake.Of<IPanelsDataManagerAdl>(null, ("GetAccountNumberByResident", _ => "A1")));
+            Fake<IVendorsDal>.Register(Fake.Of<IVendorsDal>(null, ("GetVendor", _ => vendor)));
+            Fake<IAccountsDataAccess>.Register(Fake.Of<IAccountsDataAccess>(null, ("GetAccountStatus", args => Fake.Of<IAccountStatus>(new { DisplayName = status }))));
 
             var resident = Fake.Of<IAdlSessionUser>(new { UserId = 9, VendorId = 5, Role = AdlUserRolesEnum.Resident });
 
-            Assert.Equal(allowed, new AuthorizeActionExtValidator().Authorize(resident));
+            Assert.Equal(allowed, IocManager.Instance.Resolve<IAuthorizeActionExtValidator>().Authorize(resident));
         }
     }
 }

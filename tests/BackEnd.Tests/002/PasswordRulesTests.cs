@@ -1,6 +1,6 @@
+using BackEndHost;
 using BL.Credentials.PasswordPolicy;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.PasswordPolicy;
 using ElraRa.Infrastructure.Interfaces.Policies;
 using ElraRa.Infrastructure.Interfaces.Users;
@@ -11,7 +11,8 @@ using Policy = BL.Credentials.PasswordPolicy.PasswordPolicy;
 namespace BackEnd.Tests.Credentials
 {
     /// <summary>
-    /// The vendor's password policy (length, character groups) and the history of the user's last passwords.
+    /// The vendor's password policy (length, character groups) and the history of the user's last passwords, through the
+    /// handlers the Host registers; the policies data access is a test double.
     /// </summary>
     public class PasswordRulesTests
     {
@@ -27,7 +28,9 @@ namespace BackEnd.Tests.Credentials
         public void PolicyChecksBlankThenLengthThenCharacterGroups(string password, PasswordPolicyValidationResponseCodes expected)
         {
             var policy = new Policy { PasswordMinimumLength = 6, PasswordMaximumLength = 16 };
-            var handler = new PasswordPolicyHandler(Fake.Of<IConfigurationPoliciesDataAccess>(null, ("GetPasswordPolicyForVendor", _ => policy)));
+            Program.CreateHost();
+            Fake<IConfigurationPoliciesDataAccess>.Register(Fake.Of<IConfigurationPoliciesDataAccess>(null, ("GetPasswordPolicyForVendor", _ => policy)));
+            var handler = IocManager.Instance.Resolve<IPasswordPolicyHandler>();
 
             Assert.Equal(expected, policy.Validate(password));
             Assert.Equal(expected == PasswordPolicyValidationResponseCodes.Ok, handler.Validate(User, password));
@@ -36,8 +39,7 @@ namespace BackEnd.Tests.Credentials
         [Fact]
         public void OneOfTheLastPasswordsCannotBeReused()
         {
-            IocManager.Instance.Reset();
-            IocManager.Instance.RegisterType(typeof(IPasswordHistoryGenerations), typeof(PasswordHistoryGenerations), transient: true);
+            Program.CreateHost();
             var tokenHandler = new SecurityTokenHandler();
             var generations = new PasswordHistoryGenerations();
             foreach (var (password, daysAgo) in new[] { ("Oldest1!", 300), ("Older1!!", 200), ("Recent1!", 100) })
@@ -49,7 +51,8 @@ namespace BackEnd.Tests.Credentials
             {
                 User = User, PasswordGenerations = generations, PasswordPolicy = new Policy { IsHistoryActive = true, NumOfGenerations = 2 }
             };
-            var handler = new PasswordHistoryHandler(Fake.Of<IConfigurationPoliciesDataAccess>(null, ("GetPasswordHistory", _ => history)), Fake.Of<IADLUserDataAccess>());
+            Fake<IConfigurationPoliciesDataAccess>.Register(Fake.Of<IConfigurationPoliciesDataAccess>(null, ("GetPasswordHistory", _ => history)));
+            var handler = IocManager.Instance.Resolve<IPasswordHistoryHandler>();
 
             Assert.False(handler.Validate(User, "Recent1!"));
             Assert.False(handler.Validate(User, "Older1!!"));

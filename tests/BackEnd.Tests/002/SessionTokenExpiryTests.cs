@@ -1,10 +1,9 @@
+using BackEndHost;
 using BL.Credentials.ExternalParty;
 using ElraRa.Infrastructure.Enums.ExternalParty;
 using ElraRa.Infrastructure.Exceptions;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Credentials.ExternalParty;
-using ElraRa.Infrastructure.Interfaces.Helpers;
-using ElraRa.Infrastructure.Interfaces.Policies;
 using ElraRa.Infrastructure.Interfaces.Users;
 using ElraRa.Infrastructure.Interfaces.Vendors;
 using ElraRa.Infrastructure.JsonEntities;
@@ -15,12 +14,20 @@ using Xunit;
 namespace BackEnd.Tests.Credentials
 {
     /// <summary>
-    /// How long a session token lives, per sign-in provider.
+    /// How long a session token lives, per sign-in provider, through the parameters the Host registers under the provider's name.
     /// </summary>
     public class SessionTokenExpiryTests
     {
-        private static void AssertLifetime(ExternalPartySessionTokenParameters parameters, TimeSpan validAge, TimeSpan expiredAge, ResponseCode expiredCode)
+        public SessionTokenExpiryTests()
         {
+            Program.CreateHost();
+        }
+
+        private static void AssertLifetime(AuthenticationProviderTypesEnum provider, TimeSpan validAge, TimeSpan expiredAge, ResponseCode expiredCode,
+            ExternalPartySessionTokenParameterDtoCollection stored = null)
+        {
+            var parameters = IocManager.Instance.Resolve<IExternalPartySessionTokenParameters>(provider.ToString());
+            parameters.LoadFrom(stored ?? new ExternalPartySessionTokenParameterDtoCollection());
             parameters.ValidateToken(Fake.Of<IAdlSessionUser>(new { IssueTime = DateTime.UtcNow - validAge, VendorId = 3 }));
             var exception = Assert.ThrowsAny<BaseServerException>(() =>
                 parameters.ValidateToken(Fake.Of<IAdlSessionUser>(new { IssueTime = DateTime.UtcNow - expiredAge, VendorId = 3 })));
@@ -30,29 +37,31 @@ namespace BackEnd.Tests.Credentials
         [Fact]
         public void DefaultTokenLivesTheConfiguredDays()
         {
-            var systemParameters = Fake.Of<ISystemParametersManager>(null,
-                ("Get", args => { args[1] = ((SystemParameterKey)args[0]).ToString() == AdlSettingsHandler.SessionTokenExpirationDaysKey.ToString() ? 30 : 0; return true; }));
-            var parameters = new ExternalPartySessionTokenParametersDefault(new AdlSettingsHandler(systemParameters, Fake.Of<IConfigurationPoliciesDataAccess>()));
+            Fake<ISystemParametersDataManager>.Use((name, args) =>
+            {
+                args[1] = ((SystemParameterKey)args[0]).ToString() == AdlSettingsHandler.SessionTokenExpirationDaysKey.ToString() ? 30 : 0;
+                return true;
+            });
 
-            AssertLifetime(parameters, TimeSpan.FromDays(29), TimeSpan.FromDays(31), ResponseCode.CredentialsSessionTokenExpired);
+            AssertLifetime(AuthenticationProviderTypesEnum.Default, TimeSpan.FromDays(29), TimeSpan.FromDays(31), ResponseCode.CredentialsSessionTokenExpired);
         }
 
         [Fact]
         public void IxbeNexTokenLivesAsLongAsThePartnersToken()
         {
-            AssertLifetime(new ExternalPartySessionTokenParametersIxbeNex { ExpirationSeconds = 60 }, TimeSpan.FromSeconds(30), TimeSpan.FromSeconds(90),
-                ResponseCode.ExternalPartyTokenExpired);
+            AssertLifetime(AuthenticationProviderTypesEnum.IxbeNex, TimeSpan.FromSeconds(30), TimeSpan.FromSeconds(90), ResponseCode.ExternalPartyTokenExpired,
+                new ExternalPartySessionTokenParameterDtoCollection { new(ExternalPartySessionTokenParameterTypesEnum.ExpirationSeconds, "60") });
         }
 
         [Fact]
         public void DeviceTokenLivesTheConfiguredMinutes()
         {
-            var systemParameters = Fake.Of<ISystemParametersManager>(null, ("LoadDefenition", args =>
+            Fake<ISystemParametersDataManager>.Use((name, args) =>
                 ((SystemParameterData)args[0]).SystemParameterKey.CallerName != "AuthenticationProviderDeviceAuthorizationParameters"
                     ? new List<SystemParameterData>()
-                    : new List<SystemParameterData> { new() { SystemParameterKey = new SystemParameterKey("TokenExpiration"), Value = "10" } }));
+                    : new List<SystemParameterData> { new() { SystemParameterKey = new SystemParameterKey("TokenExpiration"), Value = "10" } });
 
-            AssertLifetime(new ExternalPartySessionTokenParametersWithDevice(systemParameters), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(15),
+            AssertLifetime(AuthenticationProviderTypesEnum.Device, TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(15),
                 ResponseCode.CredentialsValidationExpiredPasswordValidation);
         }
 
@@ -60,21 +69,15 @@ namespace BackEnd.Tests.Credentials
         public void TemporaryPhoneRegistrationTokenLivesThePinCodeMinutes()
         {
             var settings = Fake.Of<IVendorSettings>(new { PhoneRegistrationSettings = Fake.Of<IPhoneRegistrationSettings>(new { PinCodeExpireInMinutes = 5 }) });
-            var vendors = Fake.Of<IVendorsDal>(null, ("GetVendorSettings", args => (int?)args[0] == 3 ? settings : null));
+            Fake<IVendorsDal>.Use((name, args) => name == "GetVendorSettings" && (int?)args[0] == 3 ? settings : null);
 
-            AssertLifetime(new ExternalPartySessionTokenParametersPhoneRegistrationTemp(vendors, new DateTimeService()), TimeSpan.FromMinutes(4), TimeSpan.FromMinutes(5),
+            AssertLifetime(AuthenticationProviderTypesEnum.PhoneRegistrationTemp, TimeSpan.FromMinutes(4), TimeSpan.FromMinutes(5),
                 ResponseCode.ConnectionFailTryAgainLater);
         }
 
         [Fact]
         public void StoredProviderNamePicksItsParameters()
         {
-            IocManager.Instance.Reset();
-            IocManager.Instance.RegisterType(typeof(IExternalPartySessionTokenParameters), typeof(ExternalPartySessionTokenParametersPhoneRegistration),
-                AuthenticationProviderTypesEnum.Registration.ToString(), transient: true);
-            IocManager.Instance.RegisterType(typeof(IExternalPartySessionTokenParameters), typeof(ExternalPartySessionTokenParametersBralatraSfdc),
-                AuthenticationProviderTypesEnum.BralatraSfdc.ToString(), transient: true);
-
             var parameters = ExternalPartySessionTokenParametersFactory.Get(AuthenticationProviderTypesEnum.Registration);
 
             // A phone-registration session is stored under its provider's name and read back with the same parameters.

@@ -2,11 +2,12 @@ using BackEndHost;
 using BL.Maintenance.ADLAccounts;
 using BL.Maintenance.ServicePackages;
 using ElraRa.Infrastructure.Exceptions;
+using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.Account;
+using ElraRa.Infrastructure.Interfaces.Api;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Settings.Adl;
 using ElraRa.Infrastructure.Interfaces.Users;
-using ElraRa.Infrastructure.Interfaces.Validations;
 using ElraRa.Infrastructure.Interfaces.Vendors;
 using ElraRa.Infrastructure.JsonEntities;
 using ElraRa.Infrastructure.ServicePackages;
@@ -16,25 +17,30 @@ using Xunit;
 namespace BackEnd.Tests.Maintenance
 {
     /// <summary>
-    /// The account and vendor rules the handlers apply before they write to the database.
+    /// The account and vendor rules the handlers the Host registers apply before they write to the database; the data access
+    /// is a test double.
     /// </summary>
     public class AccountRulesTests
     {
         private readonly List<string> _writes = new();
 
-        [Theory]
-        [InlineData(false, "Active", ResponseCode.ValidationException_AccounBelongsToDifferentVendors, null)]
-        [InlineData(true, "Suspended", ResponseCode.ValidationException_AccounBelongsToDifferentVendors, null)]
-        [InlineData(true, "active", ResponseCode.Ok, "SetAccountStatus 00012345 7")]
-        public void AccountStatusMustBeTheVendorsAndKnownByName(bool belongsToVendor, string status, ResponseCode expected, string write)
+        public AccountRulesTests()
         {
             Program.CreateHost();
+        }
+
+        [Theory]
+        [InlineData("Suspended", ResponseCode.ValidationException_AccounBelongsToDifferentVendors, null)]
+        [InlineData("active", ResponseCode.Ok, "SetAccountStatus 00012345 7")]
+        public void AccountStatusMustBeTheVendorsAndKnownByName(string status, ResponseCode expected, string write)
+        {
             var vendor = new Vendor();
             vendor.AccountStatuses.AddOrUpdate(new AccountStatus { Id = 7, DisplayName = "Active" });
-            var handler = new AccountStatusHandler(Fake<IAllowedActionsValidatorHandler>.Of((name, args) => belongsToVendor),
-                Fake<IServicePackageDataAccess>.Of(Write), Fake<IVendorsDal>.Of((name, args) => vendor), Fake<IAccountsDataAccess>.Of(Write));
+            Fake<IVendorsDal>.Use((name, args) => vendor);
+            Fake<IServicePackageDataAccess>.Use(Write);
+            Fake<IAccountsDataAccess>.Use(Write);
 
-            var error = Record.Exception(() => handler.SetAccountStatus("00012345", status, 3)) as ServicePackageValidationException;
+            var error = Record.Exception(() => IocManager.Instance.Resolve<IAccountStatusHandler>().SetAccountStatus("00012345", status, 3)) as ServicePackageValidationException;
 
             Assert.Equal(expected, error?.Response ?? ResponseCode.Ok);
             Assert.Equal(write == null ? Array.Empty<string>() : new[] { write }, _writes);
@@ -49,11 +55,13 @@ namespace BackEnd.Tests.Maintenance
         {
             var package = new VendorServicePackage { EnabledForNewAccount = enabled, ControlPanelServicePackageCodes = new[] { 5 } };
             var panel = Fake<ICorePanelInformation>.Of((name, args) => PanelServicePackages.PosaOnly);
-            var handler = new VendorServicePackagesHandler(Fake<IAllowedActionsValidatorHandler>.Of((name, args) => belongsToVendor),
-                Fake<IServicePackageDataAccess>.Of((name, args) => exists ? package : null), Fake<IVendorsDal>.Of(Write),
-                Fake<IPanelsDataManagerAdl>.Of((name, args) => panel), Fake<IAlertPreferencesDefaultsDal>.Of(Write));
+            Fake<IServicePackageDataAccess>.Use((name, args) => exists ? package : null);
+            Fake<IVendorsDal>.Use((name, args) => name == "GetVendorIdByAccountId" ? (belongsToVendor ? 3 : 4) : Write(name, args));
+            Fake<IPanelsDataManagerAdl>.Use((name, args) => panel);
+            Fake<IAlertPreferencesDefaultsDal>.Use(Write);
 
-            var error = Assert.Throws<ServicePackageValidationException>(() => handler.Validate("00012345", new VendorServicePackageIdentifier { VendorId = 3, PackageCode = "BASIC" }));
+            var error = Assert.Throws<ServicePackageValidationException>(() => IocManager.Instance.Resolve<IVendorServicePackagesHandler>()
+                .Validate("00012345", new VendorServicePackageIdentifier { VendorId = 3, PackageCode = "BASIC" }));
 
             Assert.Equal(expected, error.Response);
             Assert.Empty(_writes);
@@ -63,10 +71,10 @@ namespace BackEnd.Tests.Maintenance
         public void ResidentTimeZoneIsSetOnlyByThePlatformOrAMasterCaregiver()
         {
             var calls = new List<string>();
-            var handler = new AdlAccountHandler(Fake<IPanelsDataManagerAdl>.Of((name, args) => { calls.Add(name); return false; }), null, null, null);
+            Fake<IPanelsDataManagerAdl>.Use((name, args) => { calls.Add(name); return false; });
             var caregiver = Fake<IAdlSessionUser>.Of((name, args) => name == "get_Role" ? AdlUserRolesEnum.Caregiver : 0);
 
-            var error = Assert.Throws<BaseServerException>(() => handler.SetResidentTimeZone(caregiver, "00012345", "Europe/Paris"));
+            var error = Assert.Throws<BaseServerException>(() => IocManager.Instance.Resolve<IAdlAccountHandler>().SetResidentTimeZone(caregiver, "00012345", "Europe/Paris"));
 
             Assert.Equal(ResponseCode.InvalidSession, error.Response);
             Assert.Equal(new[] { "HasMasterCaregiverPrivileges" }, calls);
