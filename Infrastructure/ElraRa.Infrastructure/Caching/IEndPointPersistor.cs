@@ -2,5 +2,6 @@ namespace ElraRa.Infrastructure.Caching
 {
     public interface IEndPointPersistor
     {
+        PanelEndpointCollection GetPanelEndPoints(int panelId);
     }
 }

@@ -1,4 +1,5 @@
 using ElraRa.Infrastructure.Enums;
+using ElraRa.Infrastructure.Entites;
 
 namespace ElraRa.Infrastructure.Caching
 {
@@ -6,5 +7,8 @@ namespace ElraRa.Infrastructure.Caching
     {
         bool DoesPanelSupportStun(int panelId);
         PanelCommunicationModuleTypes GetPanelEndPointCommunicationMethods(int panelId);
+        void AddOrUpdate(IEnumerable<PanelEndpoint> panelEndpoints);
+        PanelEndpoint GetPanelEndPoint(int panelId);
+        PanelEndpointCollection GetPanelEndPoints(int panelId);
     }
 }

@@ -11,4 +11,6 @@ public interface IServicePackageDataAccess
     IServicePackageDefaultSettings AddOrUpdateServicePackageDefaultSettings(int vendorId, string servicePackageCode, IServicePackageDefaultSettings servicePackageDefaultSettings);
     IVendorServicePackage GetPackageForAccount(string accountNumber);
     void SetServicePackage(string account, IVendorServicePackageIdentifier servicePackageIdentifier, IVendorServicePackageAdditionalFeatures additionalFeatures);
+    List<IVendorServicePackage> GetAllPackages();
+    IVendorServicePackageWithAdditionalFeatures GetServicePackageWithAdditionalFeaturesForAccountByAccountIdentifier(string accountNumber);
 }

@@ -93,6 +93,9 @@ namespace BackEnd.Tests.Maintenance
 
         public AnalyzerProcessInfo GetAnalyzerProcessInfo(int processId) => null;
 
+        public bool HasStatus(string jobId, TimerJobStateStatusType status, DateTime minDate, DateTime maxDate) =>
+            Saved.Any(o => o.JobIdentifier == jobId && o.StatusType == status && o.TimeUtc >= minDate && o.TimeUtc <= maxDate);
+
         public List<IActivityProcessPanelListBulkGroup> AnalyzerJobTryExecute(int processId, string dependentProcesses, int bulkSize) => new();
     }
 }

@@ -2,4 +2,5 @@ namespace ElraRa.Infrastructure.Interfaces.Api;
 
 public interface IAlertFilterConfigDataAccess
 {
+    IList<IAlertIntervalConfig> GetAlertIntervalConfiguration();
 }

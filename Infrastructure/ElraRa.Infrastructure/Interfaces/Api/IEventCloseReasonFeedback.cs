@@ -2,5 +2,6 @@ namespace ElraRa.Infrastructure.Interfaces.Api
 {
     public interface IEventCloseReasonFeedback
     {
+        List<IAlertCloseReason> GetAlertCloseReason();
     }
 }

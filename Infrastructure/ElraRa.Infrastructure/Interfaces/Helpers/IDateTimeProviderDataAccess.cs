@@ -5,5 +5,7 @@ namespace ElraRa.Infrastructure.Interfaces.Helpers
     public interface IDateTimeProviderDataAccess
     {
         DateTime GetDbUtcTime();
+        DateTime GetDbTime();
+        DateTimeProviderDataAccessDto GetDbTimeAndDbUtcTime();
     }
 }

@@ -6,4 +6,5 @@ namespace ElraRa.Infrastructure.Interfaces.Resources;
 public interface IResourceLocalizedDataAccess
 {
     ResourceLocalizedValueDtoCollection GetLocalizedResources(int languageId, ResourceLocalizedEntityTypesEnum entityType, string key = "", int? vendorId = null);
+    ResourceLocalizedValueDtoCollection GetLocalizedResourcesForEntityType(ResourceLocalizedEntityTypesEnum entityType);
 }

@@ -2,4 +2,5 @@ namespace ElraRa.Infrastructure.Interfaces.ServerEvent;
 
 public interface IServerEventsDataAccess
 {
+    void SaveServerEvents(IServerEvent serverEvent, string serializedEvent);
 }

@@ -16,5 +16,6 @@ namespace ElraRa.Infrastructure.Interfaces.Timer
         TParametersType LoadParameters<TParametersType>(string jobIdentifier) where TParametersType : ITimerJobParameters;
 
         TParametersType LoadDynamicParameter<TParametersType>(string jobIdentifier) where TParametersType : ITimerJobDynamicParameters;
+        bool HasStatus(string jobId, TimerJobStateStatusType status, DateTime minDate, DateTime maxDate);
     }
 }

@@ -10,4 +10,11 @@ public interface IVendorsDal
     IVendor GetVendor(int vendorId, bool throwOnException = true);
     IVendorSettings GetVendorSettings(int? vendorId);
     IVendorSettings GetVendorSettingsByAccountNumber(string accountNumber);
+    int[] GetVendorsForAdmin(int userId);
+    IVendor GetVendorByExternalId(string vendorExternalId);
+    IVendorSettings GetVendorSettingsByUserId(int userId);
+    IVendorEulaRecord GetVendorEula(int? vendorId);
+    IVendor AddOrUpdateVendor(IVendor vendor);
+    void AddOrUpdateVendorSettings(IVendorSettings vendorSettings, int vendorId);
+    string GetPolicePhoneNumber(int vendorId);
 }

@@ -2,4 +2,5 @@ namespace ElraRa.Infrastructure.Interfaces.Notification.Push;
 
 public interface IPushNotificationDataAccess
 {
+    IPushNotificationConfiguration LoadConfiguration(PushNotificationConfigurationLoaderParameters parameters);
 }

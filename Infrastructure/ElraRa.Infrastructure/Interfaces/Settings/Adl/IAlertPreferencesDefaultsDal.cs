@@ -9,5 +9,6 @@ namespace ElraRa.Infrastructure.Interfaces.Settings.Adl
         DefaultUserSettings GetDefaultAlertPreferences(int vendorId, AdlUserRolesEnum role, CareGiverType? caregiverType, string servicePackageCode);
         DefaultUserSettings GetAdminDefaultAlertPreferences(int userId);
         void AddOrUpdateUserDefaultAlertPreferences(List<DefaultUserSettings> defaultUsersSettings, int servicePackageId);
+        void AddAdminDefaultDefaultAlertPreferences(DefaultUserSettings defaultUserSettings, int vendorId);
     }
 }

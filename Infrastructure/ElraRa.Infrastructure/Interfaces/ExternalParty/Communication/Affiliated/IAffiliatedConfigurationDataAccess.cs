@@ -3,4 +3,5 @@ namespace ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliate
 public interface IAffiliatedConfigurationDataAccess
 {
     IAffiliatedConfigurationParametersGroups GetAffiliatedConfigurationPatametersByConfigurationKey(string confugrationKey);
+    IAffiliatedConfigurationParametersGroups GetAffiliatedConfigurationPatametersByAccount(string account);
 }

@@ -5,4 +5,5 @@ public interface IAdlRulesDataAccess
     IAdlAccountRules GetRules(string accountIdentifier, int panelId);
 
     int SaveRules(IAdlAccountRules accountRules);
+    AdlAccountRulesAnalyticsDto GetRulesForOldAnalytics(int panelId);
 }
