@@ -1,16 +1,16 @@
 namespace ElraRa.Infrastructure.Interfaces.Users
 {
-    /// <summary>Stored security levels 1, 2, 3; other spellings of those roles share their value.</summary>
+    /// <summary>Stored security levels in ascending order; each value's first name is the one written, other spellings follow as aliases.</summary>
     public enum AdlUserRolesEnum
     {
         Administrator = 1,
-        Careprovider = 2,
-        Resident = 3,
-        Caregiver = Careprovider,
-        CareGiver = Careprovider,
-        CaregiverUser = Careprovider,
         Admin = Administrator,
-        User = Careprovider,
+        CareGiver = 2,
+        Careprovider = CareGiver,
+        Caregiver = CareGiver,
+        CaregiverUser = CareGiver,
+        User = CareGiver,
+        Resident = 3,
         ResidentUser = Resident,
         AdlResident = Resident,
         Guest,
