@@ -19,7 +19,7 @@ namespace ElraRa.DataAccess.ADLDbModel
         }       
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
-            var connectionString = ConfigurationReaderHandler.Instance.GetValue<string>(EnvironmentVariableTypesEnum.Application, String.Empty, ConfigurationProviderTypesEnum.Xml);
+            var connectionString = ConfigurationReaderHandler.Instance.GetValue<string>(EnvironmentVariableTypesEnum.Application, String.Empty, ConfigurationProviderTypesEnum.XML);
 
             // Lazy-loading proxies make navigation properties load on first access, so they need
             // an open context at that time.

@@ -41,11 +41,11 @@ namespace ElraRa.DataAccess.BatchFileManagement
             {
                 switch (jobType)
                 {
-                    case FtpManagerJobTypesEnum.FileUpdater:
+                    case FtpManagerJobTypesEnum.FileUpdaterJob:
                         return GetBatchFilesIdsForFileUpdaterJob();
-                    case FtpManagerJobTypesEnum.FileCleaner:
+                    case FtpManagerJobTypesEnum.FileCleanerJob:
                         return GetBatchFilesIdsForFileCleanerJob();
-                    case FtpManagerJobTypesEnum.Setter:
+                    case FtpManagerJobTypesEnum.FileSetterJob:
                         return GetBatchFilesIdsForFileSetterJob();
                     default:
                         return new List<Guid>();
