@@ -25,8 +25,8 @@ namespace BL.Credentials.PasswordPolicy
         [Log]
         public bool Validate(IBaseAdlUser user, string newPassword)
         {
-            // Any response code other than SUCCEED counts as a rejected password.
-            return _configurationPoliciesDataAccess.GetPasswordHistory(user).Validate(newPassword) == PasswordHistoryValidationResponseCodes.SUCCEED;
+            // Any response code other than Allowed counts as a rejected password.
+            return _configurationPoliciesDataAccess.GetPasswordHistory(user).Validate(newPassword) == PasswordHistoryValidationResponseCodes.Allowed;
         }
 
         [Log]
