@@ -52,7 +52,15 @@ namespace BL.Communications.Panel
 
             foreach (var sendingMethodPriority in priority)
             {
-                var sendingResult = SendCommandToPanel(panelAccountId, command, sendingMethodPriority.SendingMethod);
+                SendCommandToPanelResult sendingResult = null;
+                try
+                {
+                    sendingResult = SendCommandToPanel(panelAccountId, command, sendingMethodPriority.SendingMethod);
+                }
+                catch (Exception ex)
+                {
+                    _logger.Info(nameof(SendCommandToPanel), $"Sending failed for account: {panelAccountId}, SendingMethod: {sendingMethodPriority.SendingMethod}, {ex}", panelAccountId);
+                }
                 // A channel is given a wait only when its send reports success. A failed send, or
                 // a channel whose wait returns nothing, moves on to the next channel in priority
                 // order.

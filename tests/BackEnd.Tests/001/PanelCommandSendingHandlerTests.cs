@@ -60,6 +60,18 @@ namespace BackEnd.Tests.Communications
         }
 
         [Fact]
+        public void FailedUdpSendFallsBackToSms()
+        {
+            var command = StartHost(udpEnabled: true, udpFails: true);
+
+            var result = IocManager.Instance.Resolve<IPanelCommandSendingHandler>().SendCommandToPanel(Account, command, MessageId());
+
+            Assert.Equal(ResponseCode.Timeout, result.ResponseCode);
+            Assert.Single(_udp);
+            Assert.Single(_sms);
+        }
+
+        [Fact]
         public void EhcpUsmAcknowledgementOfTheSentMessageNumberAnswersOkAndNoSmsGoesOut()
         {
             // EHCP, 60 characters (message number 01A, panel 00012345), then the event: USM and the code 01 (ACKCode_Execute).
@@ -72,10 +84,10 @@ namespace BackEnd.Tests.Communications
             Assert.Empty(_sms);
         }
 
-        private IPanelCommandMessage StartHost(bool udpEnabled, string reply = null)
+        private IPanelCommandMessage StartHost(bool udpEnabled, string reply = null, bool udpFails = false)
         {
             Program.CreateHost();
-            IocManager.Instance.RegisterInstance<IServiceBrokerMessageConsumer>(new WheelJack(_udp), "WheelJack");
+            IocManager.Instance.RegisterInstance<IServiceBrokerMessageConsumer>(new WheelJack(_udp, udpFails), "WheelJack");
             Fake<ISmsMessageSender>.Use((name, args) => { _sms.Add(((string)args[0], (string)args[1])); return null; });
             Fake<IServerCommandsDataAccess>.Use((name, args) => { if (name == "LogCommand") _logged.Add((string)args[0]); return name == "GetCommandResult" ? reply : null; });
             var stunEthernet = Fake<IPanelConfigurationCommunicationModule>.Of((name, args) => PanelCommunicationModuleTypes.Stun1Ethernet);
@@ -123,21 +135,23 @@ namespace BackEnd.Tests.Communications
         }
 
         /// <summary>
-        /// The UDP sending service ("WheelJack", not in this repository): records what it is handed.
+        /// The UDP sending service ("WheelJack", not in this repository): records what it is handed, and fails when told to.
         /// </summary>
         private class WheelJack : IServiceBrokerMessageConsumer
         {
             private readonly List<ICommandSendingToPanelMessagePayload> _received;
+            private readonly bool _fails;
 
-            public WheelJack(List<ICommandSendingToPanelMessagePayload> received)
+            public WheelJack(List<ICommandSendingToPanelMessagePayload> received, bool fails)
             {
                 _received = received;
+                _fails = fails;
             }
 
             public MessageConsumerResponse HandleMessage(IServerMessagePayload message)
             {
                 _received.Add((ICommandSendingToPanelMessagePayload)message);
-                return MessageConsumerResponse.CreateOk();
+                return _fails ? throw new InvalidOperationException("The UDP sending service is down") : MessageConsumerResponse.CreateOk();
             }
         }
     }
