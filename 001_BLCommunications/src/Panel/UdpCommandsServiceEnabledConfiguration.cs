@@ -33,6 +33,7 @@ namespace BL.Communications.Panel
 
         private void Load()
         {
+            var loaded = false;
             try
             {
                 // Seeding the default as true guarantees the fallback lookup finds key 0 even when
@@ -46,6 +47,7 @@ namespace BL.Communications.Panel
                 var searchKey = new SystemParameterData() { SystemParameterKey = systemParameterKey };
 
                 var systemParameterDataList = _systemParametersDataManager.LoadDefenition(searchKey).ToList();
+                loaded = true;
                 foreach (SystemParameterData systemParameterData in systemParameterDataList)
                 {
                     // A non-boolean value throws here and ends the loop. Load logs the error and
@@ -69,6 +71,10 @@ namespace BL.Communications.Panel
             catch (System.Exception ex)
             {
                 LogHelper.LogError(new List<string> { "UdpCommandsServiceEnabledConfiguration.Load" }, ex);
+            }
+            if (loaded)
+            {
+                isInit = true;
             }
         }
 
@@ -94,7 +100,6 @@ namespace BL.Communications.Panel
                 if (!isInit)
                 {
                     Load();
-                    isInit = true;
                 }
                 var vendorId = _vendorsDal.GetVendorIdByAccountId(accountId.ToString("D8"));
                 if (!ContainsKey(vendorId))
