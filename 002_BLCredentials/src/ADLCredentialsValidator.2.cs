@@ -107,7 +107,7 @@ namespace BL.Credentials
                     }
 
                     // non-resident adl user
-                    if (tempUser.GetType() == typeof(INonResidentAdlUser))
+                    if (tempUser is INonResidentAdlUser)
                     {
                         return HandleNonResidentAdlUserLogin(password, (INonResidentAdlUser)tempUser);
                     }
@@ -140,7 +140,7 @@ namespace BL.Credentials
                     }
                     catch (Exception e)
                     {
-                        if (e.GetType() == typeof(ApplicationException) && ((BaseServerException)e).Response.Value == ResponseCode.CredentialsValidationExpiredPasswordValidation)
+                        if (e is BaseServerException && ((BaseServerException)e).Response.Value == ResponseCode.CredentialsValidationExpiredPasswordValidation)
                         {
                             return BuildCredentialsValidationResult(ResponseCode.CredentialsValidationExpiredPasswordValidation);
                         }
