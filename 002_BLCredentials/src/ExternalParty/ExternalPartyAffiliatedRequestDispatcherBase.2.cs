@@ -123,11 +123,17 @@ namespace BL.Credentials.ExternalParty
                         request.RetrySleepTimeMS = 500;
                         request.RetryMaxAttempts = 2;
 
-                        using (var token = request.RegisterTransaction())
+                        var token = request.RegisterTransaction();
+                        try
                         {
                             InternalSendRequest(GetTokenRequest(token.Request));
-                            return token;
                         }
+                        catch
+                        {
+                            token.Dispose();
+                            throw;
+                        }
+                        return token;
                     }
                     else
                     {
@@ -214,12 +220,24 @@ namespace BL.Credentials.ExternalParty
                 }
             }
 
-            if (ExternalParty.ExternalSystemName.ToLower().Equals("pegasys"))
+            var isPegasys = ExternalParty.ExternalSystemName.ToLower().Equals("pegasys");
+            if (isPegasys)
             {
                 ServicePointManager.ServerCertificateValidationCallback += ServerCertificateValidationCallback;
             }
 
-                var response = SendToWebRequestDispatcher(webRequest);
+            string response;
+            try
+            {
+                response = SendToWebRequestDispatcher(webRequest);
+            }
+            finally
+            {
+                if (isPegasys)
+                {
+                    ServicePointManager.ServerCertificateValidationCallback -= ServerCertificateValidationCallback;
+                }
+            }
 
             if (response != null)
             {
