@@ -158,13 +158,13 @@ namespace BL.Credentials.ExternalParty
         {
             try
             {
-                // The credentials are form-encoded into the body as written, with no escaping. A
-                // value containing '&' or '=' would split into extra fields.
+                // The credentials are URL-encoded into the form body, so a value containing '&'
+                // or '=' stays within its own field.
                 var request = new AffiliatedRequestToken
                 {
                     Data = string.Format("grant_type={0}&username={1}&password={2}&client_id={3}",
-                        TokenParameters.GrantType, TokenParameters.UserName,
-                        TokenParameters.Password, TokenParameters.ClientId),
+                        TokenParameters.GrantType, WebUtility.UrlEncode(TokenParameters.UserName),
+                        WebUtility.UrlEncode(TokenParameters.Password), TokenParameters.ClientId),
                     Url = TokenParameters.Url,
                     Method = TokenParameters.Method,
                     ContentType = TokenParameters.ContentType
