@@ -86,11 +86,14 @@ namespace BL.Maintenance.ServicePackages
 
                 // Every registered IVendorValidator is resolved each call and only those whose
                 // ShouldRun accepts the vendor's external id are run; a validator rejects by
-                // throwing, since its result is not read.
+                // throwing or by returning false.
                 foreach (var validator in IocManager.Instance.ResolveAll<IVendorValidator>()
                                              .Where(o => o.ShouldRun(vendor.VendorExternalId)))
                 {
-                    validator.Validate(vendor.VendorId, servicePackage.PackageCode);
+                    if (!validator.Validate(vendor.VendorId, servicePackage.PackageCode))
+                    {
+                        throw new ServicePackageValidationException { Response = ResponseCode.ServicePackageNotCompatible };
+                    }
                 }
             }
             catch
