@@ -3,6 +3,7 @@ using PostSharp.Patterns.Diagnostics;
 using ElraRa.Infrastructure.Interfaces.Timer;
 using ElraRa.Infrastructure.Utilities.Collections;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
+using ElraRa.Infrastructure.Logs;
 
 namespace BL.Maintenance.Timer.Jobs.Base
 {
@@ -38,12 +39,19 @@ namespace BL.Maintenance.Timer.Jobs.Base
         }
 
         /// <summary>
-        /// async void: the caller does not await the save, and exceptions from it are not returned
-        /// to the queue.
+        /// async void: the caller does not await the save, so an exception from it is logged here
+        /// and not returned to the queue.
         /// </summary>
         private static async void BulkSaveJobStatus(List<ITimerJobStateItemWithId> items)
         {
-            await DataAccess.SaveJobStateBulk(items);
+            try
+            {
+                await DataAccess.SaveJobStateBulk(items);
+            }
+            catch (System.Exception ex)
+            {
+                LogHelper.LogError(new List<string> { "JobsStatusBulkCollection.BulkSaveJobStatus" }, ex);
+            }
         }
     }
 }
