@@ -46,11 +46,49 @@ namespace LORRITOR.Bumblebee.Commands
 
         public static Command Deserialize(byte[] command)
         {
-            var formatter = new BinaryFormatter();
+            var formatter = new BinaryFormatter { Binder = new CommandBinder() };
             using (var stream = new MemoryStream(command))
             {
                 var reuslt = (Command)formatter.Deserialize(stream);
                 return reuslt;
+            }
+        }
+
+        private protected sealed class CommandBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("Type is not allowed: " + typeName);
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                {
+                    foreach (var argument in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(argument))
+                        {
+                            return false;
+                        }
+                    }
+                    type = type.GetGenericTypeDefinition();
+                }
+                return type.Assembly == typeof(Command).Assembly
+                    || typeof(Command).IsAssignableFrom(type)
+                    || type.IsPrimitive || type.IsEnum
+                    || type == typeof(string) || type == typeof(decimal) || type == typeof(Guid)
+                    || type == typeof(DateTime) || type == typeof(TimeSpan)
+                    || type == typeof(Nullable<>) || type == typeof(List<>);
             }
         }
     }

@@ -160,7 +160,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol
 
         public static ECOPCommand Deserialize(byte[] cmd)
         {
-            var bf = new BinaryFormatter();
+            var bf = new BinaryFormatter { Binder = new CommandBinder() };
 
             using (var ms = new System.IO.MemoryStream(cmd))
             {
