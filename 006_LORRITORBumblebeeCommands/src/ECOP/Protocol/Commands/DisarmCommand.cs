@@ -13,6 +13,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
     [DataContract]
     public class DisarmCommand : ECOPCommand
     {
+        [DataMember]
         [NumberArgumentFormatter(1, 2, "{0:d2}")]
         [Range(1, 32, ErrorMessage = "User Id value must be between 1 and 32")]
         public int UserId { get; set; }
@@ -39,7 +40,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
         }
         public override string ToString()
         {
-            return string.Format("UserId: {0}, UserCode: {1}", UserId, PinCode);
+            return string.Format("UserId: {0}, UserCode: {1}", UserId, "****");
         }
     }
 }
