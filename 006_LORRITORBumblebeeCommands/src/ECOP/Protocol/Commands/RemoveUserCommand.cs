@@ -14,10 +14,9 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
         public int MasterId { get; set; }
 
         /// <summary>
-        /// Both ids are declared at position 1, so how they are ordered in the output depends on
-        /// how the formatter resolves positions.
+        /// Declared at position 2, so it follows the master id in the output.
         /// </summary>
-        [NumberArgumentFormatter(1, 2, "{0:d2}")]
+        [NumberArgumentFormatter(2, 2, "{0:d2}")]
         [RangeIntegerValidator(1, 32)]
         public int UserId { get; set; }
 
