@@ -61,7 +61,7 @@ namespace LORRITOR.Bumblebee.Commands.ECOP.Protocol.Commands
         public override byte[] GetBytes()
         {
             // {version}{number}A{panel-id}{msg-id}{len}{od-op-data}{crc}
-            byte[] ecopn = Encoding.ASCII.GetBytes(this.ToEcopn());
+            byte[] ecopn = Encoding.ASCII.GetBytes(this.ToPanelMessage());
             // Assumes Data is set, which only the constructor shown does.
             byte[] bytes = new byte[ecopn.Length + this.Data.Length];
             // The last five characters are treated as the trailer; the binary data goes in front
