@@ -31,11 +31,11 @@ namespace LORRITOR.Bumblebee.Commands.EHCP_Protocol.Commands.Validation
         public bool TechnicalVoiceAnnouncementsEnabled { get; set; }
 
         /// <summary>
-        /// Two uppercase hex digits, so 90 minutes becomes "5A". Values above 255 produce more than
-        /// two characters, even though the validator range allows them.
+        /// Two uppercase hex digits, so 90 minutes becomes "5A". Values are limited to 0..255 so
+        /// they fit in two characters.
         /// </summary>
         [NumberArgumentFormatter(Position = 3, Length = 2, Format = "{0:X2}", IsHex = false)]
-        [RangeIntegerValidator(0, 4294967295)]
+        [RangeIntegerValidator(0, 255)]
         public int TestModeTimeLimitMinutes { get; set; }
 
         /// <summary>
