@@ -59,7 +59,7 @@ namespace LORRITOR.Bumblebee.Commands.SYSANO.Protocol.Commands.ProgramCommands
         [RangeIntegerValidator(0, 9999)]
         public int Code { get; protected set; }
 
-        [NumberArgumentFormatter(7, 7, "{0:d4}")]
+        [NumberArgumentFormatter(7, 4, "{0:d4}")]
         [RangeIntegerValidator(0, 9999)]
         public int Password { get; protected set; }
     }
