@@ -8,6 +8,7 @@ using Newtonsoft.Json.Linq;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Logging;
 using ElraRa.Infrastructure.Logging.Entites;
@@ -115,15 +116,15 @@ namespace LORRITOR.EventUploader.Formatters.Affiliated
                     case "HorizontalAccuracy":
                         // Values that fail to parse leave the field at its default instead of
                         // failing the event.
-                        if (float.TryParse((string)t1.SelectToken("value"), out var v))
+                        if (float.TryParse((string)t1.SelectToken("value"), NumberStyles.Float, CultureInfo.InvariantCulture, out var v))
                             repair.HorizontalAccuracy = v;
                         break;
                     case "Latitude":
-                        if (float.TryParse((string)t1.SelectToken("value"), out var v2))
+                        if (float.TryParse((string)t1.SelectToken("value"), NumberStyles.Float, CultureInfo.InvariantCulture, out var v2))
                             repair.Latitude = v2;
                         break;
                     case "Longitude":
-                        if (float.TryParse((string)t1.SelectToken("value"), out var v3))
+                        if (float.TryParse((string)t1.SelectToken("value"), NumberStyles.Float, CultureInfo.InvariantCulture, out var v3))
                             repair.Longitude = v3;
                         break;
                     case "GPSTimeStamp":

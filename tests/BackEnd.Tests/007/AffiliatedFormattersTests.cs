@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Globalization;
 using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.ServicePackages;
 using LORRITOR.EventUploader.Formatters.Affiliated;
@@ -26,6 +27,22 @@ namespace BackEnd.Tests.Formatters
             Assert.Equal("5", (string)json["ZoneId"]);
             Assert.Equal(32f, (float)json["Location"]["Latitude"]);
             Assert.Equal("2024-01-05 13:07:00", (string)json["Location"]["GPSTimeStamp"]);
+        }
+
+        [Fact]
+        public void DotDecimalLatitudeIsReadOnACommaDecimalHost()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var json = JObject.Parse(CreateFormatter("AFF1").Serialize(new Payload(1234, "DeviceAlarm", AlarmData.Replace("\"32\"", "\"32.5\"")), new ConcurrentDictionary<string, object>()));
+                Assert.Equal(32.5f, (float)json["Location"]["Latitude"]);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
