@@ -90,11 +90,10 @@ namespace ElraRa.DataAccess.ADL
 		{
 			using (HC_DBEntities dbContext = new HC_DBEntities())
 			{
-				// The state type is the event's runtime class name, not EventType; rows written by
-				// the Save*State methods use EventType.ToString(), so they match here only where
-				// the two names agree.
+				// The state is looked up by EventType.ToString(), the key the Save*State methods
+				// write; event rows and filters are keyed by the event's runtime class name.
 				string eventType = kafkaEvent.GetType().Name;
-				kafkaEvent.EventType.ToString();
+				string stateType = kafkaEvent.EventType.ToString();
 				IExternalSystemEventStateAndPreferences statePreferences =
 					IocManager.Instance.Resolve<IExternalSystemEventStateAndPreferences>();
 
@@ -109,7 +108,7 @@ namespace ElraRa.DataAccess.ADL
 
 				//get the latest state per accountId,Alarmed info
 				AccountStates accountState = dbContext.AccountStates
-					.Where(o => o.AccountId == account.Id && o.ExternalSystemName == kafkaEvent.ExternalSystemName && o.StateType == eventType)
+					.Where(o => o.AccountId == account.Id && o.ExternalSystemName == kafkaEvent.ExternalSystemName && o.StateType == stateType)
 					.OrderByDescending(o => o.UpdatedUtc)
 					.FirstOrDefault();
 				if (accountState == null)
@@ -166,7 +165,7 @@ namespace ElraRa.DataAccess.ADL
 		{
 			using (HC_DBEntities dbContext = new HC_DBEntities())
 			{
-				// Unlike GetAccountStateForEventWithPreferences, this lookup matches StateType
+				// Like GetAccountStateForEventWithPreferences, this lookup matches StateType
 				// against EventType.ToString(), the same key the Save*State methods write.
 				string eventType = kafkaEvent.EventType.ToString();
 				IExternalSystemEventStates statePreferences =
