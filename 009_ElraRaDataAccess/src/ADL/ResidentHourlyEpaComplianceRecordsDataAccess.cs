@@ -108,12 +108,13 @@ public class ResidentHourlyEpaComplianceRecordsDataAccess : IResidentHourlyEpaCo
                 if (existingEntity.Worn==record.Worn)
                 {
                     // The matching interval lies after this hour, so the interval grows backwards;
-                    // otherwise it grows forwards to this hour's end.
+                    // if it ends before this hour's end it grows forwards to it; an interval that
+                    // already covers the hour is left as it is.
                     if (existingEntity.Start > recordStartTime)
                     {
                         existingEntity.Start = recordStartTime;
                     }
-                    else
+                    else if (existingEntity.End < record.DailyHour)
                     {
                         existingEntity.End = record.DailyHour;
                     }
@@ -122,6 +123,12 @@ public class ResidentHourlyEpaComplianceRecordsDataAccess : IResidentHourlyEpaCo
                 else
                 {
                     ResidentEpaComplianceRecords? newRecord;
+                    if (existingEntity.Start <= recordStartTime && existingEntity.End > recordStartTime)
+                    {
+                        // The hour lies inside an interval of the other state; it is skipped and
+                        // nothing is changed for it.
+                        continue;
+                    }
                     // A state change creates a new interval that starts or ends exactly on the
                     // existing interval's boundary, so the two stay contiguous without overlap.
                     if (existingEntity.Start > recordStartTime)
