@@ -103,11 +103,13 @@ public class ResidentHourlyStepRecordDataAccess : IResidentHourlyStepRecordDataA
 					//To get existing record calculated till now
 					var historyRow = ctx.ResidentHourlyStepRecords
 						.FirstOrDefault(o => o.Id == row.Id);
+					// New rows cannot be linked without an installation row, so they are skipped.
+					if (historyRow == null && installationTblsRows == null)
+						continue;
 					//To Add new Record
 					if (historyRow == null)
 					{
-						// New rows take the installation row id, which fails with a null reference
-						// when no installation row was found.
+						// New rows take the installation row id.
 						ctx.ResidentHourlyStepRecords.Add(
 							new ADLDbModel.ResidentHourlyStepRecords()
 							{
