@@ -204,7 +204,7 @@ namespace ElraRa.DataAccess.ADLApiDA
                                   PhoneAtHome = a.cm.PhoneAtHome,
                                   MobileNum = a.cm.MobileNum,
                                   LanguageID = a.cm.LanguageID,
-                                  SupportEpa = a.cp.SupportEpa.HasValue ? true : false,
+                                  SupportEpa = a.cp.SupportEpa == true,
                                   accountNumber = a.cp.Account,
                                   iDtmfCode = a.cp.iDtmfCode.ToString(),
                                   SerialNumberCustomer = a.cp.SerialNumberCustomer,
