@@ -17,9 +17,9 @@ namespace ElraRa.DataAccess.ADLApiDA
         #region FrameWork
         /// <summary>
         /// Builds one list from two sources: filtered users joined to their panel and account, and
-        /// every enabled user with panel fields left empty. The second source ignores all filters,
-        /// the vendor and the requested user types. It keeps users whose disable flag is null,
-        /// while the first keeps only false. A user appears in the first part once for each panel
+        /// every filtered user missing from the first part, with panel fields left empty. Both
+        /// sources apply the same filters, vendor and requested user types. A user appears in the
+        /// first part once for each panel
         /// and account pair it joins to. A user with no panel or account drops out of the first
         /// part.
         /// </summary>
@@ -28,12 +28,12 @@ namespace ElraRa.DataAccess.ADLApiDA
             var UserTypesFilter = userFilter.UserTypesFilter;
 
             // When residents are not among the requested types, the filtered branch yields no
-            // rows, but the union below still adds its users.
+            // rows, and neither does the union below.
             var shouldGetResident = UserTypesFilter.Any(x => x == AdlUserRolesEnum.Resident);
             // Only rows that are enabled, belong to the filter's vendor and have security level 3
             // pass this filter, and only when residents were asked for. A blank text filter or a
             // null or zero UserId matches every row.
-            var unionUsers = ctx.CmsUserTbl
+            var filteredUsers = ctx.CmsUserTbl
             .Where(e =>
                  (!string.IsNullOrEmpty(userFilter.Name) && ((e.FirstName.Trim() + " " + e.LastName.Trim()).Contains(userFilter.Name) || e.FirstName.Contains(userFilter.Name.Trim().ToLower()) || e.LastName.Contains(userFilter.Name.Trim().ToLower()) || string.IsNullOrEmpty(userFilter.Name)) || string.IsNullOrEmpty(userFilter.Name)) &&
                  (userFilter.UserId != null && userFilter.UserId != 0 && e.CmsUserId == userFilter.UserId || (userFilter.UserId == null || userFilter.UserId == 0)) &&
@@ -48,7 +48,8 @@ namespace ElraRa.DataAccess.ADLApiDA
                  e.VendorId == userFilter.Vendor &&
                  e.bDisable == false &&
                  e.SecurityLevelId == 3 &&
-                shouldGetResident)
+                shouldGetResident);
+            var joinedUsers = filteredUsers
             .AsEnumerable()
             .SelectMany(
                 cm => ctx.CpUsrTbl.AsEnumerable()
@@ -91,7 +92,9 @@ namespace ElraRa.DataAccess.ADLApiDA
                 TimeZone = a.a.cu.TimeZoneId,
                 PanelDeviceType = (PanelDeviceTypes)a.cp.DeviceType
             })
-            .Union(ctx.CmsUserTbl.AsEnumerable().Where(cm => cm.bDisable == false || cm.bDisable == null).Select(cm => new UnionUsers
+            .ToList();
+            var unionUsers = joinedUsers
+            .Union(filteredUsers.AsEnumerable().Where(cm => !joinedUsers.Any(j => j.CmsUserId == cm.CmsUserId)).Select(cm => new UnionUsers
             {
                 VendorId = cm.VendorId,
                 CmsUserId = cm.CmsUserId,
