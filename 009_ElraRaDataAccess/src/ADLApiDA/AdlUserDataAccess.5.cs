@@ -26,7 +26,8 @@ namespace ElraRa.DataAccess.ADLApiDA
             using (var ctx = new HC_DBEntities())
             {
                 // Both SelectMany calls with DefaultIfEmpty are left joins, so a user with several
-                // CpUsrTbl rows appears once per row, and a user with none still appears once.
+                // CpUsrTbl rows yields one row per link (collapsed by Distinct below), and a user
+                // with none still appears once.
                 var residents = ctx.CmsUserTbl.Where(e=>e.Email.ToLower().StartsWith(emailPrefix)
                                                         && e.SecurityLevelId != (int)AdlUserRolesEnum.Administrator
                                                         && e.VendorId == vendorId 
@@ -52,7 +53,7 @@ namespace ElraRa.DataAccess.ADLApiDA
 
                 // Enumerating runs the query while the context is still open; it must stay inside
                 // the using block.
-                foreach (var user in residents)
+                foreach (var user in residents.Distinct())
                 {
                     // A fresh instance is resolved per row so list entries do not share state,
                     // assuming the container registers IUserResponse as transient.
