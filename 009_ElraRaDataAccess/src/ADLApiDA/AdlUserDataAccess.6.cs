@@ -273,14 +273,14 @@ namespace ElraRa.DataAccess.ADLApiDA
                 {
                     if (cmsUser.CmsUser.CmsUserName == null)
                     {
-                        // A resident without a user name gets GeneralId as its user name. The
-                        // default password is derived from the same GeneralId just below.
+                        // A resident without a user name gets GeneralId as its user name. A
+                        // resident without a password gets a random one just below.
                         cmsUser.CmsUser.CmsUserName = cmsUser.CmsUser.GeneralId;
                     }
                     if (cmsUser.CmsUser.Password == null)
                     {
                         // Residents get no password history row, unlike non-residents.
-                        cmsUser.CmsUser.Password = _tokenGenerator.EncryptPassword(cmsUser.CmsUser.GeneralId);
+                        cmsUser.CmsUser.Password = _tokenGenerator.EncryptPassword(Guid.NewGuid().ToString("N"));
                     }
                     ctx.CmsUserTbl.AddOrUpdate(cmsUser.CmsUser);
                     ctx.SaveChanges();
