@@ -118,6 +118,7 @@ namespace ElraRa.DataAccess.ADLExpressDA
                     {
                         command.CommandText = selectStatement;
                         command.CommandType = CommandType.Text;
+                        context.Database.OpenConnection();
 
                         using (var result = command.ExecuteReader())
                         {
