@@ -608,7 +608,7 @@ namespace ElraRa.DataAccess
                 // existingAlertsIds is a deferred projection over alertsList, and it is passed
                 // into the database query.
                 existingAlertsIds = alertsList.Select(o => o.iAlertStatusId);
-                var userNotifications = db.UserNotifications.Where(n => (n.UserId == userId) && (existingAlertsIds.Contains(n.NotificationId)));
+                var userNotifications = db.UserNotifications.AsNoTracking().Where(n => (n.UserId == userId) && (existingAlertsIds.Contains(n.NotificationId)));
 
                 foreach (var alert in alertsList)
                 {
@@ -634,7 +634,7 @@ namespace ElraRa.DataAccess
             var updateTime = _statesDataManager.GetDbTime();
             using (var db = new HC_DBEntities())
             {
-                var existingUserNotification = db.UserNotifications.FirstOrDefault(n => (n.UserId == userId) && (alert.iAlertStatusId == n.NotificationId));
+                var existingUserNotification = db.UserNotifications.AsNoTracking().FirstOrDefault(n => (n.UserId == userId) && (alert.iAlertStatusId == n.NotificationId));
                
                 db.UserNotifications.AddOrUpdate(new UserNotifications()
                 {

@@ -7,9 +7,9 @@ namespace ElraRa.DataAccess.ADLHelpers
     {
         public static void AddOrUpdate<T>(this DbSet<T> dbset, T entity) where T : class
         {
-            // The match is by reference, so an equal but separately loaded entity is still treated
-            // as new and added.
-            if (dbset.FirstOrDefault(o => o == entity) == null)
+            // o == entity compares primary keys, so a stored key is updated and any other is added.
+            // The lookup is not tracked, so Update can attach this instance.
+            if (dbset.AsNoTracking().FirstOrDefault(o => o == entity) == null)
                 dbset.Add(entity);
             else
                 dbset.Update(entity);
