@@ -20,9 +20,9 @@ namespace ElraRa.DataAccess.ADLHelpers
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = sqlQuery;
-                    // A NULL or empty result makes ExecuteScalar return null, and ToString then
-                    // throws.
-                    DateTime.TryParse(command.ExecuteScalar().ToString(), out dt);
+                    // A NULL or empty result makes ExecuteScalar return DBNull or null, and dt
+                    // then becomes DateTime.MinValue.
+                    DateTime.TryParse(command.ExecuteScalar()?.ToString(), out dt);
                 }
             }
         }
