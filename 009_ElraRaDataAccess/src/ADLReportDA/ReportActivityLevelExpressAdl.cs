@@ -41,8 +41,8 @@ namespace ElraRa.DataAccess.ADLReportDA
                     var currDate_mHour = currDate.AddHours(startDate);
                     // Both window ends are inclusive, so a record that starts or ends exactly on
                     // either boundary is included. A record that starts before the window and ends
-                    // after it matches neither test and is left out.
-                    foreach (var poSARec in db.PoSARecords.Where(w => w.CpId == panel.iCpId && ((w.Started >= currDate_mHour && w.Started <= currDate) || (w.Ended <= currDate && w.Ended >= currDate_mHour))))
+                    // after it, or has not ended yet, is included as well.
+                    foreach (var poSARec in db.PoSARecords.Where(w => w.CpId == panel.iCpId && ((w.Started >= currDate_mHour && w.Started <= currDate) || (w.Ended <= currDate && w.Ended >= currDate_mHour) || (w.Started <= currDate_mHour && (w.Ended == null || w.Ended >= currDate)))))
                     {
                         var poSARecord = IocManager.Instance.Resolve<IPanelPoSABaseDataAdl>();
                         poSARecord.Id = poSARec.Id;
