@@ -77,7 +77,7 @@ namespace ElraRa.DataAccess.ADLReportDA
 				var needed1 = from x in ctx.PoSARecords
 							  let installation = ctx.InstallationTbl.FirstOrDefault(o => o.iCpId == x.CpId && o.iDevRoomId == x.DeviceId && o.iDeviceFamily == 1)
                               where x.CpId == panelId
-							  && ((x.Started > StartTime && x.Started < EndTime) || (x.Ended > StartTime && x.Ended < EndTime) || (x.Ended == null && x.Started <= EndTime))
+							  && ((x.Started > StartTime && x.Started < EndTime) || (x.Ended > StartTime && x.Ended < EndTime) || (x.Ended == null && x.Started <= EndTime) || (x.Started <= StartTime && x.Ended >= EndTime))
 							  select new { x.Id, x.CpId, x.DeviceId, x.Started, x.Ended, x.Duration, x.ActivityTypeId, x.StatusId, DeviceLabel = installation == null ? string.Empty : installation.sLabel };
 
                 // Several stored rows can share every field but Id; grouping on all other columns
@@ -106,7 +106,7 @@ namespace ElraRa.DataAccess.ADLReportDA
 				var needed2 = ctx.BedSensorRecords
 					.Join(ctx.InstallationTbl, o => new { o.CpId, o.DeviceId }, o => new { CpId = o.iCpId.Value, DeviceId = o.iDevRoomId.Value }, (x, bd) => new { x,bd })
 					.Where(x => x.x.CpId == panelId
-					&& ((x.x.Started > StartTime && x.x.Started < EndTime) || (x.x.Ended > StartTime && x.x.Ended < EndTime) || (x.x.Ended == null && x.x.Started <= EndTime))
+					&& ((x.x.Started > StartTime && x.x.Started < EndTime) || (x.x.Ended > StartTime && x.x.Ended < EndTime) || (x.x.Ended == null && x.x.Started <= EndTime) || (x.x.Started <= StartTime && x.x.Ended >= EndTime))
                     && x.bd.iDeviceFamily == 1
 					&& x.bd.DeviceAssociationParentDevice.Any(o => o.AssociationType == 1));
                 foreach (var i in needed2.Select(o => new {Record = o.x,Device = o.bd }))
