@@ -410,7 +410,7 @@ namespace ElraRa.DataAccess
             // First throws when the account does not exist. An unknown status display name is
             // silently ignored. No history row is written here, unlike in SetAccountStatus.
             var account = db.Accounts.First(o => o.AccountNumber == newAccountNumber);
-            var accountStatusType = db.AccountStatusTypes.FirstOrDefault(o => o.DisplayName == accountStatus);
+            var accountStatusType = db.AccountStatusTypes.FirstOrDefault(o => o.DisplayName == accountStatus && o.VendorId == account.VendorId);
             if (accountStatusType != null)
             {
                 account.Status = accountStatusType.Id;
