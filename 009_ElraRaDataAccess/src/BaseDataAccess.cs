@@ -760,12 +760,11 @@ namespace ElraRa.DataAccess
             
             if (filters.Groups != null && filters.Groups.Any())
             {
-                // The join returns a panel once per matching group of its vendor, so a vendor in
-                // two selected groups yields duplicate rows.
+                // A panel matches when its vendor belongs to any selected group, and it is
+                // returned once however many selected groups its vendor is in.
                 query = (from x in query
-                    join grp in ctx.VendorVendorGroups
-                        on x.VendorId equals grp.VendorId
-                    where filters.Groups.Contains(grp.VendorGroupId)
+                    where ctx.VendorVendorGroups.Any(grp =>
+                        grp.VendorId == x.VendorId && filters.Groups.Contains(grp.VendorGroupId))
                     select x).AsQueryable();
             }
 
