@@ -78,8 +78,7 @@ namespace ElraRa.DataAccess
                 // Every existing association where this device is the parent is deleted before the
                 // new set is added, so the saved links always mirror device.DeviceAssociations
                 // exactly; an empty list leaves the device with no links.
-                ctx.DeviceAssociation.RemoveRange(deviceTblEntry.DeviceAssociationAssociatedDevice);
-                deviceTblEntry.DeviceAssociationAssociatedDevice.Clear();
+                ctx.DeviceAssociation.RemoveRange(ctx.DeviceAssociation.Where(o => o.ParentDeviceId == deviceTblEntry.iInstallationId).ToList());
 
                 foreach (IDeviceAssociation deviceAssociation in device.DeviceAssociations.Where(o => o.RelatedDevice != null))
                 {
