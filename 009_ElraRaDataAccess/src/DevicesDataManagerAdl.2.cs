@@ -216,10 +216,9 @@ namespace ElraRa.DataAccess
                     var batteryTroubleNotifiedTime = entity.NotifiedStateEvents.GetNotifiedTimeFor(EHCP_EVENT.BATTERY_TROUBLE);
                     var batteryRestoreNotifiedTime = entity.NotifiedStateEvents.GetNotifiedTimeFor(EHCP_EVENT.BATTERY_RESTORE);
                     int eventid = 0;
-                    // Trouble is chosen when no trouble time is stored, or when both times exist
-                    // and trouble is later than restore. Restore is chosen in every other case,
-                    // including a trouble time with no restore time.
-                    if (batteryTroubleNotifiedTime == null || (batteryRestoreNotifiedTime != null && batteryTroubleNotifiedTime.Value > batteryRestoreNotifiedTime.Value))
+                    // Trouble is chosen when a trouble time is stored and either no restore time
+                    // exists or trouble is later than restore. Restore is chosen in every other case.
+                    if (batteryTroubleNotifiedTime != null && (batteryRestoreNotifiedTime == null || batteryTroubleNotifiedTime.Value > batteryRestoreNotifiedTime.Value))
                     {
                         eventid = (int)EHCP_EVENT.BATTERY_TROUBLE;
                     }
