@@ -98,7 +98,7 @@ namespace ElraRa.DataAccess
                         NotificationVersion = mobileApplicationData.NotificationVersion,
                         CreatedUtc = currentTimeUtc,
                         UpdatedUtc = currentTimeUtc,
-                        PhoneNumber = mobilePhoneNumber.E164FormatNumber
+                        PhoneNumber = mobilePhoneNumber?.E164FormatNumber
                     }).Entity;
                 }
                 else
