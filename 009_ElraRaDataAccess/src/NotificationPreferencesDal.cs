@@ -120,12 +120,11 @@ namespace ElraRa.DataAccess
         {
             using (HC_DBEntities entities = new HC_DBEntities())
             {
-                // Only the first matching row is removed; other rows for the same user or account
-                // stay.
-                var res = accountId != null ? entities.UserNotificationPreferences.FirstOrDefault(n => n.UserId == userId && n.AccountId == accountId.Value) : entities.UserNotificationPreferences.FirstOrDefault(n => n.UserId == userId);
-                if (res != null)
+                // Every matching row for the user, or for the user and account, is removed.
+                var res = accountId != null ? entities.UserNotificationPreferences.Where(n => n.UserId == userId && n.AccountId == accountId.Value).ToList() : entities.UserNotificationPreferences.Where(n => n.UserId == userId).ToList();
+                foreach (var r in res)
                 {
-                    entities.UserNotificationPreferences.Remove(res);
+                    entities.UserNotificationPreferences.Remove(r);
                 }
                 // Success is returned even when no row was found.
                 entities.SaveChanges();

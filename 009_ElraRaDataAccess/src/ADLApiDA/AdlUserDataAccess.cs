@@ -78,7 +78,7 @@ public partial class AdlUserDataAccess : BaseDataAccess, IADLUserDataAccess
                 if (cmsUserTblrow != null)
                 {
                     var shareInfTblList = new List<ShareInfTbl>();
-                    var userNotificationPreferencesRow = ctx.UserNotificationPreferences.FirstOrDefault(x => x.UserId == userId);
+                    var userNotificationPreferencesRows = ctx.UserNotificationPreferences.Where(x => x.UserId == userId).ToList();
 
                     // The role decides which sharing rows go to the archive: for a resident, rows
                     // where the user is the patient; for a caregiver, rows where the user is the
@@ -87,11 +87,11 @@ public partial class AdlUserDataAccess : BaseDataAccess, IADLUserDataAccess
                     // through the common cleanup.
                     if (cmsUserTblrow.SecurityLevelId == (int)AdlUserRolesEnum.ResidentUser)
                     {
-                        shareInfTblList = RemoveResidentUserTypeData(userId, ctx, ctxArchive, userNotificationPreferencesRow);
+                        shareInfTblList = RemoveResidentUserTypeData(userId, ctx, ctxArchive, userNotificationPreferencesRows);
                     }
                     else if (cmsUserTblrow.SecurityLevelId == (int)AdlUserRolesEnum.CaregiverUser)
                     {
-                        shareInfTblList = RemoveCaregiverUserTypeData(userId, ctx, userNotificationPreferencesRow, ctxArchive);
+                        shareInfTblList = RemoveCaregiverUserTypeData(userId, ctx, userNotificationPreferencesRows, ctxArchive);
                     }
                     else if (cmsUserTblrow.SecurityLevelId == (int)AdlUserRolesEnum.Administrator)
                     {
@@ -211,13 +211,13 @@ public partial class AdlUserDataAccess : BaseDataAccess, IADLUserDataAccess
         ctx.EulaHistory.RemoveRange(eulaHistoryUserList);
     }
 
-    private List<ShareInfTbl> RemoveCaregiverUserTypeData(int userId, HC_DBEntities ctx, UserNotificationPreferences userNotificationPreferencesRow, ArchiveHC_DBEntities ctxArchive)
+    private List<ShareInfTbl> RemoveCaregiverUserTypeData(int userId, HC_DBEntities ctx, List<UserNotificationPreferences> userNotificationPreferencesRows, ArchiveHC_DBEntities ctxArchive)
     {
         // The caregiver's sharing rows are only read here; they are archived and removed later
         // with the common steps.
         var shareInfTblList = ctx.ShareInfTbl.Where(x => x.ShareUserId == userId).ToList();
 
-        if (userNotificationPreferencesRow != null)
+        foreach (var userNotificationPreferencesRow in userNotificationPreferencesRows)
         {
             CopyUserNotificationPreferencesToArchive(userNotificationPreferencesRow, ctx, ctxArchive);
         }
@@ -225,7 +225,7 @@ public partial class AdlUserDataAccess : BaseDataAccess, IADLUserDataAccess
         return shareInfTblList;
     }
 
-    private List<ShareInfTbl> RemoveResidentUserTypeData(int userId, HC_DBEntities ctx, ArchiveHC_DBEntities ctxArchive, UserNotificationPreferences userNotificationPreferencesRow)
+    private List<ShareInfTbl> RemoveResidentUserTypeData(int userId, HC_DBEntities ctx, ArchiveHC_DBEntities ctxArchive, List<UserNotificationPreferences> userNotificationPreferencesRows)
     {
         // All sharing rows in which this resident is the patient are collected, whoever they are
         // shared with.
@@ -243,7 +243,7 @@ public partial class AdlUserDataAccess : BaseDataAccess, IADLUserDataAccess
         //--------------------------------------------------
         // remove the users notification preferences
         //---------------------------------------------------
-        if (userNotificationPreferencesRow != null)
+        foreach (var userNotificationPreferencesRow in userNotificationPreferencesRows)
         {
             CopyUserNotificationPreferencesToArchive(userNotificationPreferencesRow, ctx, ctxArchive);
         }
