@@ -37,7 +37,7 @@ namespace ElraRa.DataAccess
                 var entities = dbContext
                     .ConfigurationEntityTree
                     .Where(x => x.EntityTypeId == 16
-                             && x.ModuleIdentifier == "PanelCommands"
+                             && x.ModuleIdentifier == "PanelCommandSending"
                              && x.ServiceName == "TimeoutConfiguration")
                     .ToList();
 
