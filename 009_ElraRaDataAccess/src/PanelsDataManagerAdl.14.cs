@@ -41,8 +41,8 @@ public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAd
         jobs.DbServerUtc = _dateTimeProviderDataAccess.GetDbUtcTime();
         using (var context = new HC_DBEntities())
         {
-            // ToList loads every job, finished ones included, before the context is disposed.
-            foreach (var job in context.ActivityProcessJobs.ToList())
+            // ToList loads every unfinished job before the context is disposed.
+            foreach (var job in context.ActivityProcessJobs.Where(j => j.Finished == null).ToList())
             {
                 var jobitem = IocManager.Instance.Resolve<IActivityProcessJobItem>();
                 jobitem.Id = job.Id.ToString();
