@@ -22,15 +22,15 @@ namespace ElraRa.DataAccess
             var now = DateTime.UtcNow;
             using (var ctx = new HC_DBEntities())
             {
-                // Range and package filters sit only on the panel lookup, so a due task for any
-                // panel outside them is still returned, with an empty Account.
+                // Range and package filters sit on the panel lookup, and tasks whose panel
+                // falls outside them are dropped.
                 var panelsTasks = ctx.PushConfigUpdatePanelTaskTable
                     .Select(x => new
                     {
                         task = x,
                         panel = ctx.CpTbl.FirstOrDefault(o => o.CpId >= minId && o.CpId <= maxId && o.CpId.ToString() == x.iCpId && o.ControlPanelServicePackageId == (int)panelServicePackage && o.Deleted == null)
                     })
-                    .Where(x => x.task.StartTime < now && x.task.ByPass == false && x.task.State < 4)
+                    .Where(x => x.panel != null && x.task.StartTime < now && x.task.ByPass == false && x.task.State < 4)
                     .OrderBy(x => x.task.StartTime)
                     .Select(x => new { task = x.task, Account = (x.panel != null) ? x.panel.Account : "" })
                     .ToArray();
