@@ -22,9 +22,9 @@ public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAd
 
 			if (pushConfigTask != null)
 			{
-				// A retry leaves no history row. Only a real state change is recorded, holding the
-				// values from before this update.
-				if (!updateRetry)
+				// A retry, or a task with no State yet, leaves no history row. Only a real state change
+				// is recorded, holding the values from before this update.
+				if (!updateRetry && pushConfigTask.State != null)
 				{
 					// save current state in history table
 					context.PushConfigTaskHistory.Add(CreatePushConfigTaskHistoryFromPushConfigTask(pushConfigTask, DateTime.UtcNow));
@@ -101,8 +101,7 @@ public partial class PanelsDataManagerAdl : BaseDataAccess, IPanelsDataManagerAd
 	private PushConfigTaskHistory CreatePushConfigTaskHistoryFromPushConfigTask(PushConfigUpdatePanelTaskTable pushConfigTask, DateTime updateTimeUtc)
 	{
 		// ConfigSetID and State are read with .Value, so a task with a null State or ConfigSetID
-		// throws here. This can happen because GetPushConfigRow also matches rows with a null
-		// State.
+		// throws here. UpdatePushConfigRow calls this only for a task whose State is set.
 		var history = new PushConfigTaskHistory
 		{
 			ConfigSetID = pushConfigTask.ConfigSetID!.Value,
