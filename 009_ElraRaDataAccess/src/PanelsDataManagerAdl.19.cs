@@ -81,18 +81,15 @@ namespace ElraRa.DataAccess
 						    RemoveFromAccountsTb(accountsRow, ctx, archiveCtx);
 					    }
 
-					    // Only the first matching history row is archived and removed here; any
-					    // other rows for the same account are left in place.
-					    var accountHistoryRow = ctx.AccountHistory.FirstOrDefault(x => x.AccountNumber == account);
-					    if (accountHistoryRow != null)
+					    // Every history row of the account is archived and removed.
+					    foreach (var accountHistoryRow in ctx.AccountHistory.Where(x => x.AccountNumber == account).ToList())
 					    {
 						    RemoveFromAccountHistoryTb(accountHistoryRow, ctx, archiveCtx);
 					    }
 
 					    // The null check on Account keeps the filter from dereferencing a missing
 					    // navigation when evaluated in memory.
-					    var accountStatesRow = ctx.AccountStates.FirstOrDefault(x => x.Account != null && x.Account.AccountNumber == account);
-					    if (accountStatesRow != null)
+					    foreach (var accountStatesRow in ctx.AccountStates.Where(x => x.Account != null && x.Account.AccountNumber == account).ToList())
 					    {
 						    RemoveFromAccountStatesTb(accountStatesRow, ctx, archiveCtx);
 					    }

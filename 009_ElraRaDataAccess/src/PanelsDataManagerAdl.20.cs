@@ -178,10 +178,8 @@ namespace ElraRa.DataAccess
                 var accountRow = ctx.Accounts.FirstOrDefault(ac => ac.AccountNumber == account);
                 if (accountRow != null)
                 {
-                    // Only the first settings row found for the account is moved. Any further rows
-                    // with the same AccountId stay in the live table.
-                    var servicePackageSettings = ctx.ServicePackageSettings.FirstOrDefault(x => x.AccountId == accountRow.Id);
-                    if (servicePackageSettings != null)
+                    // Every settings row found for the account is moved.
+                    foreach (var servicePackageSettings in ctx.ServicePackageSettings.Where(x => x.AccountId == accountRow.Id).ToList())
                     {
                         var oldItem = new ServicePackageSettingsArchive();
                         // Id is copied so the archive row keeps the key it had in the live table.
@@ -222,10 +220,8 @@ namespace ElraRa.DataAccess
                 var accountRow = ctx.Accounts.FirstOrDefault(ac => ac.AccountNumber == account);
                 if (accountRow != null)
                 {
-                    // Only the first history row found for the account is moved in one call. Other
-                    // rows with the same AccountId stay in the live table.
-                    var accountStatesHistory = ctx.AccountStatesHistory.FirstOrDefault(x => x.AccountId == accountRow.Id);
-                    if (accountStatesHistory != null)
+                    // Every history row found for the account is moved in one call.
+                    foreach (var accountStatesHistory in ctx.AccountStatesHistory.Where(x => x.AccountId == accountRow.Id).ToList())
                     {
                         var oldItem = new AccountStatesHistoryArchive();
                         // Id is copied so the archive row keeps its live key.
@@ -259,10 +255,7 @@ namespace ElraRa.DataAccess
             try
             {
 
-                // The event archive item is created up front. It is only added to the archive when
-                // a matching event state exists, and is otherwise discarded.
                 var oldStateItem = new AccountStatesArchive();
-                var oldEventItem = new AccountEventStatesArchive();
                 // Field list must track AccountStates. A column added there and not copied here is
                 // not kept in the archive.
                 oldStateItem.Id = accountStateRow.Id;
@@ -279,11 +272,10 @@ namespace ElraRa.DataAccess
                 // accountStateRow.Id, which is already in memory.
                 ctx.AccountStates.Remove(accountStateRow);
 
-                // Only one event state per account state is moved. Further rows with the same
-                // AccountStateId stay in the live table.
-                var accountEventState = ctx.AccountEventStates.FirstOrDefault(x => x.AccountStateId == accountStateRow.Id);
-                if (accountEventState != null)
+                // Every event state with the same AccountStateId is moved.
+                foreach (var accountEventState in ctx.AccountEventStates.Where(x => x.AccountStateId == accountStateRow.Id).ToList())
                 {
+                    var oldEventItem = new AccountEventStatesArchive();
                     oldEventItem.Id = accountEventState.Id;
                     oldEventItem.AccountStateId = accountEventState.AccountStateId;
                     oldEventItem.EventType = accountEventState.EventType;
