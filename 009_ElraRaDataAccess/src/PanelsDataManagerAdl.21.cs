@@ -203,6 +203,11 @@ namespace ElraRa.DataAccess
                         }
                     }
 
+                    if (!maxEndTime.HasValue)
+                    {
+                        return stepCountReportData;
+                    }
+
                     var times = new System.Text.StringBuilder();
                     foreach (var time in stepCountReportFilter.TimeRanges)
                     {
