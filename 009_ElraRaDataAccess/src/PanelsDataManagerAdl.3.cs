@@ -182,6 +182,8 @@ namespace ElraRa.DataAccess
 
                 var panelInformation = IocManager.Instance.Resolve<ICorePanelInformation>();
                 panelInformation.Account = accountNumber;
+                if (panel == null)
+                    return panelInformation;
                 // The stored ints are cast straight to the enums with no range check. Values
                 // outside the enums pass through unnamed.
                 panelInformation.DeviceType = (PanelDeviceTypes)panel.DeviceType;
