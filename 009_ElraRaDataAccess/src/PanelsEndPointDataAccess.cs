@@ -21,7 +21,8 @@ namespace ElraRa.DataAccess
                     // Upsert keyed on panel and communication type, so each panel keeps at most
                     // one address per method; a repeated pair in the input ends with the last
                     // address given.
-                    var panelEndpoint = ctx.PanelsEndPoint.FirstOrDefault(o => o.PanelId == endpoint.PanelId && o.CommunicationType == endpoint.CommunicationType);
+                    var panelEndpoint = ctx.PanelsEndPoint.Local.FirstOrDefault(o => o.PanelId == endpoint.PanelId && o.CommunicationType == endpoint.CommunicationType)
+                        ?? ctx.PanelsEndPoint.FirstOrDefault(o => o.PanelId == endpoint.PanelId && o.CommunicationType == endpoint.CommunicationType);
 
                     if(panelEndpoint != null)
                     {
