@@ -48,9 +48,9 @@ namespace ElraRa.DataAccess
                             x.ServiceId == parameters.ApplicationId &&
                             x.ModuleIdentifier == parameters.ModuleIdentifier).First();
 
-                // Every parameter below is read through FirstOrDefault(...).Value, so a group that
-                // lacks any one of these parameter ids throws NullReferenceException instead of
-                // leaving that property empty.
+                // Most parameters below are read through FirstOrDefault(...).Value, so a group that
+                // lacks one of those parameter ids throws NullReferenceException instead of
+                // leaving that property empty. The certificate path and password are left empty when missing.
                 var pushConfiguration = IocManager.Instance.Resolve<IPushNotificationConfiguration>();
 
                 pushConfiguration.Name =
@@ -82,12 +82,12 @@ namespace ElraRa.DataAccess
                         o => o.ParameterId == AlertBadgeParameterId).Value;
 
                 pushConfiguration.Path =
-                    configuration.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(
-                        o => o.ParameterId == CertificatePathParameterId).Value;
+                    configuration.ConfigurationGroups.ConfigurationGroupParameters.Where(
+                        o => o.ParameterId == CertificatePathParameterId).Select(o => o.Value).FirstOrDefault();
 
                 pushConfiguration.CertificatePassword =
-                    configuration.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(
-                        o => o.ParameterId == CertificatePasswordParameterId).Value;
+                    configuration.ConfigurationGroups.ConfigurationGroupParameters.Where(
+                        o => o.ParameterId == CertificatePasswordParameterId).Select(o => o.Value).FirstOrDefault();
 
                 return pushConfiguration;
             }
