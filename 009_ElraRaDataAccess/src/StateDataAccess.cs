@@ -922,13 +922,13 @@ namespace ElraRa.DataAccess
             // Partition.None below.
             res.Partition = PartitionConverter.ToFakeDevicePartition(fullPartition);
 
-            // Full is kept when the panel is neither armed nor in exit delay. When it is armed or
-            // delaying, no partition means Disarmed and any partition means Partial.
-            var armType = ArmType.Full;
+            // Disarmed is kept when the panel is neither armed nor in exit delay. When it is armed or
+            // delaying, no partition means Full and any partition means Partial.
+            var armType = ArmType.Disarmed;
 
             if (res.Partition == Partition.None && (isArmed || isArmDelayed))
             {
-                armType = ArmType.Disarmed;
+                armType = ArmType.Full;
             }
             else if (res.Partition != Partition.None && (isArmed || isArmDelayed))
             {
