@@ -49,8 +49,7 @@ namespace LORRITOR.Bumblebee.Commands
             var formatter = new BinaryFormatter { Binder = new CommandBinder() };
             using (var stream = new MemoryStream(command))
             {
-                var reuslt = (Command)formatter.Deserialize(stream);
-                return reuslt;
+                return (Command)formatter.Deserialize(stream);
             }
         }
 

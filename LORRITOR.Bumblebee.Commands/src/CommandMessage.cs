@@ -42,8 +42,7 @@ namespace LORRITOR.Bumblebee.Commands
             var formatter = new BinaryFormatter();
             using (var stream = new MemoryStream(command))
             {
-                var reuslt = (CommandMessage)formatter.Deserialize(stream);
-                return reuslt;
+                return (CommandMessage)formatter.Deserialize(stream);
             }
         }
     }
