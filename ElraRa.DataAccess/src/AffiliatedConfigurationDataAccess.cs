@@ -1,5 +1,6 @@
 using System.Linq;
 using ElraRa.DataAccess.ADLDbModel;
+using ElraRa.DataAccess.Infra;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
 using ElraRa.Infrastructure.ServicePackages;
@@ -38,7 +39,7 @@ namespace ElraRa.DataAccess
                 // First throws when no root row of type 14 exists for this key. The root must have
                 // no parent, so a child row of type 14 for the same service is never picked up as
                 // the root.
-                var parentRow = dbContext.ConfigurationEntityTree.Where(x => x.EntityTypeId == 14 && confugrationKey.Equals(x.ServiceId) && x.ParentEntityId == null).First();
+                var parentRow = dbContext.ConfigurationEntityTree.Where(x => x.EntityTypeId == (int)BrokerConfigurationEntityTypes.Affiliated && confugrationKey.Equals(x.ServiceId) && x.ParentEntityId == null).First();
                 // The root row holds the main alarm call, and its children hold the other calls.
                 affiliatedConf.AffiliatedConfigurationAlarm = LoadEntityAffiliatedConfigurationFromDb(parentRow);
                 // The query is deferred and runs when the loop starts, while the context is still
@@ -56,7 +57,7 @@ namespace ElraRa.DataAccess
                         // settings, and type 15 rows also carry the login fields.
                         switch (child.EntityTypeId)
                         {
-                            case 14:
+                            case (int)BrokerConfigurationEntityTypes.Affiliated:
                                 var confAlarmHead = LoadEntityAffiliatedConfigurationFromDb(child);
                                 // If two children map to the same kind, the one read later
                                 // overwrites the earlier one. A child that parses to a kind not
@@ -88,7 +89,7 @@ namespace ElraRa.DataAccess
 
 
                                 break;
-                            case 15:
+                            case (int)BrokerConfigurationEntityTypes.AffiliatedToken:
                                 var confTokenHead = LoadentityAffiliatedTokenConfigurationFromDb(child);
                                 switch (affiliatedConfigurationTypes)
                                 {
@@ -124,10 +125,10 @@ namespace ElraRa.DataAccess
             var eventDefinition = IocManager.Instance.Resolve<IAffiliatedConfigurationRequestParameters>();
             // ConfigurationGroups is reached through navigation on a row whose context is still
             // open, so it must be loadable while the caller's using block is active.
-            eventDefinition.ClientId = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 76).Value;
-            eventDefinition.ContentType = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 77).Value;
-            eventDefinition.Method = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 78).Value;
-            eventDefinition.Url = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 75).Value;
+            eventDefinition.ClientId = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.ClientId).Value;
+            eventDefinition.ContentType = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.ContentType).Value;
+            eventDefinition.Method = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Method).Value;
+            eventDefinition.Url = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Url).Value;
             return eventDefinition;
         }
 
@@ -138,13 +139,13 @@ namespace ElraRa.DataAccess
         private IAffiliatedConfigurationRequestTokenParameters LoadentityAffiliatedTokenConfigurationFromDb(ConfigurationEntityTree parentRow)
         {
             var eventDefinition = IocManager.Instance.Resolve<IAffiliatedConfigurationRequestTokenParameters>();
-            eventDefinition.ClientId = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 76).Value;
-            eventDefinition.ContentType = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 77).Value;
-            eventDefinition.Method = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 78).Value;
-            eventDefinition.Url = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 75).Value;
-            eventDefinition.UserName = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 72).Value;
-            eventDefinition.Password= parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 73).Value;
-            eventDefinition.GrantType = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == 79).Value;
+            eventDefinition.ClientId = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.ClientId).Value;
+            eventDefinition.ContentType = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.ContentType).Value;
+            eventDefinition.Method = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Method).Value;
+            eventDefinition.Url = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Url).Value;
+            eventDefinition.UserName = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.LoginUserName).Value;
+            eventDefinition.Password= parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.LoginPassword).Value;
+            eventDefinition.GrantType = parentRow.ConfigurationGroups.ConfigurationGroupParameters.First(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Grant).Value;
             return eventDefinition;
         }
 

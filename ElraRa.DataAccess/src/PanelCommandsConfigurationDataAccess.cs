@@ -1,4 +1,5 @@
 using ElraRa.DataAccess.ADLDbModel;
+using ElraRa.DataAccess.Infra;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
 using ElraRa.Infrastructure.Interfaces.PanelCommandSending;
 using System.Linq;
@@ -36,7 +37,7 @@ namespace ElraRa.DataAccess
             {
                 var entities = dbContext
                     .ConfigurationEntityTree
-                    .Where(x => x.EntityTypeId == 16
+                    .Where(x => x.EntityTypeId == (int)BrokerConfigurationEntityTypes.TimeoutConfiguration
                              && x.ModuleIdentifier == "PanelCommandSending"
                              && x.ServiceName == "TimeoutConfiguration")
                     .ToList();
@@ -47,19 +48,19 @@ namespace ElraRa.DataAccess
 
                     // Every parameter looked up here must exist and hold an integer where parsed,
                     // otherwise loading the whole configuration throws.
-                    var serviceType = treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 78).Value;
+                    var serviceType = treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Method).Value;
 
                     // The resolved instance's current SendingMethodType serves as the fallback
                     // passed to the parser.
                     parameter.SendingMethodType = PanelCommandsConfigurationSendingMethodTypesEnumExt.ParseFromDbValue(parameter.SendingMethodType, serviceType);
                     parameter.NumberOfRetries = int.Parse(
-                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 82).Value);
+                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.RetryCount).Value);
                     parameter.InitialSleepMiliseconds = int.Parse(
-                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 83).Value);
+                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.InitialSleep).Value);
                     parameter.SleepPerRetryMiliseconds = int.Parse(
-                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 84).Value);
+                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.PerStepSleep).Value);
                     parameter.TimeoutPerRetryMiliseconds = int.Parse(
-                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 74).Value);
+                        treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Timeout).Value);
 
                     timeoutParamsCollection.Add(parameter);
                 }
@@ -76,7 +77,7 @@ namespace ElraRa.DataAccess
             {
                 var entities = dbContext
                     .ConfigurationEntityTree
-                    .Where(x => x.EntityTypeId == 17
+                    .Where(x => x.EntityTypeId == (int)BrokerConfigurationEntityTypes.PriorityConfiguration
                              && x.ModuleIdentifier == "PanelCommandSending"
                              && x.ServiceName == "PriorityConfiguration")
                     .ToList();
@@ -85,13 +86,13 @@ namespace ElraRa.DataAccess
                 {
                     // Only groups whose parameter 17 equals the exact string "1" are loaded; any
                     // other value skips the row.
-                    var used = treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 17).Value;
+                    var used = treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.IsActive).Value;
                     if (used != "1")
                     {
                         continue;
                     }
 
-                    var dbValue = treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == 78).Value;
+                    var dbValue = treeEntity.ConfigurationGroups.ConfigurationGroupParameters.FirstOrDefault(o => o.ParameterId == (int)BrokerConfigurationParameterTypes.Method).Value;
                     // Send-receive is passed as the default for the parser here, while timeouts
                     // pass the instance's current value.
                     var sendMethodType = PanelCommandsConfigurationSendingMethodTypesEnumExt.ParseFromDbValue(
