@@ -32,7 +32,7 @@ namespace ElraRa.DataAccess
                     })
                     .Where(x => x.panel != null && x.task.StartTime < now && x.task.ByPass == false && x.task.State < 4)
                     .OrderBy(x => x.task.StartTime)
-                    .Select(x => new { task = x.task, Account = (x.panel != null) ? x.panel.Account : "" })
+                    .Select(x => new { task = x.task, Account = x.panel.Account })
                     .ToArray();
 
                 var lstNewPanelTask = new List<IUpdatePanelTask>();
