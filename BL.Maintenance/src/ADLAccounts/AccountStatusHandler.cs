@@ -29,9 +29,9 @@ namespace BL.Maintenance.ADLAccounts
 
         public void SetAccountStatus(string account, string status, int vendorId)
         {
-            // The ownership check runs before the vendor is loaded, so a status from another
-            // vendor fails without a vendor lookup.
-            if (!_allowedActionsValidatorHandler.IsAccountStatusBelongsToVendor(vendorId, status))
+            // The ownership checks run before the vendor is loaded, so an account or a status of
+            // another vendor fails without a vendor lookup.
+            if (!_allowedActionsValidatorHandler.IsAccountBelongsToVendor(vendorId, account) || !_allowedActionsValidatorHandler.IsAccountStatusBelongsToVendor(vendorId, status))
             {
                 throw new ServicePackageValidationException {Response = ResponseCode.ValidationException_AccounBelongsToDifferentVendors};
             }

@@ -30,13 +30,14 @@ namespace BackEnd.Tests.Maintenance
         }
 
         [Theory]
-        [InlineData("Suspended", ResponseCode.ValidationException_AccounBelongsToDifferentVendors, null)]
-        [InlineData("active", ResponseCode.Ok, "SetAccountStatus 00012345 7")]
-        public void AccountStatusMustBeTheVendorsAndKnownByName(string status, ResponseCode expected, string write)
+        [InlineData("Suspended", 3, ResponseCode.ValidationException_AccounBelongsToDifferentVendors, null)]
+        [InlineData("active", 4, ResponseCode.ValidationException_AccounBelongsToDifferentVendors, null)]
+        [InlineData("active", 3, ResponseCode.Ok, "SetAccountStatus 00012345 7")]
+        public void AccountAndStatusMustBeTheVendorsAndTheStatusKnownByName(string status, int accountVendorId, ResponseCode expected, string write)
         {
             var vendor = new Vendor();
             vendor.AccountStatuses.AddOrUpdate(new AccountStatus { Id = 7, DisplayName = "Active" });
-            Fake<IVendorsDal>.Use((name, args) => vendor);
+            Fake<IVendorsDal>.Use((name, args) => name == "GetVendorIdByAccountId" ? accountVendorId : vendor);
             Fake<IServicePackageDataAccess>.Use(Write);
             Fake<IAccountsDataAccess>.Use(Write);
 
