@@ -76,18 +76,21 @@ namespace BackEnd.Tests.Maintenance
             Instance._parameters.Clear();
             Instance._states.Clear();
             Instance.Saved.Clear();
+            Instance.ProcessInfo = null;
             Instance._since = DateTime.UtcNow;
             return Fake<ITimerJobDataAccess>.Register(Instance) as TimerJobRows;
         }
 
         /// <summary>
-        /// An enabled job, last executed the given time ago.
+        /// An enabled job with its own further parameters, last executed the given time ago.
         /// </summary>
-        public void Add(string classIdentifier, string identifier, string name, int interval, string intervalUnit, TimeSpan executedAgo)
+        public void Add(string classIdentifier, string identifier, string name, int interval, string intervalUnit, TimeSpan executedAgo, params (string Key, string Value)[] more)
         {
             _jobs.Add(new BL.Maintenance.Timer.Jobs.Base.TimerJobBaseInfo { ClassIdentifier = classIdentifier, Name = name });
-            _parameters[identifier] = new() { ["Name"] = name, ["Interval"] = interval.ToString(), ["IntervalUnit"] = intervalUnit };
-            _parameters[name] = new() { ["IsEnabled"] = "1" };
+            _parameters[identifier] = more.ToDictionary(o => o.Key, o => o.Value);
+            (_parameters[identifier]["Name"], _parameters[identifier]["Interval"], _parameters[identifier]["IntervalUnit"]) = (name, interval.ToString(), intervalUnit);
+            _parameters.TryAdd(name, new());
+            _parameters[name]["IsEnabled"] = "1";
             _states[(identifier, TimerJobStateStatusType.Executed)] = DateTime.UtcNow - executedAgo;
         }
 
@@ -119,7 +122,9 @@ namespace BackEnd.Tests.Maintenance
             return (TParametersType)parameters;
         }
 
-        public AnalyzerProcessInfo GetAnalyzerProcessInfo(int processId) => null;
+        public AnalyzerProcessInfo ProcessInfo { get; set; }
+
+        public AnalyzerProcessInfo GetAnalyzerProcessInfo(int processId) => ProcessInfo;
 
         public bool HasStatus(string jobId, TimerJobStateStatusType status, DateTime minDate, DateTime maxDate) =>
             Saved.Any(o => o.JobIdentifier == jobId && o.StatusType == status && o.TimeUtc >= minDate && o.TimeUtc <= maxDate);

@@ -1,12 +1,20 @@
+using BackEndHost;
+using Castle.MicroKernel.Registration;
+using ElraRa.Infrastructure.Infrastructure.Ioc;
+using ElraRa.Infrastructure.Interfaces.Panel;
 using ElraRa.Infrastructure.Interfaces.Timer;
+using ElraRa.Infrastructure.Interfaces.Timer.Analyzer;
 using Microsoft.Extensions.Hosting;
+using ServiceBroker.Infrastructure.Dto;
+using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using Xunit;
 
 namespace BackEnd.Tests.Maintenance
 {
     /// <summary>
     /// The timer engine as the Host runs it once this copy is elected, with the configuration rows of a test double: a due
-    /// job is published to the executor, which runs it and records its state.
+    /// job is published to the executor, which runs it and records its state. A job's panel groups go to consumers that
+    /// stand for the services outside this repository.
     /// </summary>
     public class TimerEngineTests
     {
@@ -49,6 +57,31 @@ namespace BackEnd.Tests.Maintenance
             using var host = await StartElected(rows);
 
             Assert.Equal(runs, _maintenanceRuns);
+        }
+
+        [Theory]
+        [InlineData("PanelOfflineAdlTimerJob", "PanelOfflineAdlTimerJob", "PanelOfflineAdl", "TimerEngine")]
+        [InlineData("AnalyzerLongTermTasksJob", "AnalyzerLongTerm", "AnalyzerLongTerm", "TimerEngine_AnalyzerLongTermJobsService")]
+        public void PanelGroupRejectedByTheBrokerEndsTheRun(string classIdentifier, string identifier, string name, string publisher)
+        {
+            Program.CreateHost();
+            var rows = TimerJobRows.Use();
+            rows.ProcessInfo = new AnalyzerProcessInfo();
+            rows.Add(classIdentifier, identifier, name, 1, "Seconds", TimeSpan.Zero, ("BulkSize", "10"), ("ProcessId", "5"), ("DependantProcesses", ""));
+            Fake<IPanelsDataManagerAdl>.Use((method, args) => method switch
+            {
+                "GetPanelsGroups" => new List<IPanelListBulkGroup> { new PanelListBulkGroup(), new PanelListBulkGroup() },
+                "GetPanelsGroupsForActivityProcess" => new List<IActivityProcessPanelListBulkGroup> { new ActivityProcessPanelListBulkGroup(), new ActivityProcessPanelListBulkGroup() },
+                _ => true
+            });
+            var sent = 0;
+            IocManager.Instance.Container.Register(Component.For<IServiceBrokerMessageConsumer>().Named(publisher)
+                .Instance(Fake<IServiceBrokerMessageConsumer>.Of((method, args) => { Interlocked.Increment(ref sent); return MessageConsumerResponse.Nack(); })));
+
+            IocManager.Instance.Resolve<ITimerJobsExecutorEngine>().ExecuteJob(name);
+            Thread.Sleep(200);
+
+            Assert.Equal(1, sent);
         }
 
         /// <summary>

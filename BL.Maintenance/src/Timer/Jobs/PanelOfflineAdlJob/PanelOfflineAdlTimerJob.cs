@@ -1,6 +1,7 @@
 using BL.Maintenance.Timer.Jobs.Base;
 using PostSharp.Patterns.Diagnostics;
 using ServiceBroker.Infrastructure.Cache;
+using ServiceBroker.Infrastructure.Dto;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
@@ -45,7 +46,9 @@ public class PanelOfflineAdlTimerJob : TimerJobBase<ITimerJobPanelOfflineParamet
                 var payload = BuildMessagePayload(panelGroup);
                 var message = _serverMessageBuilder.Build(payload);
                 // Routed by the binding key, so the range reaches the consumers bound to that key.
-                publisher.Publish(message, [MessageBindingKey]);
+                // Each publish is awaited before the next; a rejected range ends the run as failed.
+                if (publisher.Publish(message, [MessageBindingKey]).Result.IsAnyResponseNotSuccess())
+                    return false;
             }
 
             return true;

@@ -1,5 +1,6 @@
 using BL.Maintenance.Timer.Jobs.Base;
 using ServiceBroker.Infrastructure.Cache;
+using ServiceBroker.Infrastructure.Dto;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ElraRa.Infrastructure.Interfaces.Panel;
@@ -47,11 +48,12 @@ namespace BL.Maintenance.Timer.Jobs.Analyzer.AnalyzerLongTerm
                 {
                     var m = _serverMessageBuilder.Build(message);
                     // Each publish is awaited synchronously before the next, so messages go out
-                    // one at a time in order and a failed publish stops the rest.
-                    _ = sender.Publish(m).Result;
+                    // one at a time in order and a rejected publish stops the rest.
+                    if (sender.Publish(m).Result.IsAnyResponseNotSuccess())
+                        return false;
                 }
-                // Returns true whenever no exception is thrown, including when there were no
-                // groups to send.
+                // Returns true once every group is sent, including when there were no groups to
+                // send.
                 return true;
             }
         }
