@@ -53,7 +53,7 @@ namespace LORRITOR.Bumblebee.Commands
             }
         }
 
-        private protected sealed class CommandBinder : SerializationBinder
+        internal sealed class CommandBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
@@ -84,6 +84,7 @@ namespace LORRITOR.Bumblebee.Commands
                 }
                 return type.Assembly == typeof(Command).Assembly
                     || typeof(Command).IsAssignableFrom(type)
+                    || type == typeof(TransportInformation) || typeof(System.Text.Encoding).IsAssignableFrom(type)
                     || type.IsPrimitive || type.IsEnum
                     || type == typeof(string) || type == typeof(decimal) || type == typeof(Guid)
                     || type == typeof(DateTime) || type == typeof(TimeSpan)

@@ -39,7 +39,7 @@ namespace LORRITOR.Bumblebee.Commands
         }
         public static CommandMessage Deserialize(byte[] command)
         {
-            var formatter = new BinaryFormatter();
+            var formatter = new BinaryFormatter { Binder = new Command.CommandBinder() };
             using (var stream = new MemoryStream(command))
             {
                 return (CommandMessage)formatter.Deserialize(stream);
