@@ -231,21 +231,21 @@ namespace ElraRa.DataAccess
         {
             using (var context = new ADLDbModel.HC_DBEntities())
             {
-                // Reads the highest activity id over the whole table, not filtered by panelId.
-                var maxId = context.ActvtTbl.Max(o => o.ActvtId);
+                // Reads the panel's highest activity id; a panel with no activity reads 0.
+                var maxId = context.ActvtTbl.Where(o => o.CpId == panelId).Max(o => (int?)o.ActvtId) ?? 0;
                 // A zero maximum is replaced by 1 before the join below.
                 if (maxId == 0)
                 {
                     maxId = 1;
                 }
-                // Compares the device id of the activity with that maximum activity id and takes
-                // the first matching row; no match gives an empty message.
+                // Takes the panel's activity with that id and its device; no match gives an empty
+                // message.
                 var info = context.ActvtDevTbl.Join(
                     context.ActvtTbl,
                     adt => adt.ActivityDevId,
                     at => at.ActvtDevId,
                     (adt, at) => new { adt, at })
-                    .Where(h => h.at.ActvtDevId == maxId)
+                    .Where(h => h.at.CpId == panelId && h.at.ActvtId == maxId)
                     .Select(adt => new { DateTime = adt.at.DateTime, ActivityDevType = adt.adt.ActivityDevType })
                     .FirstOrDefault();
 
