@@ -235,7 +235,7 @@ public partial class VendorsDal : IVendorsDal
     }
 
     /// <summary>
-    /// The vendor is matched by VendorId. When none matches, a new row is built, and the external
+    /// The vendor is matched by VendorId. When none matches, a new row is added, and the external
     /// id is set only then, so an update never changes it. Account statuses are matched by Id and
     /// names by language; entries missing from the input are left in the database, not deleted.
     /// </summary>
@@ -245,10 +245,10 @@ public partial class VendorsDal : IVendorsDal
         {
             var vendorObj = ctx.VendorTbl.FirstOrDefault(o => o.VendorId == vendor.VendorId);
             if (vendorObj == null)
-                vendorObj = new VendorTbl
+                vendorObj = ctx.VendorTbl.Add(new VendorTbl
                 {
                     VendorExternalId = vendor.VendorExternalId
-                };
+                }).Entity;
             vendorObj.VendorName = vendor.VendorName;
             vendorObj.sPolicePhoneNum = vendor.PolicePhoneNumber;
 
@@ -299,8 +299,8 @@ public partial class VendorsDal : IVendorsDal
     }
 
     /// <summary>
-    /// Every call inserts new rows with AddRange and never updates existing ones, so repeated calls
-    /// leave several rows for the same vendor and setting name.
+    /// A setting the vendor already has a row for is updated in that row, keeping its creation
+    /// time; a new one is inserted.
     /// </summary>
     public void AddOrUpdateVendorSettings(IVendorSettings vendorSettings, int vendorId)
     {
@@ -310,7 +310,14 @@ public partial class VendorsDal : IVendorsDal
             // in memory.
             var settingsTypesDb = ctx.VendorSettingsTypes.ToList();
             var vendorSettingsDb = GetVendorSettingsDb(vendorSettings, vendorId, settingsTypesDb);
-            ctx.VendorSettings.AddRange(vendorSettingsDb);
+            foreach (var vendorSettingDb in vendorSettingsDb)
+            {
+                var existing = ctx.VendorSettings.FirstOrDefault(o => o.VendorId == vendorId && o.SettingTypeId == vendorSettingDb.VendorSettingsTypes.Id);
+                if (existing == null)
+                    ctx.VendorSettings.Add(vendorSettingDb);
+                else
+                    (existing.Value, existing.UpdatedUtc) = (vendorSettingDb.Value, vendorSettingDb.UpdatedUtc);
+            }
             ctx.SaveChanges();
         }
     }
