@@ -61,6 +61,7 @@ namespace BackEnd.Tests.Maintenance
 
         [Theory]
         [InlineData("PanelOfflineAdlTimerJob", "PanelOfflineAdlTimerJob", "PanelOfflineAdl", "TimerEngine")]
+        [InlineData("PairedDeviceOfflineTimerJob", "PairedDeviceOfflineTimerJob", "PairedDeviceOffline", "TimerEngine")]
         [InlineData("AnalyzerLongTermTasksJob", "AnalyzerLongTerm", "AnalyzerLongTerm", "TimerEngine_AnalyzerLongTermJobsService")]
         public void PanelGroupRejectedByTheBrokerEndsTheRun(string classIdentifier, string identifier, string name, string publisher)
         {

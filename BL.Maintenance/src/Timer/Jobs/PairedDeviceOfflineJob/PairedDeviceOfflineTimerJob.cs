@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BL.Maintenance.Timer.Jobs.Base;
 using ServiceBroker.Infrastructure.Cache;
+using ServiceBroker.Infrastructure.Dto;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ElraRa.Infrastructure.Infrastructure.Ioc;
@@ -44,12 +45,12 @@ namespace BL.Maintenance.Timer.Jobs.PairedDeviceOfflineJob
                     IServerMessage message = _serverMessageBuilder.Build(messagePayload);
 
                     // Every group goes to the same binding key, so one consumer binding receives
-                    // all offline-check groups.
-                    publisher.Publish(message, new List<string>(new[] { MessageBindingKey }));
+                    // all offline-check groups. A rejected group ends the run as failed.
+                    if (publisher.Publish(message, new List<string>(new[] { MessageBindingKey })).Result.IsAnyResponseNotSuccess())
+                        return false;
                 }
 
-                // The job reports success once all groups are published; a failure in Publish
-                // escapes as an exception.
+                // The job reports success once all groups are published.
                 return true;
             }
         }
