@@ -87,8 +87,7 @@ namespace BackEnd.Tests.Maintenance
         public void Add(string classIdentifier, string identifier, string name, int interval, string intervalUnit, TimeSpan executedAgo, params (string Key, string Value)[] more)
         {
             _jobs.Add(new BL.Maintenance.Timer.Jobs.Base.TimerJobBaseInfo { ClassIdentifier = classIdentifier, Name = name });
-            _parameters[identifier] = more.ToDictionary(o => o.Key, o => o.Value);
-            (_parameters[identifier]["Name"], _parameters[identifier]["Interval"], _parameters[identifier]["IntervalUnit"]) = (name, interval.ToString(), intervalUnit);
+            _parameters[identifier] = new[] { ("Name", name), ("Interval", interval.ToString()), ("IntervalUnit", intervalUnit) }.Concat(more).ToDictionary(o => o.Item1, o => o.Item2);
             _parameters.TryAdd(name, new());
             _parameters[name]["IsEnabled"] = "1";
             _states[(identifier, TimerJobStateStatusType.Executed)] = DateTime.UtcNow - executedAgo;
